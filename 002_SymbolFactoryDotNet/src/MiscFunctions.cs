@@ -1,0 +1,73 @@
+namespace SymbolFactoryDotNet
+{
+	internal class MiscFunctions
+	{
+		public MiscFunctions()
+		{
+		}
+		#region rotation
+		/// <summary>
+		/// Angles other than 0, 90, 180 or 270 map to index 0, the same as 0; for example 45 gives
+		/// 0.
+		/// </summary>
+		public static int GetRotationIndex(int RotationValue)
+		{
+			if(RotationValue==0)
+				return 0;
+			else if(RotationValue==90)
+				return 1;
+			else if(RotationValue==180)
+				return 2;
+			else if(RotationValue==270)
+				return 3;
+			else
+				return 0;
+		}
+		public static short GetRotationValue(int index)
+		{
+			if(index==0)
+				return 0;
+			else if(index==1)
+				return 90;
+			else if(index==2)
+				return 180;
+			else if(index==3)
+				return 270;
+			else
+				return 0;
+		}
+		#endregion
+		#region blink
+		/// <summary>
+		/// An index outside 0 to 2 gives 1200.
+		/// </summary>
+		public static short GetBlinkValue(int index)
+		{
+			if(index==0)
+				return 600;
+			else if(index==1)
+				return 1200;
+			else if(index==2)
+				return 1800;
+			else
+				return 1200;
+		}
+
+		/// <summary>
+		/// Maps by range: 1800 or more gives 0, 1200 to 1799 gives 1, 600 or less gives 2, and 601
+		/// to 1199 gives 1.
+		/// </summary>
+		public static int GetBlinkIndex(short blinkValue)
+		{
+			if(blinkValue >= 1800)
+				return 0;
+			else if(blinkValue < 1800 && blinkValue >= 1200)
+				return 1;
+			else if(blinkValue <= 600)
+				return 2;
+			else
+				return 1;
+		}
+		#endregion
+	}
+}

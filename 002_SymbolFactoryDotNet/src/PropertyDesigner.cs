@@ -1,0 +1,169 @@
+using System;
+using System.Windows.Forms;
+using System.Collections;
+using System.Resources;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Design;
+using System.ComponentModel.Design;
+using NetToolKit;
+using System.Windows.Forms.Design;
+
+namespace SymbolFactoryDotNet
+{
+    /// <summary>
+    /// Windows Forms designer for symbol controls; it adds one designer verb and restores the
+    /// control's size after a settings dialog closes.
+    /// </summary>
+    internal class PropertyDesigner : ControlDesigner
+    {
+        private Size size;
+        private StandardControl standardControl = null;
+
+        public PropertyDesigner()
+        {
+        }
+
+        public override DesignerVerbCollection Verbs
+        {
+            get
+            {
+                DesignerVerbCollection designerVerbs = new DesignerVerbCollection();
+                designerVerbs.Add(new DesignerVerb("Symbol Factory .NET Properties", new EventHandler(this.NGPropertyVerbHandler)));
+                return designerVerbs;
+            }
+        }
+
+		public void ShowPropertyPage(Object control, Object sender, EventArgs e, string ControlValue)
+		{
+			// Only the "SyrozaOnly" value passed by the verb handler opens a dialog; a null
+			// control or any other value does nothing.
+			if (control == null || ControlValue != "SyrozaOnly")
+			{
+				return;
+			}
+
+			// The type is matched by its full name, so a subclass of either control opens no
+			// dialog.
+			if(control.GetType().ToString().CompareTo("SymbolFactoryDotNet.StandardControl") == 0)
+			{
+				standardControl = (StandardControl)control;
+				size = standardControl.Size;
+				string comPath = standardControl.config.GetItemValue("CatPath");
+				if(comPath == null)
+				{
+					comPath = standardControl.GetComponentPath();
+				}
+				standardControl.activeSymbol.CategoryPath = comPath;
+				object obj = standardControl.activeSymbol ;
+				// The dialog receives the active symbol, not the control, and edits it through the
+				// reference.
+				OptionsPropertyPage opdlg = new OptionsPropertyPage(this, ref obj, 1) ;
+				DialogResult res = opdlg.ShowDialog() ;
+				if(res == DialogResult.OK)
+				{
+					standardControl.Size = size;
+					((SymbolFactoryNetEngine.Symbol)standardControl.activeSymbol).SymbolSize = size;
+					standardControl.Size = size;
+
+					//Debugging Data
+					string symbolDataString = ConvertElementToString(((SymbolFactoryNetEngine.Symbol)standardControl.activeSymbol).OriginalFrameworkElement.ElementList, ((SymbolFactoryNetEngine.Symbol)standardControl.activeSymbol).OriginalFrameworkElement.canvasSize);
+					standardControl.DebugData = new DebugClass(symbolDataString);
+				}						
+				// The size is restored whether the dialog returns OK or not, so a dialog that
+				// resizes the control cannot change its designer size.
+				standardControl.Size = size;
+				standardControl.Invalidate();
+			}
+			else if(control.GetType().ToString().CompareTo("SymbolFactoryDotNet.CutawayControl") == 0)
+			{
+				CutawayControl textControl = (CutawayControl)control;
+				size = textControl.Size;
+				object obj = textControl ;
+				CutawayPropertyPage cpdlg = new CutawayPropertyPage(ref obj) ;
+				DialogResult res = cpdlg.ShowDialog() ;
+				if(res == DialogResult.OK)
+				{
+					// The redraw callback is detached while MultiColorFill is reassigned and
+					// reattached afterwards, so the self-assignment does not trigger a redraw
+					// through the callback.
+					textControl.cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(textControl.RedrawSymbol);
+					textControl.Invalidate();
+					textControl.MultiColorFill = textControl.MultiColorFill;
+					textControl.cutaway.callbackNotifyRedraw += new Cutaway.NotifyRedrawDelegate(textControl.RedrawSymbol);
+				}
+				textControl.Size = size;
+				textControl.Invalidate();
+			}
+		}
+
+
+		public void ApplyStandardControl()
+		{
+			if (this.standardControl == null)
+			{
+				return;
+			}
+
+			standardControl.Size = size;
+			standardControl.Invalidate();
+		}
+
+
+
+		public void ApplyCutawayControl()
+		{
+		}
+
+		public void NGPropertyVerbHandler(Object sender, EventArgs e)
+		{
+			Object contl = Control;
+			ShowPropertyPage(contl, sender, e, "SyrozaOnly") ; 
+
+		}
+
+		/// <summary>
+		/// Builds "width,height" followed by, per element, its type, fill ARGB, stroke ARGB, point
+		/// count and X,Y pairs, with a trailing comma. Example: a 10x20 canvas with one element of
+		/// two points gives 10,20,type,a,r,g,b,a,r,g,b,2,x1,y1,x2,y2,
+		/// </summary>
+		private string ConvertElementToString(ArrayList elementList, Size size)
+		{
+			string result = "" ;
+
+			// A null list returns an empty string without the size.
+			if (elementList == null)
+				return result;
+
+			result = result + size.Width.ToString();
+			result = result + "," + size.Height.ToString();
+
+			for(int iLoop = 0; iLoop < elementList.Count; iLoop++)
+			{
+				NetToolKit.Element element = (NetToolKit.Element)elementList[iLoop];
+				result = result + "," + element.type.ToString();
+				int alpha = element.fillColor.A;
+				int red = element.fillColor.R;
+				int green = element.fillColor.G;
+				int blue = element.fillColor.B;
+				result = result + "," + alpha.ToString() + "," + red.ToString() + "," + green.ToString() + "," + blue.ToString();
+				alpha = element.stroke.A;
+				red = element.stroke.R;
+				green = element.stroke.G;
+				blue = element.stroke.B;
+				result = result + "," + alpha.ToString() + "," + red.ToString() + "," + green.ToString() + "," + blue.ToString();
+				result = result + "," + element.points.Count;
+
+				for(int iPtLoop = 0; iPtLoop < element.points.Count; iPtLoop++)
+				{
+					Point point1 = (Point)element.points[iPtLoop];
+					result = result + "," + point1.X.ToString() + "," + point1.Y.ToString();
+
+				}
+
+				result = result + ",";
+			}	
+			return result;
+		}
+    }
+}

@@ -1,0 +1,96 @@
+namespace SymbolFactoryDotNet 
+{
+	using System;
+	using System.Windows.Forms;
+	using System.Drawing;
+	using System.Xml.Serialization;
+	using System.Drawing.Design;
+	using System.IO;
+	using System.Xml;
+
+	[Serializable]	
+	public class ConfigItems 
+	{
+		public string ItemID;
+		public string Value;
+
+		public ConfigItems()
+		{
+		}
+	}
+
+	[Serializable]	
+	public sealed class SymbolConfig
+    {
+        public ConfigItems[] Items;
+
+        public SymbolConfig()
+        {
+        }
+
+        /// <summary>
+        /// If the file does not exist, an empty config with null Items is returned.
+        /// </summary>
+        public static SymbolConfig ReadConfig(string fileName)
+        {
+            SymbolConfig config = new SymbolConfig();
+
+            System.Xml.Serialization.XmlSerializer pointSerializer = new System.Xml.Serialization.XmlSerializer(typeof(System.Drawing.Point));
+            System.Xml.Serialization.XmlSerializer symbolConfigSerializer = new System.Xml.Serialization.XmlSerializer(typeof(SymbolConfig));
+            if (File.Exists(fileName))
+            {
+                FileStream fs = new FileStream(fileName, FileMode.Open);
+                XmlTextReader reader = new XmlTextReader(fs);
+                // A null resolver stops the reader from fetching external DTDs or entities named
+                // in the file.
+                reader.XmlResolver = null;
+
+                config = (SymbolConfig)symbolConfigSerializer.Deserialize(reader);
+                reader.Close();
+                fs.Close();
+            }
+
+            return config;
+		}
+
+        public static SymbolConfig WriterConfig(string fileName, SymbolConfig config)
+        {
+            System.Xml.Serialization.XmlSerializer symbolConfigSerializer = new System.Xml.Serialization.XmlSerializer(typeof(SymbolConfig));
+            // StreamWriter creates the file or overwrites an existing one.
+            System.IO.TextWriter textWriter = new System.IO.StreamWriter(fileName);
+            symbolConfigSerializer.Serialize(textWriter, config);
+            textWriter.Close();
+            return config;
+        }
+
+        internal string GetItemValue(string itemName)
+        {
+            // A null or empty name, or a null or empty Items array, gives null.
+            if (itemName == null || itemName.Length == 0)
+            {
+                return null;
+            }
+            if (this.Items == null || Items.Length <= 0)
+            {
+                return null;
+            }
+            for (int i = 0; i < this.Items.Length; i++)
+            {
+                ConfigItems item = (ConfigItems)this.Items.GetValue(i);
+                // The comparison is case-sensitive, and with duplicate IDs the first match wins.
+                if (item.ItemID == itemName)
+                {
+                    return item.Value;
+                }
+            }
+            return null;
+        }
+
+	}
+
+	[global::PreEmptive.Dotfuscator.ObfuscationAttributes.ObfuscationAttribute(Feature="renaming", Exclude=false, ApplyToMembers=true, StripAfterObfuscation=true)]
+	public enum versionEnum
+	{
+		V1,
+	}
+}

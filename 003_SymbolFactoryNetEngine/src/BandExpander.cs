@@ -1,0 +1,79 @@
+using System;
+using System.ComponentModel;
+
+namespace SymbolFactoryNetEngine
+{
+	internal sealed class BandExpander : ExpandableObjectConverter
+	{
+		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
+		{
+			if(destinationType == typeof(Band))
+				return true;
+			else if(destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
+				return true;
+			return base.CanConvertTo (context, destinationType);
+		}
+
+
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
+		{
+			if(destinationType == typeof(string) && value is Band)
+			{
+				Band bd = (Band)value;
+				System.Text.StringBuilder sb = new System.Text.StringBuilder();
+				sb.AppendFormat("{0},{1},{2},{3},{4},{5}", bd.BandBreakPoint, bd.BandIntBreakPoint, bd.DiscreteValue, bd.BandColor, bd.BandStyle, bd.BandCaption);
+				return sb.ToString();
+			}
+			else if(destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor) && value is Band)
+			{
+				Band bd = (Band)value;
+
+				if (value == null)  
+				{
+					throw new Exception("ConvertTo[InstanceDescriptor] value is null");
+				}
+				Type[] paramArray = {typeof(double), typeof(int), typeof(bool), typeof(System.Drawing.Color), typeof(BandStyleOptions), typeof(string)};
+				System.Reflection.ConstructorInfo ci = typeof(Band).GetConstructor(paramArray);
+				object[] args  = {bd.BandBreakPoint, bd.BandIntBreakPoint, bd.DiscreteValue, bd.BandColor, bd.BandStyle, bd.BandCaption};
+
+				System.ComponentModel.Design.Serialization.InstanceDescriptor id =
+					new System.ComponentModel.Design.Serialization.InstanceDescriptor(ci, args, true);
+				return id;
+			}
+			return base.ConvertTo (context, culture, value, destinationType);
+		}
+
+		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+		{
+			if(sourceType == typeof(string)) return true;
+			return base.CanConvertFrom (context, sourceType);
+		}
+
+		public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+		{
+			if (value is string)
+			{
+				try
+				{
+					string s = (string)value;
+					string[] v = s.Split(new char[] {','});
+
+					Band bd = new SymbolFactoryNetEngine.Band();
+	
+					bd.BandBreakPoint = Convert.ToDouble(v[0]);
+					bd.BandIntBreakPoint = Convert.ToInt32(v[1]);
+					bd.DiscreteValue = Convert.ToBoolean(v[2]);
+					bd.BandColor = System.Drawing.Color.FromName(v[3]);
+					bd.BandStyle = (BandStyleOptions)Convert.ToInt32(v[4]);
+					bd.BandCaption = v[5];
+					return bd;
+				}
+				catch(Exception e)
+				{
+					throw new System.ArgumentException(String.Format("Cannot convert from '{0}' to Band.\nError: {1}", (string)value, e.Message));
+				}
+			}
+			return base.ConvertFrom (context, culture, value);
+		}
+	}
+}

@@ -1,0 +1,241 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Collections;
+using System.Globalization;
+using System.Reflection;
+using NetToolKit;
+
+
+namespace SymbolFactoryNetEngine
+{
+	public class CategoryTree
+	{
+		private ListBox treeListBox=null;
+		private static ArrayList categoryArray = new ArrayList();
+		private string categoryPath;
+		private Category categoryFile;
+		private int selectedIndex = -1; //nothing is slected
+
+		public CategoryTree()
+		{
+		}
+
+		public CategoryTree(ListBox treeControl)
+		{
+			treeListBox = treeControl;
+			treeListBox.SelectedIndexChanged += new System.EventHandler(this.treeListBox_SelectedIndexChanged);
+			categoryPath = GetComponentPath();
+		}
+
+		public CategoryTree(ListBox treeControl, string path)
+		{
+			treeListBox = treeControl;
+			treeListBox.SelectedIndexChanged += new System.EventHandler(this.treeListBox_SelectedIndexChanged);
+            
+			if(path == null)
+			{
+				categoryPath = GetComponentPath();
+				return;
+			}
+			categoryPath = path;
+		}
+
+		public string CategoryPath //category path
+		{
+			get { return categoryPath; }
+			set 
+			{
+				Assembly executingAssembly = System.Reflection.Assembly.GetAssembly(typeof(Symbol));
+				string path2 = executingAssembly.Location;
+				
+				if(value.Length == 0)
+				{
+					categoryPath = Application.StartupPath;
+				}	
+					
+				else
+				{			
+					if(value.IndexOf(':') == -1)
+					{
+						categoryPath = NetToolKit.NetString.AppendBackslash(value);
+						return;
+
+					}
+					else
+					{
+						if(value.StartsWith("\\"))
+						{
+							value.Remove(0,1);
+						}
+			
+						categoryPath = Application.StartupPath + value;
+					}
+				
+			}
+			}
+		}
+
+		public Category CategoryFile //
+		{
+			get { return categoryFile; }
+			set { categoryFile = value; }
+		}
+
+		public int SelectedIndex
+		{
+			get
+			{
+				return selectedIndex;
+			}
+			set
+			{
+				selectedIndex = value;
+			}
+		}
+
+		public int CategoryCount
+		{
+			get
+			{
+				if(treeListBox!=null)
+				{
+					return treeListBox.Items.Count;
+				}
+				return 0;
+			}
+		}
+		public string GetComponentPath()
+		{
+			string path = null;
+			Assembly asm = System.Reflection.Assembly.GetAssembly(this.GetType());
+			if(asm != null)
+			{
+				string assemblyString =System.AppDomain.CurrentDomain.BaseDirectory;
+				path = assemblyString;
+			}
+
+			if(path !=null && path.EndsWith("/"))
+			{
+				path = path.TrimEnd("/".ToCharArray());
+			}
+			return path;
+		}
+
+		public void Reset()
+		{
+		
+			CategoryFile = null;
+			if(treeListBox != null)
+			{
+				treeListBox.Items.Clear();
+			}
+			if(categoryArray != null)
+			{
+				categoryArray.Clear();
+			}
+		}
+
+		public int FillTree()
+		{
+			if(treeListBox == null)
+				return -1;
+
+			if(categoryPath == null || categoryPath.Length <1)
+				return -1;//no symbol category
+
+			treeListBox.BeginUpdate();
+
+			Reset();
+
+			//Search the complete category path for .cat2 files
+			string [] fileArray = Directory.GetFiles(CategoryPath, "*.cat2");
+			if((fileArray == null) || (fileArray.Length ==0))
+			{
+				treeListBox.EndUpdate();
+				return -1;
+			}
+
+			Array.Sort(fileArray);
+			categoryArray = new ArrayList(fileArray.Length); //create the array list
+
+			string Device = null, Dir = null, Name = null, Ext = null;
+			for (int i=0; i<fileArray.Length && i < 1000; i++)			
+			{
+				NetFile.SplitPath(fileArray[i], ref Device, ref Dir, ref Name, ref Ext);
+				Category categoryfile = new Category();
+				categoryfile.Path = CategoryPath;
+				categoryfile.FileName = Name;
+				categoryfile.ReadCategoryFile(true);
+				categoryArray.Add(categoryfile);
+				treeListBox.Items.Add(categoryfile.Description);
+			}
+			treeListBox.EndUpdate();
+			return 1;
+		}
+
+		public  void FillTree(ArrayList descriptionList)
+		{
+			if(treeListBox.Items != null) treeListBox.Items.Clear();
+
+			for(int i = 0; i < descriptionList.Count; i++)
+			{
+				treeListBox.Items.Add(descriptionList[i]);
+			}
+		}
+
+		public delegate void NotifyCategoryTreeSelChangedDelegate();
+		public NotifyCategoryTreeSelChangedDelegate callbackNotifyCategoryTree = null;
+
+
+		private void treeListBox_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if(selectedIndex == treeListBox.SelectedIndex) return;
+			int index = treeListBox.SelectedIndex;
+			if(index >=0 && index < categoryArray.Count)
+			{
+				CategoryFile = (Category)categoryArray[index];
+
+				//read the header for some default info 
+				CategoryFile.OpenFile(FileAccess.Read);
+				CategoryFile.ReadCategoryHeader();
+				CategoryFile.CloseFile();
+			}	
+			else
+			{
+				CategoryFile = null;
+			}
+			if(callbackNotifyCategoryTree!=null)
+			{
+				callbackNotifyCategoryTree();
+			}
+		}
+		public int SelectByName(string name)
+		{
+			for(int i = 0; i < categoryArray.Count; i++)
+			{
+				int parameter = String.Compare(name, ((Category)categoryArray[i]).FileName, true, System.Globalization.CultureInfo.InvariantCulture);
+				if(parameter == 0)
+				{
+					//return the matched name
+					return SelectByIndex(i);
+				}
+			}
+			return -1; //CAT_NOTFOUND;
+		}
+
+		public int SelectByIndex(int index)
+		{
+			if(index < 0 || index >= categoryArray.Count) return -1; //CAT_NOTFOUND;
+
+			if(SelectedIndex == index)
+			{
+				this.treeListBox_SelectedIndexChanged(null, null);
+			}
+			
+			treeListBox.Refresh();
+			treeListBox.SetSelected(index, true);
+			return 1;
+		}
+	}
+}
