@@ -11,6 +11,7 @@ namespace SymbolFactoryNetEngine
 	///  different ranges of data
 	/// </summary>
 	[Serializable]
+	[TypeConverter(typeof(BandExpander))]
 	public class Band
 	{
 		/// <summary>

@@ -32,9 +32,9 @@ namespace SymbolFactoryNetEngine
 				{
 					throw new Exception("ConvertTo[InstanceDescriptor] value is null");
 				}
-				Type[] paramArray = {typeof(double), typeof(int), typeof(bool), typeof(System.Drawing.Color), typeof(BandStyleOptions), typeof(string)};
+				Type[] paramArray = {typeof(double), typeof(int), typeof(bool), typeof(BandStyleOptions), typeof(System.Drawing.Color), typeof(string)};
 				System.Reflection.ConstructorInfo ci = typeof(Band).GetConstructor(paramArray);
-				object[] args  = {bd.BandBreakPoint, bd.BandIntBreakPoint, bd.DiscreteValue, bd.BandColor, bd.BandStyle, bd.BandCaption};
+				object[] args  = {bd.BandBreakPoint, bd.BandIntBreakPoint, bd.DiscreteValue, bd.BandStyle, bd.BandColor, bd.BandCaption};
 
 				System.ComponentModel.Design.Serialization.InstanceDescriptor id =
 					new System.ComponentModel.Design.Serialization.InstanceDescriptor(ci, args, true);

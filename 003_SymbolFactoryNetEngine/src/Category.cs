@@ -171,7 +171,7 @@ namespace SymbolFactoryNetEngine
 			string Device = null, Dir = null, Name = null, Ext = null;
 			NetFile.SplitPath(Filename, ref Device, ref Dir, ref Name, ref Ext);
 			Path = Device + Dir;
-			FileName = Name;
+			FileName = Name + Ext;
 			return true;
 		}
 
@@ -585,7 +585,7 @@ namespace SymbolFactoryNetEngine
 				return "";
 			}
 
-			string retVal = DecryptXamlData(((CategorySymbol)categorySymbol[index]).Description);
+			string retVal = ((CategorySymbol)categorySymbol[index]).Description;
 			return retVal;
 		}
 

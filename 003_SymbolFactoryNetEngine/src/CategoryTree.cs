@@ -165,7 +165,7 @@ namespace SymbolFactoryNetEngine
 				NetFile.SplitPath(fileArray[i], ref Device, ref Dir, ref Name, ref Ext);
 				Category categoryfile = new Category();
 				categoryfile.Path = CategoryPath;
-				categoryfile.FileName = Name;
+				categoryfile.FileName = Name + Ext;
 				categoryfile.ReadCategoryFile(true);
 				categoryArray.Add(categoryfile);
 				treeListBox.Items.Add(categoryfile.Description);

@@ -27,8 +27,8 @@ namespace NetToolKit
     }
 	
 	/// <summary>
-	/// No constructor sets xmlDocument or elementsList, so both must be assigned before reading or
-	/// parsing.
+	/// The parameterless constructor sets neither xmlDocument nor elementsList, so both must be
+	/// assigned before reading or parsing; the constructor taking XAML text sets both and parses it.
 	/// </summary>
 	[Serializable()]
 	public class NetXamlParser
@@ -43,6 +43,30 @@ namespace NetToolKit
             get { return elementsList; }
             set { elementsList = value; }
         }	
+
+        public NetXamlParser()
+        {
+        }
+
+        /// <summary>
+        /// Parses the XAML text into ElementList and canvasSize; unreadable text is swallowed like
+        /// ReadXamlFile's failures, leaving what was parsed so far.
+        /// </summary>
+        public NetXamlParser(string xaml)
+        {
+            xmlDocument = new XmlDocument();
+            elementsList = new ArrayList();
+            try
+            {
+                xmlDocument.XmlResolver = null;
+                xmlDocument.LoadXml(xaml);
+                ParseElement("");
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
 		
 		/// <summary>
 		/// Any failure, including a null xmlDocument or elementsList, is written to the console and
@@ -291,8 +315,8 @@ namespace NetToolKit
         }
 
         /// <summary>
-        /// Deep copy of size and elements; the XML document is not copied, and when elementsList is
-        /// null the new parser's ElementList is also null.
+        /// Deep copy of size and elements into a new list; the XML document is not copied, and when
+        /// elementsList is null the new parser's ElementList is also null.
         /// </summary>
         public NetXamlParser GetClone() 
         {
@@ -302,6 +326,7 @@ namespace NetToolKit
                 return xmlParser;
 
             xmlParser.canvasSize = this.canvasSize;
+            xmlParser.ElementList = new ArrayList(elementsList.Count);
             for (int iCount = 0; iCount < elementsList.Count; iCount++)
             {
                 Element elementItem = (Element)this.ElementList[iCount];
@@ -325,8 +350,6 @@ namespace NetToolKit
                     cloneItem.points.Add(point);
                 }
 
-                // Relies on xmlParser.ElementList being non-null, which nothing in this class
-                // sets.
                 xmlParser.ElementList.Add(cloneItem);
             }
             return xmlParser;
