@@ -29,8 +29,8 @@ namespace SymbolFactoryDotNet
 		private int virticalGap = 10;
 		private int virticalGapMulti = 62;
 		private short bandCount = 0;
-		private int mode = (int)AnimationModeOptions.asBandModeDiscreteColorFill;
-		private ControlTypes controlType = ControlTypes.ctNone;
+		private int mode = (int)AnimationModeOptions.DiscreteColorFill;
+		private ControlTypes controlType = (ControlTypes)0;
 		#endregion
 		
 		#region Constructor And Destructor
@@ -45,7 +45,7 @@ namespace SymbolFactoryDotNet
 			Type symbolType = symbol.GetType();
 			if (symbolType.FullName == "SymbolFactoryNetEngine.ActiveSymbol")
 			{
-				this.ControlType = ControlTypes.ctActiveSymbol;
+				this.ControlType = ControlTypes.StandardControl;
 				SetBandSymbol(ref symbol);
 				// Suppressing updates here keeps the BandCount and Mode setters from pushing
 				// half-built controls back into the symbol while the rows are still being created.
@@ -61,7 +61,7 @@ namespace SymbolFactoryDotNet
 			}
 			else
 			{
-				this.ControlType = ControlTypes.ctCutaway;
+				this.ControlType = ControlTypes.CutawayControl;
 				SetBandSymbol(ref symbol);
 				stopUpdating = true;
 				newBandCount = cutaway.BandCount;
@@ -168,7 +168,7 @@ namespace SymbolFactoryDotNet
 		#region Public Methods
 		public void ClearBandNotification()
 		{
-			if(this.ControlType == ControlTypes.ctActiveSymbol)
+			if(this.ControlType == ControlTypes.StandardControl)
 			{
 				if(activeSymbol != null)
 				{
@@ -183,7 +183,7 @@ namespace SymbolFactoryDotNet
 					activeSymbolArray.Clear();
 				}
 			}
-			else if(this.ControlType == ControlTypes.ctCutaway)
+			else if(this.ControlType == ControlTypes.CutawayControl)
 			{
 				if(cutaway != null)
 				{
@@ -206,7 +206,7 @@ namespace SymbolFactoryDotNet
 		/// </summary>
 		public void SetBandSymbol(ref object symbol)
 		{
-			if (this.ControlType == ControlTypes.ctActiveSymbol)
+			if (this.ControlType == ControlTypes.StandardControl)
 			{
 				this.activeSymbol = (ActiveSymbol)symbol;
 				if(activeSymbolArray != null)
@@ -247,7 +247,7 @@ namespace SymbolFactoryDotNet
 			{
 				this.currentControlIndex = i;
 				CreateOneBandControl();
-				if (this.ControlType == ControlTypes.ctActiveSymbol)
+				if (this.ControlType == ControlTypes.StandardControl)
 				{
 					CreateActiveSymbol();
 				}
@@ -301,18 +301,18 @@ namespace SymbolFactoryDotNet
 				int j = i+1;
 				bandCaption += j.ToString();
 				Object sym = activeSymbol;
-				if (this.ControlType == ControlTypes.ctActiveSymbol)
+				if (this.ControlType == ControlTypes.StandardControl)
 				{
-					SymbolFactoryNetEngine.Band newBand = new SymbolFactoryNetEngine.Band(0, 0, false, BandStyleOptions.bmBandStyleBlinkShaded, Color.Red, bandCaption,ref sym);
+					SymbolFactoryNetEngine.Band newBand = new SymbolFactoryNetEngine.Band(0, 0, false, BandStyleOptions.BlinkShaded, Color.Red, bandCaption,ref sym);
 					activeSymbol.SetBand(i, newBand); 
 				}
 				else
 				{
-					SymbolFactoryNetEngine.CutawayBands newBand = new SymbolFactoryNetEngine.CutawayBands(0, 0, false, CutawayBandStyleOptions.cwBandStyleOriginal, Color.Red, bandCaption);
+					SymbolFactoryNetEngine.CutawayBands newBand = new SymbolFactoryNetEngine.CutawayBands(0, 0, false, CutawayBandStyleOptions.BandOriginalColor, Color.Red, bandCaption);
 					if(cutaway != null)
 						cutaway.SetBand(i, newBand);
 				}
-				if (this.ControlType == ControlTypes.ctActiveSymbol)
+				if (this.ControlType == ControlTypes.StandardControl)
 				{
 					CreateActiveSymbol();
 				}
@@ -425,11 +425,11 @@ namespace SymbolFactoryDotNet
 					this.DividerList.RemoveAt(BandCount-1);
 				}
 
-				if (ControlType == ControlTypes.ctCutaway)
+				if (ControlType == ControlTypes.CutawayControl)
 				{
 					cutaway.RemoveBand(BandCount-1);
 				}
-				else if (this.ControlType == ControlTypes.ctActiveSymbol)
+				else if (this.ControlType == ControlTypes.StandardControl)
 				{
 					activeSymbol.RemoveBand(BandCount-1);
 				}
@@ -466,7 +466,7 @@ namespace SymbolFactoryDotNet
 			LabelCaption.Size = new System.Drawing.Size(80,16);
 			LabelCaption.Location = new System.Drawing.Point(x,y + currentControlIndex * virticalGapMulti);
 			string caption = "Band" + (this.currentControlIndex + 1);
-			if (this.ControlType == ControlTypes.ctActiveSymbol)
+			if (this.ControlType == ControlTypes.StandardControl)
 			{
 				if(this.activeSymbol != null)
 				{
@@ -498,7 +498,7 @@ namespace SymbolFactoryDotNet
 			PreviewPanel.BorderStyle = BorderStyle.None;
 			PreviewPanelList.Add(PreviewPanel);
 			this.MainPanel.Controls.Add(PreviewPanel);
-			if (ControlType == ControlTypes.ctActiveSymbol)
+			if (ControlType == ControlTypes.StandardControl)
 			{
 				PreviewPanel.Size = new System.Drawing.Size(56, 56);
 				PreviewPanel.Location = new System.Drawing.Point(x, y + currentControlIndex * virticalGapMulti);
@@ -523,7 +523,7 @@ namespace SymbolFactoryDotNet
 			myComboBox.Size = new System.Drawing.Size(121, 21);
 			myComboBox.Location = new System.Drawing.Point(x, y + currentControlIndex * virticalGapMulti);
 			myComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-			if (ControlType == ControlTypes.ctActiveSymbol)
+			if (ControlType == ControlTypes.StandardControl)
 				PopulateCombo(myComboBox, this.FillBandStyleString());
 			else
 				PopulateCombo(myComboBox, this.FillCutawayBandStyleString());
@@ -589,13 +589,13 @@ namespace SymbolFactoryDotNet
 			this.MainPanel.AutoScrollPosition = new Point(this.MainPanel.AutoScrollPosition.X, 0);
 			// Analog modes need the breakpoint boxes. The discrete mode hides them. Any other mode
 			// leaves the rows visible but disabled.
-			if (newMode == AnimationModeOptions.asBandModeAnalogColorFill || newMode == AnimationModeOptions.asBandModeAnalogIntegerColorFill)
+			if (newMode == AnimationModeOptions.AnalogColorFill || newMode == AnimationModeOptions.AnalogIntegerColorFill)
 			{
 				ShowHideDiscreteBands(false);
 				ShowHideAnalogBands(true);
 				EnableControls(true);
 			}
-			else if (newMode == AnimationModeOptions.asBandModeDiscreteColorFill)
+			else if (newMode == AnimationModeOptions.DiscreteColorFill)
 			{
 				ShowHideAnalogBands(false);
 				ShowHideDiscreteBands(true);
@@ -787,7 +787,7 @@ namespace SymbolFactoryDotNet
 					int bandStyle = GetBandStyle(i);
 					if (i < activeSymbolArray.Count && i >= 0)
 					{
-						if (this.ControlType == ControlTypes.ctActiveSymbol)
+						if (this.ControlType == ControlTypes.StandardControl)
 						{
 							((ActiveSymbol)activeSymbolArray[i]).ActiveBlinkMode = this.GetBlinkModeFromBandStyle((BandStyleOptions)bandStyle);
 							if(bandStyle == 0)
@@ -798,14 +798,14 @@ namespace SymbolFactoryDotNet
 								((ActiveSymbol)activeSymbolArray[i]).BlinkColor = this.activeSymbol.BlinkColor;
 							}
 
-							else if (((ActiveSymbol)activeSymbolArray[i]).ActiveBlinkMode == BlinkModeOptions.badBlinkModeOff)
+							else if (((ActiveSymbol)activeSymbolArray[i]).ActiveBlinkMode == BlinkModeOptions.NoBlink)
 							{
 								((ActiveSymbol)activeSymbolArray[i]).ActiveFillColorMode = this.GetFillColorModeFromBandStyle((BandStyleOptions)bandStyle);
 								((ActiveSymbol)activeSymbolArray[i]).ActiveFillColor = this.GetBandColor(i);
 							}
-							else if (((ActiveSymbol)activeSymbolArray[i]).ActiveBlinkMode == BlinkModeOptions.badBlinkModeInvisible)
+							else if (((ActiveSymbol)activeSymbolArray[i]).ActiveBlinkMode == BlinkModeOptions.Invisible)
 							{
-								((ActiveSymbol)activeSymbolArray[i]).ActiveFillColorMode = FillColorModeOptions.fcmFillColor;
+								((ActiveSymbol)activeSymbolArray[i]).ActiveFillColorMode = FillColorModeOptions.Original;
 							}
 							else
 							{
@@ -823,13 +823,13 @@ namespace SymbolFactoryDotNet
 							else if(bandStyle == 1)
 							{
 								((Cutaway)activeSymbolArray[i]).ActiveFillColor = this.GetBandColor(i);
-								((Cutaway)activeSymbolArray[i]).ActiveBlinkMode = CutawayBlinkModeOptions.bmCutawayBlinkOff;
+								((Cutaway)activeSymbolArray[i]).ActiveBlinkMode = CutawayBlinkModeOptions.CutawayNoBlink;
 							}
 							else if(bandStyle == 2)
 							{
 								((Cutaway)activeSymbolArray[i]).ActiveFillColor = cutaway.ActiveFillColor;
 								((Cutaway)activeSymbolArray[i]).ActiveBlinkColor = this.GetBandColor(i);
-								((Cutaway)activeSymbolArray[i]).ActiveBlinkMode = CutawayBlinkModeOptions.bmCutawayBlinkOn;
+								((Cutaway)activeSymbolArray[i]).ActiveBlinkMode = CutawayBlinkModeOptions.CutawayBlink;
 							}
 
 						}
@@ -857,17 +857,17 @@ namespace SymbolFactoryDotNet
 		{
 			switch(bandStyle)
 			{
-				case BandStyleOptions.bmBandStyleOriginal:
-				case BandStyleOptions.bmBandStyleBlink:
-				case BandStyleOptions.bmBandStyleBlinkSolid:
-				case BandStyleOptions.bmBandStyleBlinkShaded:
-					return FillColorModeOptions.fcmFillColor;
-				case BandStyleOptions.bmBandStyleShaded:
-					return FillColorModeOptions.fcmShadedFillColor;
-				case BandStyleOptions.bmBandStyleSolid:
-					return FillColorModeOptions.fcmSolidFillColor;
+				case BandStyleOptions.Original:
+				case BandStyleOptions.BlinkInvisible:
+				case BandStyleOptions.BlinkSolid:
+				case BandStyleOptions.BlinkShaded:
+					return FillColorModeOptions.Original;
+				case BandStyleOptions.Shaded:
+					return FillColorModeOptions.Shaded;
+				case BandStyleOptions.Solid:
+					return FillColorModeOptions.Solid;
 				default:
-					return FillColorModeOptions.fcmFillColor;
+					return FillColorModeOptions.Original;
 			}
 		}
 		
@@ -875,18 +875,18 @@ namespace SymbolFactoryDotNet
 		{
 			switch(bandStyle)
 			{
-				case BandStyleOptions.bmBandStyleOriginal:
-				case BandStyleOptions.bmBandStyleShaded:
-				case BandStyleOptions.bmBandStyleSolid:
-					return BlinkModeOptions.badBlinkModeOff;
-				case BandStyleOptions.bmBandStyleBlink:
-					return BlinkModeOptions.badBlinkModeInvisible;
-				case BandStyleOptions.bmBandStyleBlinkSolid:
-					return BlinkModeOptions.badBlinkModeSolid;
-				case BandStyleOptions.bmBandStyleBlinkShaded:
-					return BlinkModeOptions.badBlinkModeShaded;
+				case BandStyleOptions.Original:
+				case BandStyleOptions.Shaded:
+				case BandStyleOptions.Solid:
+					return BlinkModeOptions.NoBlink;
+				case BandStyleOptions.BlinkInvisible:
+					return BlinkModeOptions.Invisible;
+				case BandStyleOptions.BlinkSolid:
+					return BlinkModeOptions.Solid;
+				case BandStyleOptions.BlinkShaded:
+					return BlinkModeOptions.Shaded;
 				default:
-					return BlinkModeOptions.badBlinkModeOff;
+					return BlinkModeOptions.NoBlink;
 			}
 		}
 
@@ -907,7 +907,7 @@ namespace SymbolFactoryDotNet
 					if (index >= activeSymbolArray.Count || index < 0)
 						return;
 						
-					if (this.ControlType == ControlTypes.ctCutaway)
+					if (this.ControlType == ControlTypes.CutawayControl)
 					{
 						Cutaway cutawayTemp = (Cutaway)activeSymbolArray[index];
 						CutawayPreview cutawayPreview = new CutawayPreview(panel, ref cutawayTemp);
@@ -965,7 +965,7 @@ namespace SymbolFactoryDotNet
 			{
 				// Means that we need to update the band Controls with the 
 				// data from ActiveSymbol Object
-				if (this.ControlType == ControlTypes.ctCutaway)
+				if (this.ControlType == ControlTypes.CutawayControl)
 				{
 					for (int i = 0; i < BandCount; ++i)
 					{
@@ -978,12 +978,12 @@ namespace SymbolFactoryDotNet
 						if (i < BandCount - 1)
 						{
 							((TextBox)BandValueTextList[i]).Text = ((double)band.BandBreakPoint).ToString();
-							if (this.Mode == AnimationModeOptions.asBandModeAnalogIntegerColorFill)
+							if (this.Mode == AnimationModeOptions.AnalogIntegerColorFill)
 								((TextBox)BandValueTextList[i]).Text = ((int)band.BandIntBreakPoint).ToString();
 						}
 					}
 				}
-				else if (this.ControlType == ControlTypes.ctActiveSymbol)
+				else if (this.ControlType == ControlTypes.StandardControl)
 				{
 					for (int i = 0; i < BandCount; ++i)
 					{
@@ -993,7 +993,7 @@ namespace SymbolFactoryDotNet
 						if (i < BandCount - 1)
 						{
 							((TextBox)BandValueTextList[i]).Text = ((double)band.BandBreakPoint).ToString();
-							if (this.Mode == AnimationModeOptions.asBandModeAnalogIntegerColorFill)
+							if (this.Mode == AnimationModeOptions.AnalogIntegerColorFill)
 								((TextBox)BandValueTextList[i]).Text = ((int)band.BandIntBreakPoint).ToString();
 							// An empty breakpoint is shown as "0" so that ExchangeBandValue later
 							// parses it the same way.
@@ -1033,14 +1033,14 @@ namespace SymbolFactoryDotNet
 							else
 							{
 								bool isValueType = false;
-								if (this.ControlType == ControlTypes.ctCutaway)
+								if (this.ControlType == ControlTypes.CutawayControl)
 								{
-									if(cutaway.AnimationMode == AnimationModeOptions.asBandModeDefault)
+									if(cutaway.AnimationMode == AnimationModeOptions.None)
 										isValueType = true;
 								}
-								else if (this.ControlType == ControlTypes.ctActiveSymbol)
+								else if (this.ControlType == ControlTypes.StandardControl)
 								{
-									if(activeSymbol.AnimationMode == AnimationModeOptions.asBandModeDefault)
+									if(activeSymbol.AnimationMode == AnimationModeOptions.None)
 										isValueType = true;
 								}
 								if(isValueType)
@@ -1131,7 +1131,7 @@ namespace SymbolFactoryDotNet
 		/// </summary>
 		public void ExchangeBandValue()
 		{
-			if(this.ControlType == ControlTypes.ctActiveSymbol)
+			if(this.ControlType == ControlTypes.StandardControl)
 			{
 				for (int i = 0; i < BandCount; ++i)
 				{
@@ -1171,7 +1171,7 @@ namespace SymbolFactoryDotNet
 					this.activeSymbol.SetBand(i, band);
 				}
 			}
-			else if(this.ControlType == ControlTypes.ctCutaway)
+			else if(this.ControlType == ControlTypes.CutawayControl)
 			{
 				for (int i = 0; i < BandCount; ++i)
 				{

@@ -18,9 +18,9 @@ namespace SymbolFactoryDotNet
         private AnimationModeOptions animationMode = AnimationModeOptions.None;
         private short bandCount = 0;
         private Color blinkColor = Color.Red;
-        private CutawayBlinkModeOptions blinkMode = CutawayBlinkModeOptions.NoBlink;
+        private CutawayBlinkModeOptions blinkMode = CutawayBlinkModeOptions.CutawayNoBlink;
         private BlinkSpeedOptions blinkSpeed = BlinkSpeedOptions.Medium;
-        private BorderTypeOptions borderType = BorderTypeOptions.Inset;
+        private BorderTypeOptions borderType = BorderTypeOptions.BroderTypeInset;
         private Color emptyColor = Color.FromArgb(50, 50, 50);
         private Color fillColor = Color.FromArgb(0, 0, 255);
         private double level = 50;
@@ -37,7 +37,7 @@ namespace SymbolFactoryDotNet
         /// BlinkMode and BlinkColor before band rules override those, so a band's colour never
         /// stays once the level leaves that band.
         /// </summary>
-        private CutawayBlinkModeOptions activeBlinkMode = CutawayBlinkModeOptions.NoBlink;
+        private CutawayBlinkModeOptions activeBlinkMode = CutawayBlinkModeOptions.CutawayNoBlink;
            
         private Color activeBlinkColor;
         private Color activeFillColor;
@@ -66,7 +66,7 @@ namespace SymbolFactoryDotNet
         internal bool HideAnalogIntegerColorFillNotes = false;
 
         private const Int16 MinimumBandCount = 0;
-        private const CutawayBlinkModeOptions DefaultBlinkMode = CutawayBlinkModeOptions.NoBlink;
+        private const CutawayBlinkModeOptions DefaultBlinkMode = CutawayBlinkModeOptions.CutawayNoBlink;
         private const Int32 DefaultBandCount = 7;
         /// <summary>
         /// Bands are expected in descending breakpoint order. GetBandFromValue returns the first
@@ -169,46 +169,46 @@ namespace SymbolFactoryDotNet
                                 case 0:
                                      // The presets run 90, 80, 70, 50, 30, 20, 10, which keeps the
                                      // descending order GetBandFromValue relies on.
-                                     band = new CutawayBands(90, 90, false, CutawayBandStyleOptions.Blink, Color.Red, bandName);
+                                     band = new CutawayBands(90, 90, false, CutawayBandStyleOptions.BandBlink, Color.Red, bandName);
 
                                     break;
                                 case 1:
-                                    band = new CutawayBands(80, 80, false, CutawayBandStyleOptions.ChangeColor, Color.Yellow, bandName);
+                                    band = new CutawayBands(80, 80, false, CutawayBandStyleOptions.BandChangeColor, Color.Yellow, bandName);
 
 
                                     break;
                                 case 2:
-                                     band = new CutawayBands(70, 70, false, CutawayBandStyleOptions.OriginalColor, Color.Green, bandName);
+                                     band = new CutawayBands(70, 70, false, CutawayBandStyleOptions.BandOriginalColor, Color.Green, bandName);
 
                                     break;
                                 case 3:
-                                     band = new CutawayBands(50, 50, false, CutawayBandStyleOptions.ChangeColor, Color.Yellow, bandName);
+                                     band = new CutawayBands(50, 50, false, CutawayBandStyleOptions.BandChangeColor, Color.Yellow, bandName);
 
                                     break;
                                 case 4:
-                                     band = new CutawayBands(30, 30, false, CutawayBandStyleOptions.Blink, Color.Red, bandName);
+                                     band = new CutawayBands(30, 30, false, CutawayBandStyleOptions.BandBlink, Color.Red, bandName);
 
                                     break;
                                 case 5:
-                                     band = new CutawayBands(20, 20, false, CutawayBandStyleOptions.ChangeColor, Color.Yellow, bandName);
+                                     band = new CutawayBands(20, 20, false, CutawayBandStyleOptions.BandChangeColor, Color.Yellow, bandName);
 
                                     break;
                                 case 6:
-                                     band = new CutawayBands(10, 10, false, CutawayBandStyleOptions.Blink, Color.Red, bandName);
+                                     band = new CutawayBands(10, 10, false, CutawayBandStyleOptions.BandBlink, Color.Red, bandName);
 
                                     break;
                                 default:
                                      // A placeholder band with breakpoint -1. Any level of 0 or
                                      // more reaches it, so it catches everything below the bands
                                      // above it.
-                                     band = new CutawayBands(-1, -1, false, CutawayBandStyleOptions.OriginalColor, Color.Transparent, bandName);
+                                     band = new CutawayBands(-1, -1, false, CutawayBandStyleOptions.BandOriginalColor, Color.Transparent, bandName);
 
                                     break;
                             }
                         }
                         else
                         {
-                            band = new CutawayBands(-1, -1, false, CutawayBandStyleOptions.OriginalColor, Color.Transparent, bandName);
+                            band = new CutawayBands(-1, -1, false, CutawayBandStyleOptions.BandOriginalColor, Color.Transparent, bandName);
                         }
 
                         bands.Add(band);
@@ -707,8 +707,8 @@ namespace SymbolFactoryDotNet
             this.BlinkMode = this.ActiveBlinkMode;
             this.BlinkColor = this.ActiveBlinkColor;
 
-            if ((this.AnimationMode == AnimationModeOptions.AnalogWithColorChange) ||
-                (this.AnimationMode == AnimationModeOptions.AnalogIntegerWithColorChange))
+            if ((this.AnimationMode == AnimationModeOptions.AnalogColorFill) ||
+                (this.AnimationMode == AnimationModeOptions.AnalogIntegerColorFill))
             {
                 // The band follows the current level. A band's style can swap the fill colour or
                 // force blinking in the band's colour.
@@ -716,17 +716,17 @@ namespace SymbolFactoryDotNet
 
                 switch ((CutawayBandStyleOptions)this.GetBandStyle(bandIndex))
                 {
-                    case CutawayBandStyleOptions.ChangeColor:
+                    case CutawayBandStyleOptions.BandChangeColor:
                         this.FillColor = this.GetBandColor(bandIndex);
                         break;
-                    case CutawayBandStyleOptions.Blink:
+                    case CutawayBandStyleOptions.BandBlink:
                         this.BlinkColor = this.GetBandColor(bandIndex);
-                        this.BlinkMode = CutawayBlinkModeOptions.Blink;
+                        this.BlinkMode = CutawayBlinkModeOptions.CutawayBlink;
                         break;
                 }
             }
 
-            if (this.AnimationMode == AnimationModeOptions.DiscreteWithColorChange)
+            if (this.AnimationMode == AnimationModeOptions.DiscreteColorFill)
             {
                 int bandIndex = this.GetBandFromDiscreteValues();
                 // -1 means no band is on, so the base colours stay.
@@ -734,12 +734,12 @@ namespace SymbolFactoryDotNet
                 {
                     switch ((CutawayBandStyleOptions)this.GetBandStyle(bandIndex))
                     {
-                        case CutawayBandStyleOptions.ChangeColor:
+                        case CutawayBandStyleOptions.BandChangeColor:
                             this.FillColor = this.GetBandColor(bandIndex);
                             break;
-                        case CutawayBandStyleOptions.Blink:
+                        case CutawayBandStyleOptions.BandBlink:
                             this.BlinkColor = this.GetBandColor(bandIndex);
-                            this.BlinkMode = CutawayBlinkModeOptions.Blink;
+                            this.BlinkMode = CutawayBlinkModeOptions.CutawayBlink;
                             break;
                     }
                 }
@@ -749,13 +749,13 @@ namespace SymbolFactoryDotNet
             if (this.DisableAnimation)
             {
                 this.FillColor = this.ActiveFillColor;
-                this.BlinkMode = CutawayBlinkModeOptions.NoBlink;
+                this.BlinkMode = CutawayBlinkModeOptions.CutawayNoBlink;
                 this.BlinkColor = this.ActiveBlinkColor;
                 this.BlinkStateOn = true;
             }
             Color tempFillColor = this.FillColor;
             Color tempEmptyColor = this.EmptyColor;
-            if(this.BlinkMode !=  CutawayBlinkModeOptions.NoBlink)
+            if(this.BlinkMode !=  CutawayBlinkModeOptions.CutawayNoBlink)
             {
                 if(this.BlinkStateOn)
                 {
@@ -782,15 +782,15 @@ namespace SymbolFactoryDotNet
             tempSolidBrush.Dispose();
             tempSolidBrush = null;
             bool blinkStateIsActive=false;
-            if(this.BlinkMode != CutawayBlinkModeOptions.NoBlink)
+            if(this.BlinkMode != CutawayBlinkModeOptions.CutawayNoBlink)
             {
                 blinkStateIsActive=true;
             }
              // Multicolour fill needs at least two bands. It is skipped during a blink on phase so
              // the solid blink colour shows.
              if ((this.MultiColorFill) &&
-                ((this.AnimationMode == AnimationModeOptions.AnalogWithColorChange) ||
-                (this.AnimationMode == AnimationModeOptions.AnalogIntegerWithColorChange)) &&
+                ((this.AnimationMode == AnimationModeOptions.AnalogColorFill) ||
+                (this.AnimationMode == AnimationModeOptions.AnalogIntegerColorFill)) &&
                 (this.BandCount > 1) && !(blinkStateIsActive && this.BlinkStateOn))
             {
                 this.DrawMulticolorFill(g, this.GetBandFromValue(this.Level), invalidRectangle);
@@ -826,7 +826,7 @@ namespace SymbolFactoryDotNet
 
             if (redrawBoarder)
             {
-                if (this.BorderType == BorderTypeOptions.Inset)
+                if (this.BorderType == BorderTypeOptions.BroderTypeInset)
                 {
                     // The inset look: grey on the top and left edges, two pixels deep, with white
                     // on the bottom and right.
@@ -846,7 +846,7 @@ namespace SymbolFactoryDotNet
                     _Pen=null;
 
                 }
-                 else if (this.BorderType == BorderTypeOptions.FixedSingle)
+                 else if (this.BorderType == BorderTypeOptions.BroderTypeFixedSingle)
                 {
                     Pen _Pen = new Pen(Color.Black, 2);
                     g.DrawRectangle(_Pen, boundsRectangle);
@@ -872,7 +872,7 @@ namespace SymbolFactoryDotNet
             }
             int top;
 
-            if (this.AnimationMode == AnimationModeOptions.AnalogIntegerWithColorChange)
+            if (this.AnimationMode == AnimationModeOptions.AnalogIntegerColorFill)
             {
                 for (bandIndex1 = 1; bandIndex1 < this.BandCount; bandIndex1++)
                 {
@@ -919,7 +919,7 @@ namespace SymbolFactoryDotNet
                 Color fillColor = this.ActiveFillColor;
                 // Bands styled OriginalColor show the user's fill colour. Other styles show the
                 // band colour, and in this mode Blink paints its band colour without blinking.
-                if (this.GetBandStyle(bandIndex1) != (Int16)CutawayBandStyleOptions.OriginalColor)
+                if (this.GetBandStyle(bandIndex1) != (Int16)CutawayBandStyleOptions.BandOriginalColor)
                 {
                     fillColor = this.GetBandColor(bandIndex1);
                 }
@@ -1105,14 +1105,14 @@ namespace SymbolFactoryDotNet
                 return;
             }
             // Undefined style values fall back to OriginalColor.
-            CutawayBandStyleOptions tempEnum = CutawayBandStyleOptions.OriginalColor;
+            CutawayBandStyleOptions tempEnum = CutawayBandStyleOptions.BandOriginalColor;
             if (Enum.IsDefined(tempEnum.GetType(), Value))
             {
                 bands[index].BandStyle = (CutawayBandStyleOptions)Value;
             }
             else
             {
-                bands[index].BandStyle = CutawayBandStyleOptions.OriginalColor;
+                bands[index].BandStyle = CutawayBandStyleOptions.BandOriginalColor;
             }
 
         }
@@ -1170,8 +1170,8 @@ namespace SymbolFactoryDotNet
             double oldLevel, double newLevel)
         {
 
-            if ((this.AnimationMode == AnimationModeOptions.AnalogWithColorChange) ||
-            (this.AnimationMode == AnimationModeOptions.AnalogIntegerWithColorChange))
+            if ((this.AnimationMode == AnimationModeOptions.AnalogColorFill) ||
+            (this.AnimationMode == AnimationModeOptions.AnalogIntegerColorFill))
             {
                 // A band change can change the fill colour everywhere, so the whole client area is
                 // returned.
@@ -1200,7 +1200,7 @@ namespace SymbolFactoryDotNet
         
          public Int32 GetBandFromValue(double Value)
         {
-            if (this.AnimationMode == AnimationModeOptions.AnalogIntegerWithColorChange)
+            if (this.AnimationMode == AnimationModeOptions.AnalogIntegerColorFill)
             {
                 // The last band is never tested. Any value below every earlier breakpoint falls to
                 // it, and with no bands the result is -1.
@@ -1254,7 +1254,7 @@ namespace SymbolFactoryDotNet
             }
             else
             {
-                if ((this.BlinkMode == CutawayBlinkModeOptions.NoBlink) &&
+                if ((this.BlinkMode == CutawayBlinkModeOptions.CutawayNoBlink) &&
                     (this.BlinkStateOn == false))
                 {
                     // When blinking stops during the off phase, the phase is set back to on and
@@ -1265,7 +1265,7 @@ namespace SymbolFactoryDotNet
                         this.callbackNotifyRedraw();
                     }
                 }
-                else if (this.BlinkMode == CutawayBlinkModeOptions.NoBlink)
+                else if (this.BlinkMode == CutawayBlinkModeOptions.CutawayNoBlink)
                 {
                     return;
                 }

@@ -82,13 +82,13 @@ namespace SymbolFactoryDotNet
     [Bindable(false)]
     [Browsable(true)]
     [CategoryAttribute("Animation")]
-    [DefaultValueAttribute(AnimationModeOptions.AnimationModeNoAnimation)]
+    [DefaultValueAttribute(AnimationModeOptions.None)]
     [CLSCompliant(false)]
     public AnimationModeOptions AnimationMode
     {
       get
       {
-        return cutaway != null ? cutaway.AnimationMode : AnimationModeOptions.AnimationModeNoAnimation ;
+        return cutaway != null ? cutaway.AnimationMode : AnimationModeOptions.None ;
       }
       set
       {
@@ -107,20 +107,20 @@ namespace SymbolFactoryDotNet
 
         // Set the animation mode according to the current mode in
         // visible animation mode.
-        if (value != AnimationModeOptions.AnimationModeNoAnimation)
+        if (value != AnimationModeOptions.None)
         {
           // When the config-driven VisibleAnimationMode is analog, discrete or integer-analog
           // fill, any request for an animated mode is replaced by that mode. Only a request for
           // AnimationModeNoAnimation gets through unchanged.
-          if (this.cutaway.VisibleAnimationMode == (int) AnimationModeOptions.AnimationModeAnalogFill ||
-            this.cutaway.VisibleAnimationMode == (int) AnimationModeOptions.AnimationModeDiscreteFill ||
-            this.cutaway.VisibleAnimationMode == (int) AnimationModeOptions.AnimationModeIntegerAnalogFill)
+          if (this.cutaway.VisibleAnimationMode == (int) AnimationModeOptions.AnalogColorFill ||
+            this.cutaway.VisibleAnimationMode == (int) AnimationModeOptions.DiscreteColorFill ||
+            this.cutaway.VisibleAnimationMode == (int) AnimationModeOptions.AnalogIntegerColorFill)
           {
             value = (AnimationModeOptions) this.cutaway.VisibleAnimationMode ;
           }
         }
         // Set the animation mode in cutaway object.
-        this.cutaway.AnimationMode = (AnimationModeOptions) ((short) NetMisc.NetClamp ((int) value, ((int) AnimationModeOptions.AnimationModeNoAnimation), (int) AnimationModeOptions.AnimationModeIntegerAnalogFill )) ;
+        this.cutaway.AnimationMode = (AnimationModeOptions) ((short) NetMisc.NetClamp ((int) value, ((int) AnimationModeOptions.None), (int) AnimationModeOptions.AnalogIntegerColorFill )) ;
         this.cutaway.SetModifiedFlag () ;
 
         // Notify the container if the property is properly sited
@@ -696,7 +696,7 @@ namespace SymbolFactoryDotNet
     /// Read/Write property that retrieve/set the style of the control's appearance in band1 when the AnimationMode 
     /// property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.
     /// </summary>
-    [DefaultValueAttribute(CutawayBandStyleOptions.CutawayBandStyleColorVariableBrush)]
+    [DefaultValueAttribute(CutawayBandStyleOptions.BandBlink)]
     [Bindable (false)]
     [Browsable (false)]
     [CLSCompliant (false)]
@@ -739,7 +739,7 @@ namespace SymbolFactoryDotNet
     /// </summary>
     [DescriptionAttribute ("Read/Write property that retrieve/set the style of the control's appearance in band2 when the AnimationMode property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.")]
     [CategoryAttribute ("Animation")]
-    [DefaultValueAttribute(CutawayBandStyleOptions.CutawayBandStyleNoGradient)]
+    [DefaultValueAttribute(CutawayBandStyleOptions.BandChangeColor)]
     [CLSCompliant (false)]
     [Bindable (false)]
     [Browsable (false)]
@@ -776,7 +776,7 @@ namespace SymbolFactoryDotNet
     /// Read/Write property that retrieve/set the style of the control's appearance in band3 when the AnimationMode 
     /// property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.
     /// </summary>
-    [DefaultValueAttribute(CutawayBandStyleOptions.CutawayBandStyleGradient)]
+    [DefaultValueAttribute(CutawayBandStyleOptions.BandOriginalColor)]
     [Bindable (false)]
     [Browsable (false)]
     [CLSCompliant (false)]
@@ -815,7 +815,7 @@ namespace SymbolFactoryDotNet
     /// property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.
     /// </summary>
     [DescriptionAttribute ("Read/Write property that retrieve/set the style of the control's appearance in band4 when the AnimationMode property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.")]
-    [DefaultValueAttribute(CutawayBandStyleOptions.CutawayBandStyleNoGradient)]
+    [DefaultValueAttribute(CutawayBandStyleOptions.BandChangeColor)]
     [Bindable (false)]
     [Browsable (false)]
     [CategoryAttribute ("Animation")]
@@ -857,7 +857,7 @@ namespace SymbolFactoryDotNet
     [Bindable (false)]
     [Browsable (false)]
     [CLSCompliant (false)]
-    [DefaultValueAttribute(CutawayBandStyleOptions.CutawayBandStyleColorVariableBrush)]
+    [DefaultValueAttribute(CutawayBandStyleOptions.BandBlink)]
     public CutawayBandStyleOptions Band5Style
     {
       get
@@ -955,7 +955,7 @@ namespace SymbolFactoryDotNet
     /// blinking modes, the control will alternate its display between two colors defined by the 
     /// BlinkColor and FillColor at the rate defined by the BlinkSpeed property
     /// </summary>
-    [DefaultValueAttribute(CutawayBlinkModeOptions.NoBlink)]
+    [DefaultValueAttribute(CutawayBlinkModeOptions.CutawayNoBlink)]
     [CLSCompliant (false)]
     [Bindable (false)]
     [Browsable (true)]
@@ -981,7 +981,7 @@ namespace SymbolFactoryDotNet
         CutawayBlinkModeOptions lastNotifyValue = cutaway.ActiveBlinkMode ;
         // Blink mode is clamped between NoBlink and BlinkModeActiveBlinkColor. The active and
         // persisted copies are then set to the same clamped value.
-        cutaway.ActiveBlinkMode = (CutawayBlinkModeOptions) NetMisc.NetClamp ((short) value, (short) CutawayBlinkModeOptions.NoBlink, (short) CutawayBlinkModeOptions.BlinkModeActiveBlinkColor) ;
+        cutaway.ActiveBlinkMode = (CutawayBlinkModeOptions) NetMisc.NetClamp ((short) value, (short) CutawayBlinkModeOptions.CutawayNoBlink, (short) CutawayBlinkModeOptions.CutawayBlink) ;
         cutaway.BlinkMode = cutaway.ActiveBlinkMode ;
         cutaway.SetModifiedFlag () ;
         this.NotifyContainerChanged ("BlinkMode", lastNotifyValue, cutaway.BlinkMode) ;
@@ -995,7 +995,7 @@ namespace SymbolFactoryDotNet
     [DescriptionAttribute ("Read/Write property that retrieves/sets the speed at which the control blinks when the BlinkMode property is set to other then BlinkModeOptions.NoBlink.")]
     [Bindable (false)]
     [CategoryAttribute ("Animation")]
-    [DefaultValueAttribute(BlinkSpeedOptions.BlinkSpeedMed)]
+    [DefaultValueAttribute(BlinkSpeedOptions.Medium)]
     [Browsable (true)]
     [CLSCompliant (false)]
     public BlinkSpeedOptions BlinkSpeed
@@ -1026,7 +1026,7 @@ namespace SymbolFactoryDotNet
     /// <summary>
     /// Read/Write property that retrieves/sets the type of border that is displayed around the cutaway control
     /// </summary>
-    [DefaultValueAttribute(BorderTypeOptions.StandardFlush3DBorder)]
+    [DefaultValueAttribute(BorderTypeOptions.BroderTypeInset)]
     [Bindable (false)]
     [CLSCompliant (false)]
     [Browsable (true)]
@@ -1374,7 +1374,7 @@ namespace SymbolFactoryDotNet
           return ;
         }
         // Level property does not support animation mode of integer analog fill
-        if (this.cutaway.AnimationMode == SymbolFactoryNetEngine.AnimationModeOptions.AnimationModeIntegerAnalogFill)
+        if (this.cutaway.AnimationMode == AnimationModeOptions.AnalogIntegerColorFill)
         {
           return ;
         }
@@ -1427,7 +1427,7 @@ namespace SymbolFactoryDotNet
           return ;
         }
         // Leveint property only supports animation mode of integer analog fill
-        if (this.cutaway.AnimationMode != SymbolFactoryNetEngine.AnimationModeOptions.AnimationModeIntegerAnalogFill)
+        if (this.cutaway.AnimationMode != AnimationModeOptions.AnalogIntegerColorFill)
         {
           return ;
         }
@@ -1941,13 +1941,13 @@ namespace SymbolFactoryDotNet
       // of BlinkSpeedOptions.
       if (speed <= 700)
       {
-        return BlinkSpeedOptions.BlinkSpeedSlow ;
+        return BlinkSpeedOptions.Slow ;
       }
       else if ((speed > 700) && (speed <= 1200))
       {
-        return BlinkSpeedOptions.BlinkSpeedMed ;
+        return BlinkSpeedOptions.Medium ;
       }
-      return BlinkSpeedOptions.BlinkSpeedFast ;
+      return BlinkSpeedOptions.Fast ;
     }
     /// <summary>
     /// Invalidates the control and updates the screen
@@ -1966,7 +1966,7 @@ namespace SymbolFactoryDotNet
       // Timer-driven redraw requests are dropped when the control neither blinks nor animates,
       // because nothing on screen can change between ticks. Explicit property changes still
       // repaint through InvalidateEx or Invalidate.
-      if ((BlinkMode == CutawayBlinkModeOptions.NoBlink) && (AnimationMode == AnimationModeOptions.AnimationModeNoAnimation))
+      if ((BlinkMode == CutawayBlinkModeOptions.CutawayNoBlink) && (AnimationMode == AnimationModeOptions.None))
         {
           return ;
         }

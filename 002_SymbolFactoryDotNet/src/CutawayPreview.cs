@@ -1,4 +1,3 @@
-using SKCLNET;
 using System.Drawing;
 using System.Windows.Forms;
 

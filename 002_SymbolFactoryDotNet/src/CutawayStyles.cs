@@ -149,7 +149,7 @@ namespace SymbolFactoryDotNet
    
 			// With no blink, the speed and colour controls are disabled, but their values are
 			// still written back below.
-			if(cutawayStyle.ActiveBlinkMode == CutawayBlinkModeOptions.None)
+			if(cutawayStyle.ActiveBlinkMode == CutawayBlinkModeOptions.CutawayNoBlink)
 			{
 				this.propertyPage.BlinkSpeedComboBox.Enabled = false; 
 				this.propertyPage.BlinkSpeedLabel.Enabled = false; 

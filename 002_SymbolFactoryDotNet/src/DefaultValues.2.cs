@@ -6,12 +6,17 @@ using NetToolKit ;
 namespace SymbolFactoryDotNet
 {
 	/// <summary>
-	/// Fallback values the control reports while it has no ActiveSymbol. The constructor sets no
-	/// field, so each one keeps its type default until Reset is called.
+	/// Fallback values the StandardControl reports while it has no ActiveSymbol. The constructor
+	/// calls Reset, so every field starts with its default.
 	/// </summary>
 	[PreEmptive.Attributes.Feature("DefaultValues")]
-	public class DefaultValues
+	public class StandardControlDefaultValues
 	{
+		public StandardControlDefaultValues()
+		{
+			Reset();
+		}
+
 		private FillColorModeOptions defaultColorFillMode;
 		private double defaultBand1BreakPoint_ ;
 		private double defaultBand2BreakPoint_ ;
@@ -159,7 +164,7 @@ namespace SymbolFactoryDotNet
 
 		public void Reset()
 		{
-			defaultColorFillMode = FillColorModeOptions.FillColorHollow ;
+			defaultColorFillMode = FillColorModeOptions.Hollow ;
 			// Breakpoints descend from band 1 to band 4: 90, 80, 70, 50.
 			defaultBand1BreakPoint_ = 90 ;
 			defaultBand2BreakPoint_ = 80 ;
@@ -177,23 +182,23 @@ namespace SymbolFactoryDotNet
 			defaultBand3Color_ = Color.Green ;
 			defaultBand4Color_ = Color.White ;
 			defaultBand5Color_ = Color.Gray ;
-			defaultBand1Style = BandStyleOptions.BandTransparent ;
-			defaultBand2Style = BandStyleOptions.BandOpaqueNoOutline ;
-			defaultBand3Style = BandStyleOptions.BandTransparentNoOutline ;
-			defaultBand4Style = BandStyleOptions.BandOpaqueWithOutline  ;
-			defaultBand5Style = BandStyleOptions.BandTransparentWithOutline ;
+			defaultBand1Style = BandStyleOptions.Original ;
+			defaultBand2Style = BandStyleOptions.BlinkShaded ;
+			defaultBand3Style = BandStyleOptions.BlinkSolid ;
+			defaultBand4Style = BandStyleOptions.Original  ;
+			defaultBand5Style = BandStyleOptions.Shaded ;
 			// Seven is also the DefaultValue declared on StandardControl.BandCount, so keep the
 			// two in step.
 			defaultBandCount = 7 ;
-			defaultBlinkMode = BlinkModeOptions.NoBlinkMode ;
+			defaultBlinkMode = BlinkModeOptions.NoBlink ;
 			defaultBlinkColor = Color.White ;
 			defaultUserNote1 = "" ;
 			defaultUserNote2 = "" ;
 			defaultUserNote3 = "" ;
 			// The modes are combined with bitwise OR. Each mode can be tested on its own only if
 			// the enum values are distinct bits.
-			defaultVisibleAnimation = (long)AnimationModeOptions.AnimationModeAnalogFill |
-				(long)AnimationModeOptions.AnimationModeAnalogIntegerFill | (long)AnimationModeOptions.AnimationModeDiscreteFill ;
+			defaultVisibleAnimation = (long)AnimationModeOptions.AnalogColorFill |
+				(long)AnimationModeOptions.AnalogIntegerColorFill | (long)AnimationModeOptions.DiscreteColorFill ;
 		}
 	}
 }

@@ -75,8 +75,8 @@ namespace SymbolFactoryDotNet
 		{
 			this.DefaultAnimationMode = AnimationModeOptions.None;
 			this.DefaultBlinkColor = Color.Red;
-            this.DefaultBlinkMode = CutawayBlinkModeOptions.None;
-            this.DefaultBlinkSpeed = BlinkSpeedOptions.Normal;
+            this.DefaultBlinkMode = CutawayBlinkModeOptions.CutawayNoBlink;
+            this.DefaultBlinkSpeed = BlinkSpeedOptions.Medium;
 			// All seven breakpoints lie inside the 0 to 100 level range set below, so every band
 			// is reachable with the default range.
 			this.DefaultBand1BreakPoint = 90D;
@@ -102,18 +102,18 @@ namespace SymbolFactoryDotNet
 			this.DefaultBand5Color = Color.Red;
 			this.DefaultBand6Color = Color.Yellow;
 			this.DefaultBand7Color = Color.Red;
-            this.DefaultBand1Style = CutawayBandStyleOptions.ColorFilledBar;
-            this.DefaultBand2Style = CutawayBandStyleOptions.Line;
-            this.DefaultBand3Style = CutawayBandStyleOptions.Dot;
-            this.DefaultBand4Style = CutawayBandStyleOptions.Line;
-            this.DefaultBand5Style = CutawayBandStyleOptions.ColorFilledBar;
-            this.DefaultBand6Style = CutawayBandStyleOptions.Line;
-            this.DefaultBand7Style = CutawayBandStyleOptions.ColorFilledBar;
+            this.DefaultBand1Style = CutawayBandStyleOptions.BandBlink;
+            this.DefaultBand2Style = CutawayBandStyleOptions.BandChangeColor;
+            this.DefaultBand3Style = CutawayBandStyleOptions.BandOriginalColor;
+            this.DefaultBand4Style = CutawayBandStyleOptions.BandChangeColor;
+            this.DefaultBand5Style = CutawayBandStyleOptions.BandBlink;
+            this.DefaultBand6Style = CutawayBandStyleOptions.BandChangeColor;
+            this.DefaultBand7Style = CutawayBandStyleOptions.BandBlink;
 			// Seven matches the seven band fields; a smaller count would leave the higher-numbered
 			// bands set but unused.
 			this.DefaultBandCount = 7;
 			this.DefaultDiscreteValue = false;
-            this.DefaultBorderType = BorderTypeOptions.RaisedBorder;
+            this.DefaultBorderType = BorderTypeOptions.BroderTypeInset;
 			// A dark grey for the unfilled part, so it stands apart from the pure blue fill.
 			this.DefaultEmptyColor = Color.FromArgb(50, 50, 50);
 			this.DefaultFillColor = Color.FromArgb(0, 0, 255);

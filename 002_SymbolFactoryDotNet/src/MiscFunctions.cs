@@ -54,17 +54,17 @@ namespace SymbolFactoryDotNet
 		}
 
 		/// <summary>
-		/// Maps by range: 1800 or more gives 0, 1200 to 1799 gives 1, 600 or less gives 2, and 601
-		/// to 1199 gives 1.
+		/// The reverse of GetBlinkValue, by range: 600 or less gives 0, 1800 or more gives 2, and
+		/// anything between gives 1.
 		/// </summary>
 		public static int GetBlinkIndex(short blinkValue)
 		{
 			if(blinkValue >= 1800)
-				return 0;
+				return 2;
 			else if(blinkValue < 1800 && blinkValue >= 1200)
 				return 1;
 			else if(blinkValue <= 600)
-				return 2;
+				return 0;
 			else
 				return 1;
 		}

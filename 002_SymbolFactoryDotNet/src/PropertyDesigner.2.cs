@@ -19,7 +19,7 @@ namespace SymbolFactoryDotNet
     /// </summary>
 	[DefaultEvent("Click")]
     [PreEmptive.Attributes.Feature("PropertyDesigner")]
-    public class PropertyDesigner : System.Windows.Forms.Design.ControlDesigner
+    public partial class PropertyDesigner : System.Windows.Forms.Design.ControlDesigner
 	{
         /// <summary>
         /// Shows the Property Page of the standard control
@@ -55,7 +55,6 @@ namespace SymbolFactoryDotNet
                 // This throws when the component is not a Control or its handle does not belong to
                 // a Form. The failure is swallowed, and the dialog then opens without an owner.
                 form.Owner = (Form)Control.FromHandle((this.Component as Control).Handle);
-                form.MdiChildrenMinimizedAnchorBottom = true;
             }
             catch (Exception)
             {

@@ -15,7 +15,7 @@ namespace SymbolFactoryDotNet
     /// Windows Forms designer for symbol controls; it adds one designer verb and restores the
     /// control's size after a settings dialog closes.
     /// </summary>
-    internal class PropertyDesigner : ControlDesigner
+    public partial class PropertyDesigner : ControlDesigner
     {
         private Size size;
         private StandardControl standardControl = null;

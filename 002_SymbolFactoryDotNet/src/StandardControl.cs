@@ -13,7 +13,6 @@ using System.Reflection ;
 using PreEmptive.Attributes;
 
 using NetToolKit ;
-using SKCnet ;
 using NetSecurityBlanket;
 using SymbolFactoryNetEngine;
 using System.Security.Principal;
@@ -68,7 +67,7 @@ namespace SymbolFactoryDotNet
         [CLSCompliant(false)]
         internal ActiveSymbol activeSymbol;
         internal SymbolConfig config = null;
-        private DefaultValues defaultValues = new DefaultValues();
+        private StandardControlDefaultValues defaultValues = new StandardControlDefaultValues();
         /// <summary>
         /// Shared by all instances. It stays null until a license check reports Licensed, then
         /// becomes false.
@@ -986,7 +985,7 @@ namespace SymbolFactoryDotNet
         /// AnimationMode property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(BandStyleOptions.BandTransparent)]
+        [DefaultValue(BandStyleOptions.Original)]
         [Browsable(false)]
         [Category("Animation")]
         [Bindable(false)]
@@ -997,7 +996,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return BandStyleOptions.BandTransparent;
+                    return BandStyleOptions.Original;
                 }
                 else
                 {
@@ -1031,7 +1030,7 @@ namespace SymbolFactoryDotNet
         /// AnimationMode property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(BandStyleOptions.BandTransparent)]
+        [DefaultValue(BandStyleOptions.Original)]
         [Browsable(false)]
         [Category("Animation")]
         [Bindable(false)]
@@ -1042,9 +1041,9 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    // Each band's fallback style matches the one DefaultValues.Reset assigns to
+                    // Each band's fallback style matches the one StandardControlDefaultValues.Reset assigns to
                     // that band.
-                    return BandStyleOptions.BandOpaqueNoOutline;
+                    return BandStyleOptions.BlinkShaded;
                 }
                 else
                 {
@@ -1076,7 +1075,7 @@ namespace SymbolFactoryDotNet
         /// AnimationMode property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(BandStyleOptions.BandTransparent)]
+        [DefaultValue(BandStyleOptions.Original)]
         [Browsable(false)]
         [Category("Animation")]
         [Bindable(false)]
@@ -1087,7 +1086,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return BandStyleOptions.BandTransparentNoOutline;
+                    return BandStyleOptions.BlinkSolid;
                 }
                 else
                 {
@@ -1119,7 +1118,7 @@ namespace SymbolFactoryDotNet
         /// AnimationMode property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(BandStyleOptions.BandTransparent)]
+        [DefaultValue(BandStyleOptions.Original)]
         [Browsable(false)]
         [Category("Animation")]
         [Bindable(false)]
@@ -1130,7 +1129,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return BandStyleOptions.BandOpaqueWithOutline;
+                    return BandStyleOptions.Original;
                 }
                 else
                 {
@@ -1163,7 +1162,7 @@ namespace SymbolFactoryDotNet
         /// AnimationMode property is set to AnimationModeAnalogFill or AnimationModeDiscreteFill.
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(BandStyleOptions.BandTransparent)]
+        [DefaultValue(BandStyleOptions.Original)]
         [Browsable(false)]
         [Category("Animation")]
         [Bindable(false)]
@@ -1174,7 +1173,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return BandStyleOptions.BandTransparentWithOutline;
+                    return BandStyleOptions.Shaded;
                 }
                 else
                 {
@@ -1430,7 +1429,7 @@ namespace SymbolFactoryDotNet
         /// </summary>
         [CLSCompliant(false)]
         [Category("Animation")]
-        [DefaultValue(BlinkModeOptions.NoBlinkMode)]
+        [DefaultValue(BlinkModeOptions.NoBlink)]
         [Browsable(true)]
         [Bindable(false)]
         [Description("Read/Write property that sets the blinking mode of the control. When the control is in one of the blinking modes, the control will alternate its display between two colors defined by BlinkColor and FillColor at the rate defined by the BlinkSpeed property")]
@@ -1440,7 +1439,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return BlinkModeOptions.NoBlinkMode;
+                    return BlinkModeOptions.NoBlink;
                 }
                 else
                 {
@@ -1457,7 +1456,7 @@ namespace SymbolFactoryDotNet
 
                 BlinkModeOptions oldValue = activeSymbol.ActiveBlinkMode;
                 // Clamps to the range 0 to 3, so out-of-range enum values snap to the nearest end.
-                activeSymbol.ActiveBlinkMode = (BlinkModeOptions)(NetMisc.NetClamp((short)value, (short)BlinkModeOptions.NoBlinkMode,
+                activeSymbol.ActiveBlinkMode = (BlinkModeOptions)(NetMisc.NetClamp((short)value, (short)BlinkModeOptions.NoBlink,
                     (short)3));
                 // Drawing reads BlinkMode, so it must mirror ActiveBlinkMode.
                 activeSymbol.BlinkMode = activeSymbol.ActiveBlinkMode;
@@ -1473,7 +1472,7 @@ namespace SymbolFactoryDotNet
         /// <summary>
         /// Read/Write property that retrieves/sets the animation mode of the control
         /// </summary>
-        [DefaultValue(AnimationModeOptions.NonAnimating)]
+        [DefaultValue(AnimationModeOptions.None)]
         [CLSCompliant(false)]
         [Browsable(true)]
         [Category("Animation")]
@@ -1487,7 +1486,7 @@ namespace SymbolFactoryDotNet
                 {
                     return activeSymbol.AnimationMode;
                 }
-                return AnimationModeOptions.NonAnimating;
+                return AnimationModeOptions.None;
             }
             set
             {
@@ -1498,11 +1497,11 @@ namespace SymbolFactoryDotNet
                 // When a single fill mode is configured as visible, any animating request is
                 // forced to that mode. For example, with VisibleAnimationMode set to discrete
                 // fill, a request for analog fill becomes discrete fill.
-                if (value != AnimationModeOptions.NonAnimating)
+                if (value != AnimationModeOptions.None)
                 {
-                    if (activeSymbol.VisibleAnimationMode == (long)AnimationModeOptions.AnimationModeAnalogFill
-                        || activeSymbol.VisibleAnimationMode == (long)AnimationModeOptions.AnimationModeDiscreteFill
-                        || activeSymbol.VisibleAnimationMode == (long)AnimationModeOptions.AnimationModeAnalogIntegerFill)
+                    if (activeSymbol.VisibleAnimationMode == (long)AnimationModeOptions.AnalogColorFill
+                        || activeSymbol.VisibleAnimationMode == (long)AnimationModeOptions.DiscreteColorFill
+                        || activeSymbol.VisibleAnimationMode == (long)AnimationModeOptions.AnalogIntegerColorFill)
                     {
                         value = (AnimationModeOptions)activeSymbol.VisibleAnimationMode;
                     }
@@ -1510,8 +1509,8 @@ namespace SymbolFactoryDotNet
                 AnimationModeOptions oldValue = (AnimationModeOptions)(activeSymbol.AnimationMode);
                 // Clamps between NonAnimating and AnimationModeAnalogIntegerFill.
                 activeSymbol.AnimationMode =
-                    (AnimationModeOptions)(NetMisc.NetClamp((short)value, (short)AnimationModeOptions.NonAnimating,
-                        (short)AnimationModeOptions.AnimationModeAnalogIntegerFill));
+                    (AnimationModeOptions)(NetMisc.NetClamp((short)value, (short)AnimationModeOptions.None,
+                        (short)AnimationModeOptions.AnalogIntegerColorFill));
                 activeSymbol.SetModifiedFlag();
 
                 ClearBlinkOnResource();
@@ -1561,7 +1560,7 @@ namespace SymbolFactoryDotNet
         /// Read/Write property that retrieves/sets the background style that appears behind the control
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(BackStyleOptions.BackStyleTransparent)]
+        [DefaultValue(BackStyleOptions.Transparent)]
         [Browsable(true)]
         [Category("Animation")]
         [Bindable(false)]
@@ -1572,7 +1571,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return BackStyleOptions.BackStyleTransparent;
+                    return BackStyleOptions.Transparent;
                 }
                 return activeSymbol.BackStyle;
             }
@@ -1739,7 +1738,7 @@ namespace SymbolFactoryDotNet
         ///The color that is used is set using the FillColor property.
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(FillColorModeOptions.FillColorOriginal)]
+        [DefaultValue(FillColorModeOptions.Original)]
         [Browsable(true)]
         [Category("Animation")]
         [Bindable(false)]
@@ -1750,7 +1749,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return FillColorModeOptions.FillColorOriginal;
+                    return FillColorModeOptions.Original;
                 }
                 else
                 {
@@ -1767,7 +1766,7 @@ namespace SymbolFactoryDotNet
 
                 FillColorModeOptions oldValue = activeSymbol.ActiveFillColorMode;
                 activeSymbol.ActiveFillColorMode = (FillColorModeOptions)
-                    (NetMisc.NetClamp((short)value, (short)FillColorModeOptions.FillColorOriginal,
+                    (NetMisc.NetClamp((short)value, (short)FillColorModeOptions.Original,
                     (short)3));
                 activeSymbol.SetModifiedFlag();
                 NotifyContainerChanged("FillColorMode", oldValue, activeSymbol.ActiveFillColorMode);
@@ -1782,7 +1781,7 @@ namespace SymbolFactoryDotNet
         /// on the horizontal axis (not flipped).
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(FlipOptions.FlipNormal)]
+        [DefaultValue(FlipOptions.None)]
         [Browsable(true)]
         [Category("Animation")]
         [Bindable(false)]
@@ -1793,7 +1792,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return FlipOptions.FlipNormal;
+                    return FlipOptions.None;
                 }
                 return activeSymbol.Flip;
             }
@@ -1872,7 +1871,7 @@ namespace SymbolFactoryDotNet
         /// BlinkMode property is set to other then BlinkModeOptions.NoBlink.
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(BlinkSpeedOptions.BlinkMedium )]
+        [DefaultValue(BlinkSpeedOptions.Medium )]
         [Browsable(true)]
         [Category("Animation")]
         [Bindable(false)]
@@ -1883,7 +1882,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return BlinkSpeedOptions.BlinkMedium;
+                    return BlinkSpeedOptions.Medium;
                 }
                 return activeSymbol.BlinkSpeed;
             }
@@ -1939,7 +1938,7 @@ namespace SymbolFactoryDotNet
                     // At 90 or 270 degrees the original width and height are swapped before
                     // fitting. For example, a 100x50 original rotated 90 degrees is fitted as a
                     // 50x100 shape.
-                    if (Rotation == RotationOptions.Rotation90 || Rotation == RotationOptions.Rotation270)
+                    if (Rotation == RotationOptions.Rotate90 || Rotation == RotationOptions.Rotate270)
                     {
                         proportion =
                         NetRectangle.GetAspectSize(
@@ -1978,7 +1977,7 @@ namespace SymbolFactoryDotNet
         /// in 90 degree increments only
         /// </summary>
         [CLSCompliant(false)]
-        [DefaultValue(RotationOptions.Rotation0)]
+        [DefaultValue(RotationOptions.Rotate0)]
         [Browsable(true)]
         [Category("Animation")]
         [Bindable(false)]
@@ -1989,7 +1988,7 @@ namespace SymbolFactoryDotNet
             {
                 if (activeSymbol == null)
                 {
-                    return RotationOptions.Rotation0;
+                    return RotationOptions.Rotate0;
                 }
                 return (RotationOptions)activeSymbol.Rotation;
             }
@@ -2128,7 +2127,7 @@ namespace SymbolFactoryDotNet
                 }
 
                 // Ignored unless the symbol is in analog integer fill mode.
-                if (activeSymbol.AnimationMode != AnimationModeOptions.AnimationModeAnalogIntegerFill)
+                if (activeSymbol.AnimationMode != AnimationModeOptions.AnalogIntegerColorFill)
                 {
                     return;
                 }
@@ -2380,7 +2379,7 @@ namespace SymbolFactoryDotNet
                 rec = new Rectangle(new Point(0, 0), activeSymbol.SymbolSize);
             }
 
-            if (activeSymbol.BlinkMode != BlinkModeOptions.NoBlinkMode && activeSymbol.BlinkStateOn == true)
+            if (activeSymbol.BlinkMode != BlinkModeOptions.NoBlink && activeSymbol.BlinkStateOn == true)
             {//drawing in the ON state of blinking cycle	
                 // A missing blink-on image is rendered on demand, together with its region.
                 if (blinkOnBitmap == null)
@@ -2410,13 +2409,13 @@ namespace SymbolFactoryDotNet
                     activeSymbol.BlinkStateOn = false;
                     SetNewRegion(true, true);
                 }
-                else if (activeSymbol.BlinkMode == BlinkModeOptions.BlinkOutline && this.BackStyle == BackStyleOptions.BackStyleTransparent)
+                else if (activeSymbol.BlinkMode == BlinkModeOptions.Invisible && this.BackStyle == BackStyleOptions.Transparent)
                 {
                     // For a transparent outline blink, the off phase clips the control to a single
                     // pixel at the origin.
                     this.Region = new Region(new Rectangle(new Point(0, 0), new Size(1, 1)));
                 }
-                else if (this.BackStyle == BackStyleOptions.BackStyleTransparent)
+                else if (this.BackStyle == BackStyleOptions.Transparent)
                 {
                     this.Region = ((Region)blinkOffRegion.Clone());
                 }
@@ -2477,7 +2476,7 @@ namespace SymbolFactoryDotNet
                 }
 
                 // An opaque background clips to the whole control rectangle.
-                if (this.BackStyle == BackStyleOptions.BackStyleOpaque)
+                if (this.BackStyle == BackStyleOptions.Opaque)
                 {
                     if (newRegion != null)
                     {
@@ -2676,7 +2675,7 @@ namespace SymbolFactoryDotNet
             Graphics cacheGraphics = Graphics.FromImage(cacheBmp);
             Color transparentColor = Color.FromArgb(0, Color.Transparent);
 
-            if (this.BackStyle == BackStyleOptions.BackStyleOpaque)
+            if (this.BackStyle == BackStyleOptions.Opaque)
             {
                 this.BackColor = activeSymbol.BackColor;
                 SolidBrush solidBrush = new SolidBrush(this.BackColor);
@@ -2752,7 +2751,7 @@ namespace SymbolFactoryDotNet
         {
             // With a transparent back style no background is painted; the region clipping lets the
             // parent show through.
-            if (this.BackStyle == BackStyleOptions.BackStyleOpaque)
+            if (this.BackStyle == BackStyleOptions.Opaque)
             {
                 this.BackColor = activeSymbol.BackColor;
                 SolidBrush solidBrush = new SolidBrush(this.BackColor);
@@ -2774,16 +2773,16 @@ namespace SymbolFactoryDotNet
             // and anything above maps to fast.
             if (speed <= 700)
             {
-                return BlinkSpeedOptions.BlinkSlow;
+                return BlinkSpeedOptions.Slow;
             }
             else if (speed > 700 &&
-                speed <= (short)BlinkSpeedOptions.BlinkMedium)
+                speed <= (short)BlinkSpeedOptions.Medium)
             {
-                return BlinkSpeedOptions.BlinkMedium;
+                return BlinkSpeedOptions.Medium;
             }
             else
             {
-                return BlinkSpeedOptions.BlinkFast;
+                return BlinkSpeedOptions.Fast;
             }
         }
 
@@ -2815,7 +2814,7 @@ namespace SymbolFactoryDotNet
             Size proportion;
             // Same fitting as the non-stretch branch of the Size setter, including the width and
             // height swap at 90 and 270 degrees.
-            if (Rotation == RotationOptions.Rotation90 || Rotation == RotationOptions.Rotation270)
+            if (Rotation == RotationOptions.Rotate90 || Rotation == RotationOptions.Rotate270)
             {
                 proportion =
                     NetRectangle.GetAspectSize(
@@ -2978,7 +2977,7 @@ namespace SymbolFactoryDotNet
         /// Method gets the configuration i.e read the config file
         /// </summary>
         /// <returns>returns the symbol configration</returns>
-        private SymbolConfig GetConfig()
+        internal SymbolConfig GetConfig()
         {
             try
             {

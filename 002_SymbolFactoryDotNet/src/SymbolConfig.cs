@@ -24,12 +24,19 @@ namespace SymbolFactoryDotNet
     {
         public ConfigItems[] Items;
 
+        /// <summary>
+        /// The file ReadConfig read, which WriteConfig writes back; null for a config made in
+        /// memory.
+        /// </summary>
+        private string fileName;
+
         public SymbolConfig()
         {
         }
 
         /// <summary>
-        /// If the file does not exist, an empty config with null Items is returned.
+        /// If the file does not exist, an empty config with null Items is returned; it still
+        /// remembers the file, so WriteConfig creates it.
         /// </summary>
         public static SymbolConfig ReadConfig(string fileName)
         {
@@ -50,8 +57,45 @@ namespace SymbolFactoryDotNet
                 fs.Close();
             }
 
+            config.fileName = fileName;
             return config;
 		}
+
+        /// <summary>
+        /// Writes the items back to the file ReadConfig read; a config made in memory has no file
+        /// and is not written.
+        /// </summary>
+        public void WriteConfig()
+        {
+            if (fileName != null)
+            {
+                WriterConfig(fileName, this);
+            }
+        }
+
+        /// <summary>
+        /// Replaces the value of the first item with this ID, or adds an item.
+        /// </summary>
+        public void SetItem(string itemId, string value)
+        {
+            if (Items != null)
+            {
+                foreach (ConfigItems item in Items)
+                {
+                    if (item.ItemID == itemId)
+                    {
+                        item.Value = value;
+                        return;
+                    }
+                }
+            }
+            ConfigItems newItem = new ConfigItems();
+            newItem.ItemID = itemId;
+            newItem.Value = value;
+            int count = Items == null ? 0 : Items.Length;
+            Array.Resize(ref Items, count + 1);
+            Items[count] = newItem;
+        }
 
         public static SymbolConfig WriterConfig(string fileName, SymbolConfig config)
         {

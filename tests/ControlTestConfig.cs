@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using SymbolFactoryDotNet;
+
+namespace SymbolFactory.Tests
+{
+	/// <summary>
+	/// The config file the controls read beside the component. StandardControl reads it once a
+	/// process, so every test that makes a control writes the same file first.
+	/// </summary>
+	internal static class ControlTestConfig
+	{
+		public static readonly string FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SymbolFactoryDotNet.Config");
+
+		public static void Write()
+		{
+			SymbolConfig config = new SymbolConfig();
+			config.SetItem("AllowPropertyPageRuntime", "1");
+			config.SetItem("Line1", "Test Vendor Line");
+			config.SetItem("DefaultPadding", "4");
+			config.SetItem("AnimationModeCaptionText", "Test caption");
+			config.SetItem("HideBandCount", "1");
+			SymbolConfig.WriterConfig(FileName, config);
+		}
+
+		/// <summary>
+		/// Runs action on the first modal form that opens, while the caller blocks in ShowDialog.
+		/// </summary>
+		public static void OnDialog<T>(Action<T> action) where T : Control
+		{
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					T found = form as T ?? Find<T>(form);
+					if (found != null && form.Modal)
+					{
+						timer.Stop();
+						timer.Dispose();
+						action(found);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		public static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control child in parent.Controls)
+			{
+				T found = child as T ?? Find<T>(child);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+	}
+}
