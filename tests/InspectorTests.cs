@@ -1,0 +1,68 @@
+using System;
+using System.ComponentModel.Design;
+using System.IO;
+using System.Windows.Forms;
+using SymbolFactoryDotNet;
+using Xunit;
+
+namespace SymbolFactory.Tests
+{
+	public class InspectorTests
+	{
+		public InspectorTests()
+		{
+			ControlTestConfig.Write();
+		}
+
+		private static Label LineLabel(Form form, string name)
+		{
+			return (Label)form.Controls[name];
+		}
+
+		[Fact]
+		public void AboutShowsConfigLinesOrDefaults()
+		{
+			string startupConfig = Path.Combine(Application.StartupPath, "SymbolFactoryDotNet.Config");
+			File.Copy(ControlTestConfig.FileName, startupConfig, true);
+			using (About about = new About())
+			{
+				about.Show();
+				Assert.NotNull(about.Icon);
+				Assert.Equal("Test Vendor Line", LineLabel(about, "Line1Label").Text);
+				Assert.Equal("100 Example Street, Sample City, 00000, USA", LineLabel(about, "Line3Label").Text);
+			}
+			File.Delete(startupConfig);
+			using (About about = new About())
+			{
+				about.Show();
+				Assert.Equal("Example Vendor Inc.", LineLabel(about, "Line1Label").Text);
+			}
+			ControlTestConfig.Write();
+		}
+
+		[Fact]
+		public void InspectorOkWritesConfigAndTakesTheHandle()
+		{
+			using (DesignSurface surface = new DesignSurface())
+			{
+				surface.BeginLoad(typeof(Form));
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				StandardControl control = (StandardControl)host.CreateComponent(typeof(StandardControl));
+				PropertyDesigner designer = (PropertyDesigner)host.GetDesigner(control);
+				ControlTestConfig.OnDialog<PropertyInspector>(inspector =>
+				{
+					((StandardControl)inspector.SelectedObject).SymbolHandle = 4242;
+					inspector.AnimationModeComboBox.SelectedIndex = 2;
+					inspector.TimerIntervalUpDown.Value = 500;
+					inspector.OKButton.PerformClick();
+				});
+				designer.OnDHtmlEditDoubleClick(designer, EventArgs.Empty);
+
+				Assert.Equal(4242, control.SymbolHandle);
+				SymbolConfig written = SymbolConfig.ReadConfig(ControlTestConfig.FileName);
+				Assert.Equal("2", written.GetItemValue("VisibleAnimationMode"));
+				Assert.Equal("500", written.GetItemValue("DemoTimerInterval"));
+			}
+		}
+	}
+}
