@@ -79,7 +79,7 @@ namespace SymbolFactory.Tests
 		public void OptionsPageChangesTheDrawingAndBands()
 		{
 			string folder = TestData.NewFolder();
-			TestData.MakeCategory(folder, "pick.cat2", "Picks", 700, "#FFFF0000", "#FF0000FF");
+			TestData.MakeCategory(folder, "pick.cat2", "Picks", 700, TestData.SquareXaml("#FFFF0000"), TestData.SquareXaml("#FF0000FF"));
 			using (StandardControl control = new StandardControl())
 			{
 				control.activeSymbol.CategoryPath = folder;

@@ -112,7 +112,7 @@ namespace SymbolFactory.Tests
 		public void AppendedSymbolsReadBack()
 		{
 			string folder = TestData.NewFolder();
-			TestData.MakeCategory(folder, "test.cat2", "Test category", 1001, "#FFFF0000", "#FF0000FF");
+			TestData.MakeCategory(folder, "test.cat2", "Test category", 1001, TestData.SquareXaml("#FFFF0000"), TestData.SquareXaml("#FF0000FF"));
 
 			Category category = new Category();
 			category.SetcompleteFilename(System.IO.Path.Combine(folder, "test.cat2"));
@@ -137,8 +137,8 @@ namespace SymbolFactory.Tests
 		public void CategoryTreeListsAndSelectsCategoryFiles()
 		{
 			string folder = TestData.NewFolder();
-			TestData.MakeCategory(folder, "a.cat2", "Pumps", 1, "#FFFF0000");
-			TestData.MakeCategory(folder, "b.cat2", "Valves", 10, "#FF00FF00", "#FF0000FF");
+			TestData.MakeCategory(folder, "a.cat2", "Pumps", 1, TestData.SquareXaml("#FFFF0000"));
+			TestData.MakeCategory(folder, "b.cat2", "Valves", 10, TestData.SquareXaml("#FF00FF00"), TestData.SquareXaml("#FF0000FF"));
 			using (ListBox listBox = new ListBox())
 			{
 				CategoryTree tree = new CategoryTree(listBox, folder);
@@ -168,7 +168,7 @@ namespace SymbolFactory.Tests
 		public void ViewSelectsSymbolsAndDrawsThumbnails()
 		{
 			string folder = TestData.NewFolder();
-			TestData.MakeCategory(folder, "c.cat2", "Colours", 500, "#FFFF0000", "#FF0000FF");
+			TestData.MakeCategory(folder, "c.cat2", "Colours", 500, TestData.SquareXaml("#FFFF0000"), TestData.SquareXaml("#FF0000FF"));
 			using (Form form = new Form())
 			using (ListBox listBox = new ListBox())
 			using (Panel panel = new Panel())

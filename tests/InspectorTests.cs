@@ -56,7 +56,15 @@ namespace SymbolFactory.Tests
 					inspector.TimerIntervalUpDown.Value = 500;
 					inspector.OKButton.PerformClick();
 				});
-				designer.OnDHtmlEditDoubleClick(designer, EventArgs.Empty);
+				try
+				{
+					designer.OnDHtmlEditDoubleClick(designer, EventArgs.Empty);
+				}
+				finally
+				{
+					// The config is shared by every StandardControl of the process.
+					control.GetConfig().SetItem("VisibleAnimationMode", "99");
+				}
 
 				Assert.Equal(4242, control.SymbolHandle);
 				SymbolConfig written = SymbolConfig.ReadConfig(ControlTestConfig.FileName);

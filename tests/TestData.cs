@@ -37,10 +37,10 @@ namespace SymbolFactory.Tests
 		}
 
 		/// <summary>
-		/// Makes fileName in folder through the Category API, one symbol a colour, with handles
+		/// Makes fileName in folder through the Category API, one symbol a drawing, with handles
 		/// firstHandle, firstHandle + 1, ... and descriptions "symbol 0", "symbol 1", ...
 		/// </summary>
-		public static void MakeCategory(string folder, string fileName, string description, long firstHandle, params string[] colors)
+		public static void MakeCategory(string folder, string fileName, string description, long firstHandle, params string[] drawings)
 		{
 			using (Category category = new Category())
 			{
@@ -49,9 +49,9 @@ namespace SymbolFactory.Tests
 				category.Description = description;
 				if (category.CreateEmptyCategoryFile() != 1)
 					throw new InvalidOperationException("category file not created");
-				for (int i = 0; i < colors.Length; i++)
+				for (int i = 0; i < drawings.Length; i++)
 				{
-					string xaml = SquareXaml(colors[i]);
+					string xaml = drawings[i];
 					CategorySymbol symbol = new CategorySymbol();
 					symbol.SymbolType = (byte)SymbolTypeOptions.Xaml;
 					symbol.SymbolHandle = firstHandle + i;

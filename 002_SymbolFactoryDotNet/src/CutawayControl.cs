@@ -1935,19 +1935,19 @@ namespace SymbolFactoryDotNet
     /// </summary>
     private BlinkSpeedOptions GetBlinkSpeedRange (short speed)
     {
-      // Maps a raw number onto the three speed options: 700 and below gives Slow, 701 to 1200
-      // gives Med, and anything above 1200 gives Fast. For example, 1000 yields BlinkSpeedMed. The
-      // enum value passed in is cast to short first, so the result depends on the numeric values
-      // of BlinkSpeedOptions.
+      // Maps a raw half-period in ms onto the three speed options: 700 and below gives Fast, 701
+      // to 1200 gives Medium, and anything above 1200 gives Slow. For example, 1000 yields Medium.
+      // The enum value passed in is cast to short first, so the result depends on the numeric
+      // values of BlinkSpeedOptions.
       if (speed <= 700)
       {
-        return BlinkSpeedOptions.Slow ;
+        return BlinkSpeedOptions.Fast ;
       }
       else if ((speed > 700) && (speed <= 1200))
       {
         return BlinkSpeedOptions.Medium ;
       }
-      return BlinkSpeedOptions.Fast ;
+      return BlinkSpeedOptions.Slow ;
     }
     /// <summary>
     /// Invalidates the control and updates the screen

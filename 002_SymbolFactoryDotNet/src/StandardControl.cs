@@ -278,13 +278,14 @@ namespace SymbolFactoryDotNet
                 bool oldValue = activeSymbol.Stretch;
                 activeSymbol.Stretch = value;
                 NotifyContainerChanged("Stretch", oldValue, activeSymbol.Stretch);
+                // Either way the cached images are drawn again.
+                this.ClearBlinkOnResource();
+                this.ClearBlinkOffResource();
 
                 // oldValue true means stretch is being turned off. Reassigning Size runs the
                 // aspect-ratio branch, so the symbol returns to its original proportions.
-                if (oldValue)//changed to stretch
+                if (oldValue)
                 {
-                    this.ClearBlinkOnResource();
-                    this.ClearBlinkOffResource();
                     Size = Size; // to preven change of ratio
                 }
                 this.InvalidateEx();
@@ -2769,11 +2770,11 @@ namespace SymbolFactoryDotNet
         /// <returns>returns the correct blink speed</returns>
         private BlinkSpeedOptions GetBlinkSpeedRange(short speed)
         {
-            // Speeds of 700 or less map to slow, speeds up to BlinkMedium's value map to medium,
-            // and anything above maps to fast.
+            // The speed is a half-period in ms: 700 or less maps to fast, speeds up to Medium's
+            // value map to medium, and anything above maps to slow.
             if (speed <= 700)
             {
-                return BlinkSpeedOptions.Slow;
+                return BlinkSpeedOptions.Fast;
             }
             else if (speed > 700 &&
                 speed <= (short)BlinkSpeedOptions.Medium)
@@ -2782,7 +2783,7 @@ namespace SymbolFactoryDotNet
             }
             else
             {
-                return BlinkSpeedOptions.Fast;
+                return BlinkSpeedOptions.Slow;
             }
         }
 
@@ -3361,7 +3362,7 @@ namespace SymbolFactoryDotNet
                 return false;
             }
 
-            if (newValue == activeSymbol.GetBandBreakpoint(index))
+            if (newValue == activeSymbol.GetBandIntBreakpoint(index))
             {
                 return false;
             }
