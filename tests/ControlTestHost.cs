@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -41,6 +42,33 @@ namespace SymbolFactory.Tests
 		private static void Invoke(Control control, string method, PaintEventArgs e)
 		{
 			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+		}
+
+		/// <summary>
+		/// The colours one paint shows at the points asked for.
+		/// </summary>
+		public static int[] Colors(Control control, params Point[] points)
+		{
+			using (Bitmap painted = ControlTestHost.Paint(control))
+			{
+				return Array.ConvertAll(points, point => TestData.Rgb(painted.GetPixel(point.X, point.Y)));
+			}
+		}
+
+		/// <summary>
+		/// The colours painted at point over about two seconds of the control's own timer.
+		/// </summary>
+		public static HashSet<int> ColorsOverTime(Control control, Point point)
+		{
+			HashSet<int> seen = new HashSet<int>();
+			DateTime end = DateTime.Now.AddSeconds(2);
+			while (DateTime.Now < end)
+			{
+				Application.DoEvents();
+				seen.Add(Colors(control, point)[0]);
+				System.Threading.Thread.Sleep(40);
+			}
+			return seen;
 		}
 
 		public static int Rgb(Control control, int x, int y)

@@ -35,33 +35,6 @@ namespace SymbolFactory.Tests
 			return control;
 		}
 
-		/// <summary>
-		/// The colours one paint shows at the points asked for.
-		/// </summary>
-		private static int[] Colors(Control control, params Point[] points)
-		{
-			using (Bitmap painted = ControlTestHost.Paint(control))
-			{
-				return Array.ConvertAll(points, point => TestData.Rgb(painted.GetPixel(point.X, point.Y)));
-			}
-		}
-
-		/// <summary>
-		/// The colours painted at point over about two seconds of the control's own timer.
-		/// </summary>
-		private static HashSet<int> ColorsOverTime(Control control, Point point)
-		{
-			HashSet<int> seen = new HashSet<int>();
-			DateTime end = DateTime.Now.AddSeconds(2);
-			while (DateTime.Now < end)
-			{
-				Application.DoEvents();
-				seen.Add(Colors(control, point)[0]);
-				System.Threading.Thread.Sleep(40);
-			}
-			return seen;
-		}
-
 		[Fact]
 		public void NewControlPaintsTheDefaultDrawingWithTheDemoMark()
 		{
@@ -158,7 +131,7 @@ namespace SymbolFactory.Tests
 				Assert.Equal(BlinkSpeedOptions.Fast, control.BlinkSpeed);
 				control.BlinkColor = Color.Blue;
 				control.BlinkMode = BlinkModeOptions.Solid;
-				HashSet<int> seen = ColorsOverTime(control, new Point(10, 10));
+				HashSet<int> seen = ControlTestHost.ColorsOverTime(control, new Point(10, 10));
 				Assert.Contains(0x0000FF, seen);
 				Assert.Contains(0x808080, seen);
 			}
@@ -173,36 +146,36 @@ namespace SymbolFactory.Tests
 				control.Padding = 0;
 				control.Smoothing = false;
 				Point left = new Point(30, 60), right = new Point(90, 60), top = new Point(30, 10), edge = new Point(2, 60);
-				Assert.Equal(new[] { 0xFF0000, 0x0000FF, 0xFF0000 }, Colors(control, left, right, edge));
-				Assert.NotEqual(0xFF0000, Colors(control, top)[0]);
+				Assert.Equal(new[] { 0xFF0000, 0x0000FF, 0xFF0000 }, ControlTestHost.Colors(control, left, right, edge));
+				Assert.NotEqual(0xFF0000, ControlTestHost.Colors(control, top)[0]);
 
 				control.Stretch = true;
-				Assert.Equal(0xFF0000, Colors(control, top)[0]);
+				Assert.Equal(0xFF0000, ControlTestHost.Colors(control, top)[0]);
 				control.Stretch = false;
 
 				control.Rotation = RotationOptions.Rotate90;
-				Assert.Equal(new[] { 0xFF0000, 0x0000FF }, Colors(control, new Point(60, 30), new Point(60, 90)));
+				Assert.Equal(new[] { 0xFF0000, 0x0000FF }, ControlTestHost.Colors(control, new Point(60, 30), new Point(60, 90)));
 				control.Rotation = RotationOptions.Rotate0;
 
 				control.Flip = FlipOptions.Horizontal;
-				Assert.Equal(new[] { 0x0000FF, 0xFF0000 }, Colors(control, left, right));
+				Assert.Equal(new[] { 0x0000FF, 0xFF0000 }, ControlTestHost.Colors(control, left, right));
 				control.Flip = FlipOptions.None;
 
 				control.Padding = 20;
-				Assert.NotEqual(0xFF0000, Colors(control, edge)[0]);
+				Assert.NotEqual(0xFF0000, ControlTestHost.Colors(control, edge)[0]);
 				control.Padding = 0;
 
 				control.FillColor = Color.Lime;
 				control.FillColorMode = FillColorModeOptions.Solid;
-				Assert.Equal(new[] { 0x00FF00, 0x00FF00 }, Colors(control, left, right));
+				Assert.Equal(new[] { 0x00FF00, 0x00FF00 }, ControlTestHost.Colors(control, left, right));
 				control.FillColorMode = FillColorModeOptions.Original;
 
 				control.BackStyle = BackStyleOptions.Opaque;
 				control.BackColor = Color.Yellow;
-				Assert.Equal(0xFFFF00, Colors(control, top)[0]);
+				Assert.Equal(0xFFFF00, ControlTestHost.Colors(control, top)[0]);
 				Assert.True(control.Region.IsVisible(top));
 				control.BackStyle = BackStyleOptions.Transparent;
-				Colors(control, top);
+				ControlTestHost.Colors(control, top);
 				Assert.False(control.Region.IsVisible(top));
 			}
 		}
@@ -244,8 +217,8 @@ namespace SymbolFactory.Tests
 				{
 					host.Form.Controls.Add(clone);
 					Point[] points = { new Point(30, 60), new Point(90, 60), new Point(30, 10) };
-					Assert.Equal(new[] { 0x0000FF, 0xFF0000, 0xFFFF00 }, Colors(clone, points));
-					Assert.Equal(Colors(control, points), Colors(clone, points));
+					Assert.Equal(new[] { 0x0000FF, 0xFF0000, 0xFFFF00 }, ControlTestHost.Colors(clone, points));
+					Assert.Equal(ControlTestHost.Colors(control, points), ControlTestHost.Colors(clone, points));
 				}
 			}
 		}

@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using System.Drawing;
+using SymbolFactoryDotNet;
+using Xunit;
+
+namespace SymbolFactory.Tests
+{
+	/// <summary>
+	/// A 40 x 120 cutaway with the inset border: levels 0 to 100 run from y 118 up to y 2, so level
+	/// L is at y 118 - 1.16 L.
+	/// </summary>
+	public class CutawayControlTests
+	{
+		private static readonly Point Bottom = new Point(20, 100), Top = new Point(20, 20), Surface = new Point(20, 56);
+		private const int Blue = 0x0000FF, Empty = 0x323232, Yellow = 0xFFFF00, Red = 0xFF0000;
+
+		public CutawayControlTests()
+		{
+			ControlTestConfig.Write();
+		}
+
+		private static CutawayControl NewCutaway()
+		{
+			CutawayControl control = new CutawayControl();
+			control.Size = new Size(40, 120);
+			return control;
+		}
+
+		[Fact]
+		public void LevelBorderSurfaceAndColorsShowInThePaint()
+		{
+			using (CutawayControl control = NewCutaway())
+			using (new ControlTestHost(control))
+			{
+				Assert.Equal(new[] { Blue, Empty, 0x808080 }, ControlTestHost.Colors(control, Bottom, Top, new Point(0, 100)));
+				Assert.NotEqual(Empty, ControlTestHost.Colors(control, Surface)[0]);
+				control.WaterSurface = false;
+				Assert.Equal(Empty, ControlTestHost.Colors(control, Surface)[0]);
+
+				control.Level = 80;
+				Assert.Equal(Blue, ControlTestHost.Colors(control, new Point(20, 40))[0]);
+				control.Level = 150;
+				Assert.Equal(100, control.Level);
+
+				control.BorderType = BorderTypeOptions.BroderTypeFixedSingle;
+				Assert.Equal(0x000000, ControlTestHost.Colors(control, new Point(0, 100))[0]);
+				control.BorderType = BorderTypeOptions.BroderTypeNone;
+				Assert.Equal(Blue, ControlTestHost.Colors(control, new Point(0, 100))[0]);
+
+				control.Level = 50;
+				control.FillColor = Color.Lime;
+				control.EmptyColor = Color.White;
+				Assert.Equal(new[] { 0x00FF00, 0xFFFFFF }, ControlTestHost.Colors(control, Bottom, Top));
+
+				control.AnimationMode = AnimationModeOptions.AnalogIntegerColorFill;
+				control.LevelInt = 75;
+				Assert.Equal(75, control.Level);
+				Assert.Equal(0x00FF00, ControlTestHost.Colors(control, new Point(20, 40))[0]);
+			}
+		}
+
+		[Fact]
+		public void BandsPickTheFillColor()
+		{
+			using (CutawayControl control = NewCutaway())
+			using (new ControlTestHost(control))
+			{
+				control.AnimationMode = AnimationModeOptions.AnalogColorFill;
+				control.Level = 85;
+				Assert.Equal(Yellow, ControlTestHost.Colors(control, Bottom)[0]);
+				control.Level = 75;
+				Assert.Equal(Blue, ControlTestHost.Colors(control, Bottom)[0]);
+
+				control.Level = 95;
+				HashSet<int> blinking = ControlTestHost.ColorsOverTime(control, Bottom);
+				Assert.Contains(Red, blinking);
+				Assert.Contains(Blue, blinking);
+
+				control.Level = 88;
+				control.MultiColorFill = true;
+				Assert.Equal(new[] { Yellow, Blue, Yellow, Red }, ControlTestHost.Colors(control,
+					new Point(20, 20), new Point(20, 31), new Point(20, 49), new Point(20, 72)));
+
+				control.MultiColorFill = false;
+				control.AnimationMode = AnimationModeOptions.DiscreteColorFill;
+				control.DiscreteValue2 = true;
+				Assert.Equal(Yellow, ControlTestHost.Colors(control, Bottom)[0]);
+				control.DiscreteValue2 = false;
+				Assert.Equal(Blue, ControlTestHost.Colors(control, Bottom)[0]);
+			}
+		}
+
+		[Fact]
+		public void BlinkingAlternatesTheColorsOnTheTimer()
+		{
+			using (CutawayControl control = NewCutaway())
+			using (new ControlTestHost(control))
+			{
+				control.BlinkSpeed = BlinkSpeedOptions.Fast;
+				Assert.Equal(BlinkSpeedOptions.Fast, control.BlinkSpeed);
+				control.BlinkColor = Color.Red;
+				control.BlinkMode = CutawayBlinkModeOptions.CutawayBlink;
+				HashSet<int> seen = ControlTestHost.ColorsOverTime(control, Top);
+				Assert.Contains(Red, seen);
+				Assert.Contains(Empty, seen);
+			}
+		}
+
+		[Fact]
+		public void CloneDrawsTheSame()
+		{
+			using (CutawayControl control = NewCutaway())
+			using (ControlTestHost host = new ControlTestHost(control))
+			{
+				control.Level = 80;
+				control.FillColor = Color.Lime;
+				control.BorderType = BorderTypeOptions.BroderTypeFixedSingle;
+				using (CutawayControl clone = (CutawayControl)control.Clone())
+				{
+					host.Form.Controls.Add(clone);
+					Point[] points = { new Point(20, 40), new Point(20, 8), new Point(0, 100) };
+					Assert.Equal(new[] { 0x00FF00, Empty, 0x000000 }, ControlTestHost.Colors(clone, points));
+					Assert.Equal(ControlTestHost.Colors(control, points), ControlTestHost.Colors(clone, points));
+				}
+			}
+		}
+	}
+}
