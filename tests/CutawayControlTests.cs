@@ -53,9 +53,10 @@ namespace SymbolFactory.Tests
 				Assert.Equal(new[] { 0x00FF00, 0xFFFFFF }, ControlTestHost.Colors(control, Bottom, Top));
 
 				control.AnimationMode = AnimationModeOptions.AnalogIntegerColorFill;
+				control.Band2IntBreakpoint = 60;
 				control.LevelInt = 75;
 				Assert.Equal(75, control.Level);
-				Assert.Equal(0x00FF00, ControlTestHost.Colors(control, new Point(20, 40))[0]);
+				Assert.Equal(Yellow, ControlTestHost.Colors(control, new Point(20, 40))[0]);
 			}
 		}
 
