@@ -26,8 +26,9 @@ namespace SymbolFactory.Tests
 
 		/// <summary>
 		/// Runs action on the first modal form that opens, while the caller blocks in ShowDialog.
+		/// Stop the returned timer when no form is to open.
 		/// </summary>
-		public static void OnDialog<T>(Action<T> action) where T : Control
+		public static Timer OnDialog<T>(Action<T> action) where T : Control
 		{
 			Timer timer = new Timer();
 			timer.Interval = 100;
@@ -39,13 +40,31 @@ namespace SymbolFactory.Tests
 					if (found != null && form.Modal)
 					{
 						timer.Stop();
-						timer.Dispose();
 						action(found);
 						return;
 					}
 				}
 			};
 			timer.Start();
+			return timer;
+		}
+
+		/// <summary>
+		/// CutawayControl and About read the config beside the running program, which for the tests
+		/// is the test host's folder: the file stands there while action runs.
+		/// </summary>
+		public static void AtStartupPath(Action action)
+		{
+			string startupConfig = Path.Combine(Application.StartupPath, "SymbolFactoryDotNet.Config");
+			File.Copy(FileName, startupConfig, true);
+			try
+			{
+				action();
+			}
+			finally
+			{
+				File.Delete(startupConfig);
+			}
 		}
 
 		public static T Find<T>(Control parent) where T : Control

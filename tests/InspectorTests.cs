@@ -22,22 +22,21 @@ namespace SymbolFactory.Tests
 		[Fact]
 		public void AboutShowsConfigLinesOrDefaults()
 		{
-			string startupConfig = Path.Combine(Application.StartupPath, "SymbolFactoryDotNet.Config");
-			File.Copy(ControlTestConfig.FileName, startupConfig, true);
-			using (About about = new About())
+			ControlTestConfig.AtStartupPath(() =>
 			{
-				about.Show();
-				Assert.NotNull(about.Icon);
-				Assert.Equal("Test Vendor Line", LineLabel(about, "Line1Label").Text);
-				Assert.Equal("100 Example Street, Sample City, 00000, USA", LineLabel(about, "Line3Label").Text);
-			}
-			File.Delete(startupConfig);
+				using (About about = new About())
+				{
+					about.Show();
+					Assert.NotNull(about.Icon);
+					Assert.Equal("Test Vendor Line", LineLabel(about, "Line1Label").Text);
+					Assert.Equal("100 Example Street, Sample City, 00000, USA", LineLabel(about, "Line3Label").Text);
+				}
+			});
 			using (About about = new About())
 			{
 				about.Show();
 				Assert.Equal("Example Vendor Inc.", LineLabel(about, "Line1Label").Text);
 			}
-			ControlTestConfig.Write();
 		}
 
 		[Fact]

@@ -20,11 +20,8 @@ namespace SymbolFactory.Tests
 		public StandardControlTests()
 		{
 			ControlTestConfig.Write();
-			if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, RuntimeCategory + ".cat2")))
-			{
-				TestData.MakeCategory(AppDomain.CurrentDomain.BaseDirectory, RuntimeCategory + ".cat2", "Runtime", 901,
-					TestData.SquareXaml("#FFFF0000"), TestData.TwoColorXaml);
-			}
+			TestData.MakeCategoryOnce(AppDomain.CurrentDomain.BaseDirectory, RuntimeCategory + ".cat2", 901,
+				TestData.SquareXaml("#FFFF0000"), TestData.TwoColorXaml);
 		}
 
 		private static StandardControl TwoColorControl()

@@ -64,6 +64,15 @@ namespace SymbolFactory.Tests
 			}
 		}
 
+		/// <summary>
+		/// MakeCategory for a file that several tests share: made once, with "Test" as description.
+		/// </summary>
+		public static void MakeCategoryOnce(string folder, string fileName, long firstHandle, params string[] drawings)
+		{
+			if (!File.Exists(Path.Combine(folder, fileName)))
+				MakeCategory(folder, fileName, "Test", firstHandle, drawings);
+		}
+
 		public static Bitmap Render(Symbol symbol, int width, int height)
 		{
 			Bitmap bitmap = new Bitmap(width, height);

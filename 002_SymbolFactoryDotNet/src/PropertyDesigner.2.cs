@@ -181,6 +181,22 @@ namespace SymbolFactoryDotNet
              OnDHtmlEditDoubleClick(this, e);
         }
 
+        /// <summary>
+        /// The designer's double-click action: on the standard control it shows the Property Page;
+        /// other controls keep the framework's default action.
+        /// </summary>
+        public override void DoDefaultAction()
+        {
+            if (this.Component is StandardControl)
+            {
+                OnDoubleClick(EventArgs.Empty);
+            }
+            else
+            {
+                base.DoDefaultAction();
+            }
+        }
+
         /* bug fix #38207*/
         /// <summary>
         /// Sets the style of the form

@@ -30,15 +30,17 @@ namespace SymbolFactoryDotNet
             {
                 DesignerVerbCollection designerVerbs = new DesignerVerbCollection();
                 designerVerbs.Add(new DesignerVerb("Symbol Factory .NET Properties", new EventHandler(this.NGPropertyVerbHandler)));
+                designerVerbs.Add(new DesignerVerb("About Symbol Factory .NET", new EventHandler(this.AboutVerbHandler)));
                 return designerVerbs;
             }
         }
 
 		public void ShowPropertyPage(Object control, Object sender, EventArgs e, string ControlValue)
 		{
-			// Only the "SyrozaOnly" value passed by the verb handler opens a dialog; a null
-			// control or any other value does nothing.
-			if (control == null || ControlValue != "SyrozaOnly")
+			// Only the "SyrozaOnly" value passed by the verb handler and the "SwtbOnly" value passed
+			// by the controls at run time open a dialog; a null control or any other value does
+			// nothing.
+			if (control == null || (ControlValue != "SyrozaOnly" && ControlValue != "SwtbOnly"))
 			{
 				return;
 			}
@@ -113,6 +115,14 @@ namespace SymbolFactoryDotNet
 
 		public void ApplyCutawayControl()
 		{
+		}
+
+		public void AboutVerbHandler(Object sender, EventArgs e)
+		{
+			using (About about = new About())
+			{
+				about.ShowDialog();
+			}
 		}
 
 		public void NGPropertyVerbHandler(Object sender, EventArgs e)

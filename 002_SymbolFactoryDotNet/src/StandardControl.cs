@@ -25,6 +25,7 @@ namespace SymbolFactoryDotNet
     [PreEmptive.Attributes.Feature("StandardControl")]
     [ToolboxBitmap(typeof(StandardControl), "StdCtrl.bmp")]
     [Designer(typeof(PropertyDesigner))]
+    [System.ComponentModel.Design.Serialization.DesignerSerializer(typeof(StdControlCodeDomSerializer), typeof(System.ComponentModel.Design.Serialization.CodeDomSerializer))]
     [Serializable]
     public sealed class StandardControl: System.Windows.Forms.UserControl, System.ICloneable, System.IDisposable, 
         System.ComponentModel.ISupportInitialize
@@ -124,6 +125,8 @@ namespace SymbolFactoryDotNet
 			//Bug Fix :12251
 			Category = "1PMP.cat2" ;
 			//Bug Fix :12251
+			// The default drawing's handle in 1PMP.cat2.
+			activeSymbol.SymbolHandle = 26978524L;
 
 			//This call is required by the Win Form Designer
 			InitializeComponent();

@@ -60,13 +60,13 @@ namespace SymbolFactoryDotNet
                 string cOName = initValue.Name;
 				if (initValue != null)
 				{
-					// The "SyrozaOnly" argument is passed through as it stands to get the
-					// element list.
-					ArrayList elementList = initValue.GetDataList("SyrozaOnly");
+					ArrayList elementList = initValue.GetDataList("SwtbOnly");
 					debugInfo = this.ConvertElementToString(elementList);
-					if (debugInfo == null)
+					if (elementList != null)
 					{
-						debugInfo = "";
+						// DebugData reads the canvas width and height before the elements.
+						Size size = initValue.activeSymbol.OriginalFrameworkElement.canvasSize;
+						debugInfo = size.Width + "," + size.Height + "," + debugInfo;
 					}
 
 					// Quotes are added here because CodeSnippetExpression emits its text verbatim,
@@ -80,14 +80,20 @@ namespace SymbolFactoryDotNet
 				CodeStatementCollection stmts = (CodeStatementCollection)obj;
 				if (stmts != null)
 				{
-					// This assumes the first statement from the base serializer assigns to a
-					// field. The control's name in the generated code is taken from that field.
-					CodeAssignStatement collCodeExp = (CodeAssignStatement)stmts[0];
+					// The control's name in the generated code is taken from the first statement
+					// from the base serializer that assigns to a field; comment statements come
+					// before it.
+					int first = 0;
+					while (!(stmts[first] is CodeAssignStatement) || !(((CodeAssignStatement)stmts[first]).Left is CodeFieldReferenceExpression))
+					{
+						first++;
+					}
+					CodeAssignStatement collCodeExp = (CodeAssignStatement)stmts[first];
 					CodeFieldReferenceExpression codeReferExp = (CodeFieldReferenceExpression)collCodeExp.Left;
 					cOName = codeReferExp.FieldName;
-					CodeSnippetExpression valueExp = new CodeSnippetExpression(debugInfo);
-					string loadString = "this."+cOName+".DebugInfo";
-					// The DebugInfo assignment is appended after the base statements, so it runs
+					CodeSnippetExpression valueExp = new CodeSnippetExpression("new SymbolFactoryDotNet.DebugClass(" + debugInfo + ")");
+					string loadString = "this."+cOName+".DebugData";
+					// The DebugData assignment is appended after the base statements, so it runs
 					// once the field exists.
 					CodeAssignStatement initStmt = new CodeAssignStatement(new CodeVariableReferenceExpression(loadString), valueExp);
 					stmts.Add(initStmt);
