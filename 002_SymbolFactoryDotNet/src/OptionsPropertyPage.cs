@@ -35,7 +35,6 @@ namespace SymbolFactoryDotNet
 		/// </summary>
 		private ActiveSymbol editedSymbol;
 		private BandAnimation bandAnimation;
-		private int controlType;
 		/// <summary>
 		/// Set while the dialog selects the symbol's own category and symbol, which is no choice.
 		/// </summary>
@@ -45,7 +44,6 @@ namespace SymbolFactoryDotNet
 		{
 			InitializeComponent();
 			this.designer = designer;
-			this.controlType = controlType;
 			this.activeSymbol = (ActiveSymbol)activeSymbol;
 			editedSymbol = (ActiveSymbol)this.activeSymbol.Clone();
 			editedSymbol.SetBands(CopyBands(this.activeSymbol, editedSymbol));
