@@ -119,7 +119,7 @@ namespace SymbolFactoryDotNet
 			AddRow("Level:", this.LevelTextBox, 232, null);
 			this.WaterSurfaceCheckBox.Text = "Water surface";
 			this.WaterSurfaceCheckBox.Location = new Point(8, 216);
-			this.WaterSurfaceCheckBox.Size = new Size(100, 20);
+			this.WaterSurfaceCheckBox.Size = new Size(110, 20);
 			this.Controls.Add(this.WaterSurfaceCheckBox);
 
 			AddRow("Animation mode:", this.AnimationModeComboBox, 268, null);
