@@ -524,9 +524,9 @@ namespace SymbolFactoryDotNet
 			myComboBox.Location = new System.Drawing.Point(x, y + currentControlIndex * virticalGapMulti);
 			myComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			if (ControlType == ControlTypes.StandardControl)
-				PopulateCombo(myComboBox, this.FillBandStyleString());
+				NetMisc.PopulateCombo(myComboBox, this.FillBandStyleString());
 			else
-				PopulateCombo(myComboBox, this.FillCutawayBandStyleString());
+				NetMisc.PopulateCombo(myComboBox, this.FillCutawayBandStyleString());
 			// New rows start on style 0 (Original). EnableControls and the style handler treat
 			// that style as having no band color of its own.
 			myComboBox.SelectedIndex = 0;
@@ -750,14 +750,6 @@ namespace SymbolFactoryDotNet
 				);
 		}
 
-		private void PopulateCombo(ComboBox comboBox, string data)
-		{
-			string[] MyStrings = data.Split((char)',');
-			foreach (string str in MyStrings) 
-			{
-				comboBox.Items.Add(str);
-			}
-		}
 		
 		private void colorButton_ColorChangedEvent(object sender, Color color)
 		{
