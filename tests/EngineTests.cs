@@ -134,6 +134,40 @@ namespace SymbolFactory.Tests
 		}
 
 		[Fact]
+		public void ReopenedCategoryAppendsAndRewritesDescriptionsKeepingTheFileWhole()
+		{
+			string folder = TestData.NewFolder();
+			string file = System.IO.Path.Combine(folder, "test.cat2");
+			string[] drawings = { TestData.SquareXaml("#FFFF0000"), TestData.SquareXaml("#FF00FF00"), TestData.SquareXaml("#FF0000FF") };
+			TestData.MakeCategory(folder, "test.cat2", "Test category", 1001, drawings[0]);
+			for (int i = 1; i < drawings.Length; i++)
+			{
+				Category reopened = new Category();
+				reopened.SetcompleteFilename(file);
+				Assert.Equal(1, i == 1 ? reopened.ReadCategoryHeader() : reopened.ReadCategoryFile(false));
+				reopened.AppendSymbol(TestData.NewSymbol(1001 + i, i, drawings[i]));
+			}
+
+			Category category = new Category();
+			category.SetcompleteFilename(file);
+			Assert.Equal(2, category.GetIndexFromHandle(1003));
+			Assert.Equal(3, category.SymbolCount);
+			for (int i = 0; i < drawings.Length; i++)
+			{
+				Symbol symbol = new Symbol();
+				Assert.Equal(1, category.ReadSymbolFromFile(i, ref symbol, (long)CategoryDataFlag.AllFlag));
+				Assert.Equal(new object[] { 1001L + i, "symbol " + i, drawings[i] }, new object[] { symbol.SymbolHandle, symbol.Description, symbol.Data });
+			}
+
+			Assert.Equal(1, category.WriteSymDesc(1, "renamed"));
+			Assert.Equal("renamed", category.ReadSymDesc(1));
+			Category again = new Category();
+			again.SetcompleteFilename(file);
+			Assert.Equal("renamed", again.ReadSymDesc(1));
+			Assert.Equal(3, again.SymbolCount);
+		}
+
+		[Fact]
 		public void CategoryTreeListsAndSelectsCategoryFiles()
 		{
 			string folder = TestData.NewFolder();

@@ -51,17 +51,24 @@ namespace SymbolFactory.Tests
 					throw new InvalidOperationException("category file not created");
 				for (int i = 0; i < drawings.Length; i++)
 				{
-					string xaml = drawings[i];
-					CategorySymbol symbol = new CategorySymbol();
-					symbol.SymbolType = (byte)SymbolTypeOptions.Xaml;
-					symbol.SymbolHandle = firstHandle + i;
-					symbol.SymbolIndex = i;
-					symbol.Description = "symbol " + i;
-					symbol.Data = Category.EncryptData(NetString.StringToByteArray(xaml));
-					symbol.DataSize = xaml.Length;
-					category.AppendSymbol(symbol);
+					category.AppendSymbol(NewSymbol(firstHandle + i, i, drawings[i]));
 				}
 			}
+		}
+
+		/// <summary>
+		/// A category record for the drawing xaml, described as "symbol " + index.
+		/// </summary>
+		public static CategorySymbol NewSymbol(long handle, int index, string xaml)
+		{
+			CategorySymbol symbol = new CategorySymbol();
+			symbol.SymbolType = (byte)SymbolTypeOptions.Xaml;
+			symbol.SymbolHandle = handle;
+			symbol.SymbolIndex = index;
+			symbol.Description = "symbol " + index;
+			symbol.Data = Category.EncryptData(NetString.StringToByteArray(xaml));
+			symbol.DataSize = xaml.Length;
+			return symbol;
 		}
 
 		/// <summary>

@@ -426,7 +426,6 @@ namespace SymbolFactoryNetEngine
 					{
 
 						CategorySymbol sym = ((CategorySymbol)triData[i]);
-						sym.Data = DecryptXamlData(sym.Data);
 						if(sym.SymbolIndex < categorySymbol.Count)
 						{
 							categorySymbol[sym.SymbolIndex] = sym;
@@ -564,7 +563,7 @@ namespace SymbolFactoryNetEngine
 				{
 					if(val.DataSize >0 )
 					{
-						symbol.Data = val.Data;
+						symbol.Data = DecryptXamlData(val.Data);
 					}
 				}
 			}
@@ -580,7 +579,8 @@ namespace SymbolFactoryNetEngine
 		//read out description from file 
 		public string ReadSymDesc(int index)
 		{
-			if(index >= this.categorySymbol.Count || index < 0)
+			if(this.categorySymbol == null) this.ReadCategoryFile(false);
+			if(this.categorySymbol == null || index >= this.categorySymbol.Count || index < 0)
 			{	
 				return "";
 			}
@@ -592,12 +592,14 @@ namespace SymbolFactoryNetEngine
 		//write description info to file
 		public short WriteSymDesc(int index, string description)
 		{
-			if(index >= this.categorySymbol.Count || index < 0) return -1;
-			
-			string val = EncryptData(NetString.StringToByteArray(description));
+			if(this.categorySymbol == null) this.ReadCategoryFile(false);
+			if(this.categorySymbol == null || index >= this.categorySymbol.Count || index < 0) return -1;
 	
 			CategorySymbol temp = (CategorySymbol)this.categorySymbol[index];
-			temp.Description = val;
+			temp.Description = description;
+			this.categorySymbol[index] = temp;
+			if(this.OpenFile(FileAccess.ReadWrite) == -1) return -1;
+			this.WriteCategoryToFile();
 			return 1;
 		}
 
@@ -616,7 +618,7 @@ namespace SymbolFactoryNetEngine
 				return -1;
 			}
 
-			symData = cat.Data;
+			symData = DecryptXamlData(cat.Data);
 			return 1;
 
 		}
@@ -624,7 +626,9 @@ namespace SymbolFactoryNetEngine
 		public int GetIndexFromHandle(long handle)
 		{
 
-			if(handle <= 0 || categorySymbol == null) return -1;
+			if(handle <= 0) return -1;
+			if(categorySymbol == null) ReadCategoryFile(false);
+			if(categorySymbol == null) return -1;
 			for(int i = 0; i < categorySymbol.Count; i++)
 			{
 				CategorySymbol cs = (CategorySymbol)categorySymbol[i];
@@ -640,6 +644,7 @@ namespace SymbolFactoryNetEngine
 		//append new symbol record at the end 
 		public short AppendSymbol(CategorySymbol symbol)
 		{
+			if(this.categorySymbol == null) this.ReadCategoryFile(false);
 			if(this.categorySymbol == null)
 			{
 				this.categorySymbol = new ArrayList(1);
@@ -661,19 +666,24 @@ namespace SymbolFactoryNetEngine
 				//update Count in CategoryHeader
 				this.categoryFileHeader.Count += 1;
 
-				//Resource Reader enumerator cannot append one resource, instead create a new
-				//resource record and write the whole data back to resource file
-
-				this.resourceWriter.AddResource("001CategoryHeader", this.categoryFileHeader);
-				foreach (CategorySymbol cs in this.categorySymbol)
-				{
-					this.resourceWriter.AddResource(cs.Description, cs);
-				}
-				this.CloseFile();
-
+				this.WriteCategoryToFile();
 			}		
 
 			return 1;
+		}
+
+		//writes the header and every symbol through the open writer, then closes the file
+		private void WriteCategoryToFile()
+		{
+			//Resource Reader enumerator cannot append one resource, instead create a new
+			//resource record and write the whole data back to resource file
+
+			this.resourceWriter.AddResource("001CategoryHeader", this.categoryFileHeader);
+			foreach (CategorySymbol cs in this.categorySymbol)
+			{
+				this.resourceWriter.AddResource(cs.Description, cs);
+			}
+			this.CloseFile();
 		}
 
 		public void Dispose()
