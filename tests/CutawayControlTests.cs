@@ -27,6 +27,26 @@ namespace SymbolFactory.Tests
 		}
 
 		[Fact]
+		public void AConfigThatIsNoXmlLeavesAnEmptyConfig()
+		{
+			string startupConfig = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "SymbolFactoryDotNet.Config");
+			System.IO.File.WriteAllText(startupConfig, "not xml");
+			// As in a process where no cutaway has read a config yet.
+			CutawayControl.config = null;
+			try
+			{
+				using (CutawayControl control = NewCutaway())
+				{
+					Assert.Equal(50, control.Level);
+				}
+			}
+			finally
+			{
+				System.IO.File.Delete(startupConfig);
+			}
+		}
+
+		[Fact]
 		public void LevelBorderSurfaceAndColorsShowInThePaint()
 		{
 			using (CutawayControl control = NewCutaway())

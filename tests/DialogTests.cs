@@ -76,6 +76,30 @@ namespace SymbolFactory.Tests
 		}
 
 		[Fact]
+		public void CutawayPageKeepsOpenOnABreakpointThatIsNoNumber()
+		{
+			using (CutawayControl control = new CutawayControl())
+			{
+				double breakPoint = control.Band1Breakpoint;
+				object target = control;
+				using (CutawayPropertyPage page = new CutawayPropertyPage(ref target))
+				{
+					page.Show();
+					TextBox box = ControlTestConfig.Find<TextBox>(page.BandPanel);
+					box.Text = "abc";
+					bool told = false;
+					ControlTestConfig.OnDialog<Form>(message => { told = true; message.Close(); });
+					page.OKButton.PerformClick();
+					Assert.True(told);
+					Assert.Equal("", box.Text);
+					Assert.True(page.Visible);
+					Assert.Equal(DialogResult.None, page.DialogResult);
+				}
+				Assert.Equal(breakPoint, control.Band1Breakpoint);
+			}
+		}
+
+		[Fact]
 		public void OptionsPageChangesTheDrawingAndBands()
 		{
 			string folder = TestData.NewFolder();
@@ -83,22 +107,25 @@ namespace SymbolFactory.Tests
 			using (StandardControl control = new StandardControl())
 			{
 				control.activeSymbol.CategoryPath = folder;
+				control.activeSymbol.CategoryName = "pick.cat2";
+				control.activeSymbol.SymbolHandle = 701;
 				object symbol = control.activeSymbol;
 				using (OptionsPropertyPage page = new OptionsPropertyPage(new PropertyDesigner(), ref symbol, 1))
 				{
 					page.Show();
 					Assert.Equal("Picks", page.CategoryListBox.Items[0]);
-					page.CategoryListBox.SelectedIndex = 0;
-					page.SymbolView.SelectByIndex(1);
+					Assert.Equal(0, page.CategoryListBox.SelectedIndex);
+					Assert.Equal(1, page.SymbolView.SelectedIndex);
+					page.SymbolView.SelectByIndex(0);
 					StyleCombos(page.BandPanel)[0].SelectedIndex = (int)BandStyleOptions.Solid;
 					page.OKButton.PerformClick();
 				}
-				Assert.Equal(701, control.SymbolHandle);
+				Assert.Equal(700, control.SymbolHandle);
 				Assert.Equal("pick.cat2", control.Category);
 				Assert.Equal(BandStyleOptions.Solid, control.Band1Style);
 				using (Bitmap drawn = TestData.Render(control.activeSymbol, 40, 40))
 				{
-					Assert.Equal(0x0000FF, TestData.Rgb(drawn.GetPixel(20, 20)));
+					Assert.Equal(0xFF0000, TestData.Rgb(drawn.GetPixel(20, 20)));
 				}
 			}
 		}

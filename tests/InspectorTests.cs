@@ -40,7 +40,7 @@ namespace SymbolFactory.Tests
 		}
 
 		[Fact]
-		public void InspectorOkWritesConfigAndTakesTheHandle()
+		public void InspectorStartsFromTheConfigAndOkWritesIt()
 		{
 			using (DesignSurface surface = new DesignSurface())
 			{
@@ -48,8 +48,15 @@ namespace SymbolFactory.Tests
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 				StandardControl control = (StandardControl)host.CreateComponent(typeof(StandardControl));
 				PropertyDesigner designer = (PropertyDesigner)host.GetDesigner(control);
+				SymbolConfig shared = control.GetConfig();
+				shared.SetItem("DiscreteColorFillModeText", "Discrete from config");
+				shared.SetItem("VisibleAnimationMode", "3");
+				shared.SetItem("DemoTimerInterval", "700");
+				object[] shown = null;
 				ControlTestConfig.OnDialog<PropertyInspector>(inspector =>
 				{
+					shown = new object[] { inspector.AnimationModeLabel.Text, inspector.AnimationModeComboBox.Items[1],
+						inspector.AnimationModeComboBox.Items[2], inspector.AnimationModeComboBox.SelectedIndex, inspector.TimerInterval };
 					((StandardControl)inspector.SelectedObject).SymbolHandle = 4242;
 					inspector.AnimationModeComboBox.SelectedIndex = 2;
 					inspector.TimerIntervalUpDown.Value = 500;
@@ -65,6 +72,7 @@ namespace SymbolFactory.Tests
 					control.GetConfig().SetItem("VisibleAnimationMode", "99");
 				}
 
+				Assert.Equal(new object[] { "Test caption", "Enable Analog Color Fill Animations", "Discrete from config", 3, 700 }, shown);
 				Assert.Equal(4242, control.SymbolHandle);
 				SymbolConfig written = SymbolConfig.ReadConfig(ControlTestConfig.FileName);
 				Assert.Equal("2", written.GetItemValue("VisibleAnimationMode"));

@@ -835,8 +835,8 @@ namespace SymbolFactoryDotNet
 			}
 			catch (Exception e)
 			{
-				// Any failure, including an unparseable cutaway breakpoint, ends up here as a
-				// message box. Bands after the failing one are not written.
+				// Any failure ends up here as a message box. Bands after the failing one are not
+				// written.
 				MessageBox.Show("Unable to Update Band controls", e.Message);
 				return;
 			}
@@ -1119,9 +1119,10 @@ namespace SymbolFactoryDotNet
 		}
 		/// <summary>
 		/// Each band is rebuilt from its row's controls and stored at the same index. The last band
-		/// keeps a default breakpoint because it has no value box.
+		/// keeps a default breakpoint because it has no value box. Returns false when a breakpoint
+		/// is not a number.
 		/// </summary>
-		public void ExchangeBandValue()
+		public bool ExchangeBandValue()
 		{
 			if(this.ControlType == ControlTypes.StandardControl)
 			{
@@ -1149,7 +1150,7 @@ namespace SymbolFactoryDotNet
 							// An invalid value clears and refocuses its box, then stops. Bands
 							// after this index keep their previous stored values.
 							MessageBox.Show("Enter Valid band breakpoint");
-							return;
+							return false;
 						}
 							
 						// The integer breakpoint truncates toward zero. For example, 2.7 becomes 2
@@ -1173,9 +1174,19 @@ namespace SymbolFactoryDotNet
 						string txt = ((TextBox)BandValueTextList[i]).Text;
 						if (txt == "")
 							txt = "0";
-						// No local catch here. A bad value throws up to the handler in
-						// UpdateBandAppearance.
-						band.BandBreakPoint = Convert.ToDouble(txt);
+						try
+						{
+							band.BandBreakPoint = Convert.ToDouble(txt);
+						}
+						catch(Exception)
+						{
+							// As in the StandardControl branch, an invalid value clears and
+							// refocuses its box, then stops.
+							((TextBox)BandValueTextList[i]).Focus();
+							((TextBox)BandValueTextList[i]).Text = "";
+							MessageBox.Show("Enter Valid band breakpoint");
+							return false;
+						}
 						band.BandIntBreakPoint = (int)band.BandBreakPoint;
 
 					}
@@ -1185,7 +1196,7 @@ namespace SymbolFactoryDotNet
 					this.cutaway.SetBand(i, band);
 				}
 			}
-
+			return true;
 		}
 		#endregion
 	}

@@ -20,8 +20,8 @@ namespace SymbolFactoryDotNet
     /// </summary>
     internal Cutaway cutaway ;
     /// <summary>
-    /// This config is shared by all instances. It is filled by GetConfig and replaced on each
-    /// successful read.
+    /// This config is shared by all instances. It is replaced by GetConfig on each read, with an
+    /// empty config when the file cannot be read.
     /// </summary>
     internal static SymbolConfig config ;
     private CutawayBandCollection _bandCollection ;
@@ -2067,6 +2067,8 @@ namespace SymbolFactoryDotNet
       }
       catch(Exception)
       {
+        // A file that cannot be read leaves an empty config, as StandardControl does.
+        config = new SymbolConfig();
       }
     }
     /// <summary>
@@ -2185,8 +2187,7 @@ namespace SymbolFactoryDotNet
     /// <param name="controlString"></param>
     private void showpropertypage(string controlString)
     {
-      // If no config has been read yet, a read is attempted now. If that read fails too, config
-      // stays null.
+      // If no config has been read yet, a read is attempted now.
       if(config==null)//set the configuration again
         this.GetConfig();
       string cValue = config.GetItemValue("AllowPropertyPageRuntime");

@@ -27,6 +27,7 @@ namespace SymbolFactoryDotNet
 		internal Label BlinkColorLabel;
 		internal ComboBox AnimationModeComboBox;
 		internal NumericUpDown BandCountUpDown;
+		internal Label BandCountLabel;
 		internal CheckBox MultiColorFillCheckBox;
 		internal Panel BandPanel;
 		internal Button DefaultsButton;
@@ -59,6 +60,7 @@ namespace SymbolFactoryDotNet
 			NetMisc.PopulateCombo(AnimationModeComboBox, bandAnimation.FillAnimationModeString());
 			AnimationModeComboBox.SelectedIndex = (int)cutaway.AnimationMode;
 			BandCountUpDown.Value = cutaway.BandCount;
+			BandCountLabel.Visible = BandCountUpDown.Visible = !cutaway.HideBandCount;
 			MultiColorFillCheckBox.Checked = cutaway.MultiColorFill;
 			bandAnimation.ExchangeCutawayBandProperties(cutaway);
 
@@ -97,6 +99,7 @@ namespace SymbolFactoryDotNet
 			this.BlinkColorLabel = new Label();
 			this.AnimationModeComboBox = NewDropDownList();
 			this.BandCountUpDown = new NumericUpDown();
+			this.BandCountLabel = new Label();
 			this.MultiColorFillCheckBox = new CheckBox();
 			this.BandPanel = new Panel();
 			this.DefaultsButton = new Button();
@@ -123,7 +126,7 @@ namespace SymbolFactoryDotNet
 			this.Controls.Add(this.WaterSurfaceCheckBox);
 
 			AddRow("Animation mode:", this.AnimationModeComboBox, 268, null);
-			AddRow("Band count:", this.BandCountUpDown, 296, null);
+			AddRow("Band count:", this.BandCountUpDown, 296, this.BandCountLabel);
 			this.BandCountUpDown.Minimum = 1;
 			this.BandCountUpDown.Maximum = 20;
 			this.MultiColorFillCheckBox.Text = "Multi-color fill";
@@ -199,13 +202,17 @@ namespace SymbolFactoryDotNet
 
 		private void AnimationModeComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			cutaway.AnimationMode = (AnimationModeOptions)AnimationModeComboBox.SelectedIndex;
+			// The control's setter keeps the mode to a single visible fill mode.
+			editedControl.AnimationMode = (AnimationModeOptions)AnimationModeComboBox.SelectedIndex;
+			AnimationModeComboBox.SelectedIndex = (int)cutaway.AnimationMode;
 			bandAnimation.Mode = cutaway.AnimationMode;
+			cutawayStyles.UpdateStylePreview();
 		}
 
 		private void BandCountUpDown_ValueChanged(object sender, EventArgs e)
 		{
 			bandAnimation.BandCount = (short)BandCountUpDown.Value;
+			cutawayStyles.UpdateStylePreview();
 		}
 
 		private void MultiColorFillCheckBox_CheckedChanged(object sender, EventArgs e)
@@ -228,7 +235,9 @@ namespace SymbolFactoryDotNet
 
 		private void OKButton_Click(object sender, EventArgs e)
 		{
-			bandAnimation.ExchangeBandValue();
+			// A breakpoint that is not a number keeps the dialog open.
+			if (!bandAnimation.ExchangeBandValue())
+				return;
 			CutawayControl target = cutawayControl;
 			CutawayControl.CopyProperties(editedControl, ref target);
 			this.DialogResult = DialogResult.OK;

@@ -19,6 +19,7 @@ namespace SymbolFactoryDotNet
 		internal Panel SymbolPreviewPanel;
 		internal ComboBox AnimationModeComboBox;
 		internal NumericUpDown BandCountUpDown;
+		internal Label BandCountLabel;
 		internal ComboBox RotationComboBox;
 		internal ComboBox BlinkSpeedComboBox;
 		internal Panel BandPanel;
@@ -52,6 +53,7 @@ namespace SymbolFactoryDotNet
 			NetMisc.PopulateCombo(AnimationModeComboBox, bandAnimation.FillAnimationModeString());
 			AnimationModeComboBox.SelectedIndex = (int)editedSymbol.AnimationMode;
 			BandCountUpDown.Value = editedSymbol.BandCount;
+			BandCountLabel.Visible = BandCountUpDown.Visible = !this.activeSymbol.HideBandCount;
 			NetMisc.PopulateCombo(RotationComboBox, "0,90,180,270");
 			RotationComboBox.SelectedIndex = MiscFunctions.GetRotationIndex(editedSymbol.Rotation);
 			NetMisc.PopulateCombo(BlinkSpeedComboBox, "Fast,Medium,Slow");
@@ -101,7 +103,7 @@ namespace SymbolFactoryDotNet
 			this.SymbolPreviewPanel.BorderStyle = BorderStyle.FixedSingle;
 
 			AddRow("Animation mode:", this.AnimationModeComboBox, 8, 256);
-			AddRow("Band count:", this.BandCountUpDown, 8, 284);
+			this.BandCountLabel = AddRow("Band count:", this.BandCountUpDown, 8, 284);
 			this.BandCountUpDown.Minimum = 1;
 			this.BandCountUpDown.Maximum = 20;
 			AddRow("Rotation:", this.RotationComboBox, 260, 256);
@@ -139,7 +141,7 @@ namespace SymbolFactoryDotNet
 			this.ResumeLayout(false);
 		}
 
-		private void AddRow(string caption, Control control, int x, int y)
+		private Label AddRow(string caption, Control control, int x, int y)
 		{
 			Label label = new Label();
 			label.Text = caption;
@@ -152,6 +154,7 @@ namespace SymbolFactoryDotNet
 				comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.Controls.Add(label);
 			this.Controls.Add(control);
+			return label;
 		}
 
 		/// <summary>
@@ -202,13 +205,25 @@ namespace SymbolFactoryDotNet
 
 		private void AnimationModeComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			editedSymbol.AnimationMode = (AnimationModeOptions)AnimationModeComboBox.SelectedIndex;
+			AnimationModeOptions mode = (AnimationModeOptions)AnimationModeComboBox.SelectedIndex;
+			long visible = editedSymbol.VisibleAnimationMode;
+			// As in StandardControl.AnimationMode: a single visible fill mode replaces any other
+			// animating mode.
+			if (mode != AnimationModeOptions.None && visible >= (long)AnimationModeOptions.AnalogColorFill
+				&& visible <= (long)AnimationModeOptions.AnalogIntegerColorFill)
+			{
+				mode = (AnimationModeOptions)visible;
+				AnimationModeComboBox.SelectedIndex = (int)mode;
+			}
+			editedSymbol.AnimationMode = mode;
 			bandAnimation.Mode = editedSymbol.AnimationMode;
+			SymbolPreviewPanel.Invalidate();
 		}
 
 		private void BandCountUpDown_ValueChanged(object sender, EventArgs e)
 		{
 			bandAnimation.BandCount = (short)BandCountUpDown.Value;
+			SymbolPreviewPanel.Invalidate();
 		}
 
 		private void RotationComboBox_SelectedIndexChanged(object sender, EventArgs e)

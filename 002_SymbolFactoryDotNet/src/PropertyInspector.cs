@@ -17,6 +17,7 @@ namespace SymbolFactoryDotNet
 		private static readonly long[] AnimationModeValues = { 0, 1, 2, 3, 99 };
 
 		internal PropertyGrid PropertyGrid;
+		internal Label AnimationModeLabel;
 		internal ComboBox AnimationModeComboBox;
 		internal NumericUpDown TimerIntervalUpDown;
 		internal Button OKButton;
@@ -30,15 +31,15 @@ namespace SymbolFactoryDotNet
 			OKButton = new Button();
 			CancelInspectorButton = new Button();
 			Panel bottom = new Panel();
-			Label modeLabel = new Label();
+			AnimationModeLabel = new Label();
 			Label intervalLabel = new Label();
 
 			PropertyGrid.Dock = DockStyle.Fill;
 			bottom.Dock = DockStyle.Bottom;
 			bottom.Height = 64;
-			modeLabel.Text = "Visible animation mode:";
-			modeLabel.Location = new Point(8, 10);
-			modeLabel.Size = new Size(140, 20);
+			AnimationModeLabel.Text = "Visible animation mode:";
+			AnimationModeLabel.Location = new Point(8, 10);
+			AnimationModeLabel.Size = new Size(140, 20);
 			AnimationModeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			AnimationModeComboBox.Items.AddRange(new object[] { "None", "AnalogColorFill", "DiscreteColorFill", "AnalogIntegerColorFill", "All" });
 			AnimationModeComboBox.SelectedIndex = AnimationModeValues.Length - 1;
@@ -58,7 +59,7 @@ namespace SymbolFactoryDotNet
 			CancelInspectorButton.Text = "Cancel";
 			CancelInspectorButton.Location = new Point(340, 34);
 			CancelInspectorButton.Click += new EventHandler(this.CancelInspectorButton_Click);
-			bottom.Controls.AddRange(new Control[] { modeLabel, AnimationModeComboBox, intervalLabel, TimerIntervalUpDown, OKButton, CancelInspectorButton });
+			bottom.Controls.AddRange(new Control[] { AnimationModeLabel, AnimationModeComboBox, intervalLabel, TimerIntervalUpDown, OKButton, CancelInspectorButton });
 
 			Dock = DockStyle.Fill;
 			Controls.Add(PropertyGrid);
@@ -66,7 +67,8 @@ namespace SymbolFactoryDotNet
 		}
 
 		/// <summary>
-		/// The object the grid edits; a StandardControl also sets the animation mode choice.
+		/// The object the grid edits. A StandardControl also sets the animation mode caption and
+		/// texts from its ActiveSymbol, and the mode and timer interval from its config.
 		/// </summary>
 		public object SelectedObject
 		{
@@ -77,9 +79,20 @@ namespace SymbolFactoryDotNet
 				StandardControl control = value as StandardControl;
 				if (control != null)
 				{
-					int index = Array.IndexOf(AnimationModeValues, control.VisibleAnimationMode);
+					if (control.activeSymbol.AnimationModeCaptionText != "")
+						AnimationModeLabel.Text = control.activeSymbol.AnimationModeCaptionText;
+					AnimationModeComboBox.Items[1] = control.activeSymbol.AnalogColorFillModeText;
+					AnimationModeComboBox.Items[2] = control.activeSymbol.DiscreteColorFillModeText;
+					AnimationModeComboBox.Items[3] = control.activeSymbol.AnalogIntegerColorFillModeText;
+					SymbolConfig config = control.GetConfig();
+					long mode = control.VisibleAnimationMode;
+					if (config != null && config.GetItemValue("VisibleAnimationMode") != null)
+						mode = Convert.ToInt64(config.GetItemValue("VisibleAnimationMode"), 10);
+					int index = Array.IndexOf(AnimationModeValues, mode);
 					if (index >= 0)
 						AnimationModeComboBox.SelectedIndex = index;
+					if (config != null && config.GetItemValue("DemoTimerInterval") != null)
+						TimerIntervalUpDown.Value = Convert.ToInt32(config.GetItemValue("DemoTimerInterval"), 10);
 				}
 			}
 		}
