@@ -1136,23 +1136,11 @@ namespace SymbolFactoryDotNet
 						// See if the Band value is been modified
 						if(((TextBox)(BandValueTextList[i])).Focused)
 							continue;
-						string txt = ((TextBox)BandValueTextList[i]).Text;
-						if (txt == "")
-							txt = "0";
-						try
-						{
-							band.BandBreakPoint = Convert.ToDouble(txt);
-						}
-						catch(Exception)
-						{
-							((TextBox)BandValueTextList[i]).Focus();
-							((TextBox)BandValueTextList[i]).Text = "";
-							// An invalid value clears and refocuses its box, then stops. Bands
-							// after this index keep their previous stored values.
-							MessageBox.Show("Enter Valid band breakpoint");
+						double breakPoint;
+						if (!ReadBandBreakPoint(i, out breakPoint))
 							return false;
-						}
-							
+						band.BandBreakPoint = breakPoint;
+
 						// The integer breakpoint truncates toward zero. For example, 2.7 becomes 2
 						// and -2.7 becomes -2.
 						band.BandIntBreakPoint = (int)band.BandBreakPoint;
@@ -1171,22 +1159,10 @@ namespace SymbolFactoryDotNet
 					SymbolFactoryNetEngine.CutawayBands band = new SymbolFactoryNetEngine.CutawayBands();;
 					if (i < BandCount - 1)
 					{
-						string txt = ((TextBox)BandValueTextList[i]).Text;
-						if (txt == "")
-							txt = "0";
-						try
-						{
-							band.BandBreakPoint = Convert.ToDouble(txt);
-						}
-						catch(Exception)
-						{
-							// As in the StandardControl branch, an invalid value clears and
-							// refocuses its box, then stops.
-							((TextBox)BandValueTextList[i]).Focus();
-							((TextBox)BandValueTextList[i]).Text = "";
-							MessageBox.Show("Enter Valid band breakpoint");
+						double breakPoint;
+						if (!ReadBandBreakPoint(i, out breakPoint))
 							return false;
-						}
+						band.BandBreakPoint = breakPoint;
 						band.BandIntBreakPoint = (int)band.BandBreakPoint;
 
 					}
@@ -1195,6 +1171,31 @@ namespace SymbolFactoryDotNet
 					band.BandCaption = ((Label)LabelCaptionList[i]).Text;
 					this.cutaway.SetBand(i, band);
 				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Reads the breakpoint box at index; an empty box reads as 0. An invalid value clears and
+		/// refocuses its box and returns false, so bands after this index keep their previous
+		/// stored values.
+		/// </summary>
+		private bool ReadBandBreakPoint(int index, out double breakPoint)
+		{
+			breakPoint = 0;
+			string txt = ((TextBox)BandValueTextList[index]).Text;
+			if (txt == "")
+				txt = "0";
+			try
+			{
+				breakPoint = Convert.ToDouble(txt);
+			}
+			catch(Exception)
+			{
+				((TextBox)BandValueTextList[index]).Focus();
+				((TextBox)BandValueTextList[index]).Text = "";
+				MessageBox.Show("Enter Valid band breakpoint");
+				return false;
 			}
 			return true;
 		}
