@@ -17,11 +17,15 @@ namespace SymbolFactory.Tests
 				"<Polygon Points=\"0,0 10,0 10,10\" Fill=\"#FF00FF00\" Stroke=\"#FF000000\" />" +
 				"<Polyline Points=\"1,2 3,4\" Stroke=\"#FFFF0000\" />" +
 				"<Ellipse Fill=\"#FF0000FF\" Canvas.Left=\"5\" Canvas.Top=\"6\" Width=\"7\" Height=\"8\" />" +
+				"<Ellipse Fill=\"#FF0000FF\" Canvas.Left=\"1\" Canvas.Top=\"2\" />" +
+				"<Polygon Points=\"0,0 1,1\" />" +
 				"</Canvas></Page>");
 			NetXamlParser fromFile = new NetXamlParser();
 			fromFile.xmlDocument = new XmlDocument();
 			fromFile.ElementList = new ArrayList();
 			fromFile.ReadXamlFile(file);
+			// The file is closed once read.
+			File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 
 			NetXamlParser fromText = new NetXamlParser(File.ReadAllText(file));
 
@@ -32,6 +36,8 @@ namespace SymbolFactory.Tests
 				Assert.Equal(Color.FromArgb(255, 0, 255, 0), ((Element)parser.ElementList[0]).fillColor);
 				Assert.Equal(new Point(5, 6), ((Element)parser.ElementList[2]).points[0]);
 				Assert.Equal(new Point(7, 8), ((Element)parser.ElementList[2]).points[1]);
+				Assert.Equal(5, parser.ElementList.Count);
+				Assert.Equal(new Point(1, 2), ((Element)parser.ElementList[3]).points[0]);
 			}
 		}
 

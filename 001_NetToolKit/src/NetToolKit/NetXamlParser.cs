@@ -77,9 +77,12 @@ namespace NetToolKit
             try
             {
                 Assembly executingAssembly = Assembly.GetExecutingAssembly();
-                System.IO.Stream file = File.OpenRead(fileName);
-                System.IO.StreamReader sr = new System.IO.StreamReader(file);
-                string fileContent = sr.ReadToEnd();
+                string fileContent;
+                using (System.IO.Stream file = File.OpenRead(fileName))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(file))
+                {
+                    fileContent = sr.ReadToEnd();
+                }
 
                 // A null resolver keeps LoadXml from fetching external DTDs or entities.
                 xmlDocument.XmlResolver = null;
@@ -218,8 +221,8 @@ namespace NetToolKit
         }
         
         /// <summary>
-        /// The paired-attribute checks read i+1 to i+3, so they depend on attribute order, and a
-        /// pair at the end of the collection throws outside any local catch.
+        /// The paired-attribute checks read i+1 to i+3, so they depend on attribute order; a pair
+        /// that the collection ends before is skipped.
         /// </summary>
         private void ParseEllipseAttributes(XmlAttributeCollection attributes, ref Element element)
         {            
@@ -242,20 +245,20 @@ namespace NetToolKit
                     // Polyline-style "Points" is also accepted on ellipses.
                     FillPoints(element.points, attributes[i].Value);
                 }  
-                else if (attributes[i].Name == "CenterX" && attributes[i + 1].Name == "CenterY")
+                else if (attributes[i].Name == "CenterX" && i + 1 < attributes.Count && attributes[i + 1].Name == "CenterY")
                 {
                     string values = attributes[i].Value + "," + attributes[i + 1].Value;
-                    if (attributes[i + 2].Name == "RadiusX" && attributes[i + 3].Name == "RadiusY")
+                    if (i + 3 < attributes.Count && attributes[i + 2].Name == "RadiusX" && attributes[i + 3].Name == "RadiusY")
                     {
                         string radiusValue = attributes[i + 2].Value + "," + attributes[i + 3].Value;
                         values = values + " " + radiusValue;
                     }
                     FillPoints(element.points, values);
                 }
-                else if (attributes[i].Name == "Canvas.Left" && attributes[i + 1].Name == "Canvas.Top")
+                else if (attributes[i].Name == "Canvas.Left" && i + 1 < attributes.Count && attributes[i + 1].Name == "Canvas.Top")
                 {
                     string values = attributes[i].Value + "," + attributes[i + 1].Value;
-                    if (attributes[i + 2].Name == "Width" && attributes[i + 3].Name == "Height")
+                    if (i + 3 < attributes.Count && attributes[i + 2].Name == "Width" && attributes[i + 3].Name == "Height")
                     {
                         string sizeValue = attributes[i + 2].Value + "," + attributes[i + 3].Value;
                         values = values + " " + sizeValue;
