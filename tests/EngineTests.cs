@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
+using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 using SymbolFactoryNetEngine;
@@ -106,6 +107,24 @@ namespace SymbolFactory.Tests
 			Band copy = (Band)descriptor.Invoke();
 			Assert.Equal(new object[] { 12.5, 12, true, BandStyleOptions.Solid, Color.Blue, "B" },
 				new object[] { copy.BandBreakPoint, copy.BandIntBreakPoint, copy.DiscreteValue, copy.BandStyle, copy.BandColor, copy.BandCaption });
+
+			// The text a property grid shows reads back, where a comma is the decimal separator too.
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				foreach (Color color in new[] { Color.Blue, Color.FromArgb(128, 1, 2, 3) })
+				{
+					band.BandColor = color;
+					Band read = (Band)converter.ConvertFrom(converter.ConvertToString(band));
+					Assert.Equal(new object[] { 12.5, 12, true, BandStyleOptions.Solid, color, "B" },
+						new object[] { read.BandBreakPoint, read.BandIntBreakPoint, read.DiscreteValue, read.BandStyle, read.BandColor, read.BandCaption });
+				}
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
@@ -131,6 +150,15 @@ namespace SymbolFactory.Tests
 			Assert.Equal(TestData.SquareXaml("#FFFF0000"), data);
 			Assert.Equal("symbol 1", category.ReadSymDesc(1));
 			Assert.Equal(-1, category.GetIndexFromHandle(999));
+
+			Symbol dataOnly = new Symbol();
+			category.ReadSymbolFromFile(0, ref dataOnly, (long)CategoryDataFlag.DataFlag);
+			Assert.Equal(TestData.SquareXaml("#FFFF0000"), dataOnly.Data);
+			Category headerOnly = new Category();
+			headerOnly.SetcompleteFilename(System.IO.Path.Combine(folder, "test.cat2"));
+			headerOnly.ReadCategoryHeader();
+			Assert.Equal(1, headerOnly.ReadSymData(1, out data));
+			Assert.Equal(TestData.SquareXaml("#FF0000FF"), data);
 		}
 
 		[Fact]
@@ -186,6 +214,9 @@ namespace SymbolFactory.Tests
 				Assert.Equal("b.cat2", tree.CategoryFile.FileName);
 				Assert.Equal(2, tree.CategoryFile.SymbolCount);
 				Assert.Equal(-1, tree.SelectByName("missing.cat2"));
+
+				tree.CategoryPath = "symbols";
+				Assert.Equal(System.IO.Path.Combine(Application.StartupPath, "symbols"), tree.CategoryPath);
 			}
 		}
 	}
@@ -250,6 +281,15 @@ namespace SymbolFactory.Tests
 				}
 				queue.Dispose();
 				view.Dispose();
+			}
+
+			// A queue with no view, and one whose view has no category yet, draw nothing.
+			ThumbQueue idle = new ThumbQueue();
+			idle.DrawSomeThumbs();
+			idle.Dispose();
+			using (Panel panel = new Panel())
+			{
+				new ProbeQueue(new SymbolView(panel)).DrawSomeThumbs();
 			}
 		}
 	}

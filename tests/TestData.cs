@@ -90,6 +90,14 @@ namespace SymbolFactory.Tests
 			return bitmap;
 		}
 
+		/// <summary>
+		/// How many callbacks a shared timer calls on each tick.
+		/// </summary>
+		public static int Handlers(NetTimerDelegate timer)
+		{
+			return timer.callbackNotifyTimer == null ? 0 : timer.callbackNotifyTimer.GetInvocationList().Length;
+		}
+
 		public static int Rgb(Color color)
 		{
 			return color.ToArgb() & 0xFFFFFF;

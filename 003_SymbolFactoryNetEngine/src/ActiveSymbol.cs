@@ -96,7 +96,7 @@ namespace SymbolFactoryNetEngine {
 
 		/// <summary>
 		/// Static, so every ActiveSymbol shares one timer; each constructor restarts it at 300 and
-		/// adds its own TimerNotify to the shared callback list.
+		/// adds its own TimerNotify to the shared callback list, which Dispose removes again.
 		/// </summary>
 		[NonSerialized]
 		public static NetToolKit.NetTimerDelegate timerDelegate = new NetToolKit.NetTimerDelegate() ;
@@ -890,8 +890,9 @@ namespace SymbolFactoryNetEngine {
 
 			// The phase comes from the system tick count, so all symbols with the same speed blink
 			// together. The enum value is the half-period in ms: with 500, ticks 0 to 499 of every
-			// 1000 are on and 500 to 999 are off.
-			BlinkStateOn = ( ( Environment.TickCount % (int)((int)BlinkSpeed*2) ) < (int) BlinkSpeed) ;
+			// 1000 are on and 500 to 999 are off. The sign bit is dropped, so the count keeps
+			// blinking once it wraps.
+			BlinkStateOn = ( ( (Environment.TickCount & Int32.MaxValue) % (int)((int)BlinkSpeed*2) ) < (int) BlinkSpeed) ;
 
 			if (BlinkStateOn != previousBlinkState)
 			{		
@@ -946,7 +947,7 @@ namespace SymbolFactoryNetEngine {
 
 		/// <summary>
 		/// Copies every public field except the two callback fields, then every public property, by
-		/// reflection, and finally shares the same band collection with dest.
+		/// reflection, and finally gives dest copies of the bands.
 		/// </summary>
 		public static void CopyProperties(ActiveSymbol source , ref ActiveSymbol dest) 
 		{
@@ -993,23 +994,27 @@ namespace SymbolFactoryNetEngine {
 			}
 
 
-			// not obtainable with the above methods
-			dest.bands = (BandCollection) source.bands;
+			// not obtainable with the above methods; dest gets its own copies of the bands and of
+			// the analog value, so neither symbol changes the other's
+			dest.bands = new BandCollection();
+			object owner = dest;
+			foreach (Band band in source.bands)
+			{
+				dest.bands.Add(new Band(band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue, band.BandStyle, band.BandColor, band.BandCaption, ref owner));
+			}
+			dest.AnalogValue = (double[]) source.AnalogValue.Clone();
 
 			return ;
 		}
 
 		public object Clone()
 		{
-			// The new instance's constructor already subscribes it to the timer; this line adds a
-			// second subscription.
+			// The new instance's constructor already subscribes it to the timer.
 			ActiveSymbol destActiveSymbol = new ActiveSymbol();
 
 			if (destActiveSymbol != null)
 			{
 				CopyProperties (this, ref destActiveSymbol);
-
-				timerDelegate.callbackNotifyTimer += new NetToolKit.NetTimerDelegate.NotifyTimerDelegate(destActiveSymbol.TimerNotify);
 			}
 
 			return (object) destActiveSymbol;
@@ -1017,6 +1022,8 @@ namespace SymbolFactoryNetEngine {
 
 		public override void Dispose()
 		{
+			// The shared timer stops calling this symbol.
+			timerDelegate.callbackNotifyTimer -= new NetToolKit.NetTimerDelegate.NotifyTimerDelegate(this.TimerNotify);
 			base.Dispose();
 		}
 

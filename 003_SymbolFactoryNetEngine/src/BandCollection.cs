@@ -325,7 +325,7 @@ namespace SymbolFactoryNetEngine
 		/// </summary>
 		PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties()
 		{
-			return TypeDescriptor.GetProperties(this, true);
+			return GetProperties();
 		}
 
 		/// <summary>

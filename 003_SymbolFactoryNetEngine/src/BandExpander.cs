@@ -21,7 +21,9 @@ namespace SymbolFactoryNetEngine
 			{
 				Band bd = (Band)value;
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
-				sb.AppendFormat("{0},{1},{2},{3},{4},{5}", bd.BandBreakPoint, bd.BandIntBreakPoint, bd.DiscreteValue, bd.BandColor, bd.BandStyle, bd.BandCaption);
+				// Numbers are written in the invariant culture and the colour by its name (the ARGB
+				// digits for a colour with no name), so no field holds a comma of its own.
+				sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5}", bd.BandBreakPoint, bd.BandIntBreakPoint, bd.DiscreteValue, bd.BandColor.Name, bd.BandStyle, bd.BandCaption);
 				return sb.ToString();
 			}
 			else if(destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor) && value is Band)
@@ -60,11 +62,12 @@ namespace SymbolFactoryNetEngine
 
 					Band bd = new SymbolFactoryNetEngine.Band();
 	
-					bd.BandBreakPoint = Convert.ToDouble(v[0]);
-					bd.BandIntBreakPoint = Convert.ToInt32(v[1]);
+					bd.BandBreakPoint = Convert.ToDouble(v[0], System.Globalization.CultureInfo.InvariantCulture);
+					bd.BandIntBreakPoint = Convert.ToInt32(v[1], System.Globalization.CultureInfo.InvariantCulture);
 					bd.DiscreteValue = Convert.ToBoolean(v[2]);
-					bd.BandColor = System.Drawing.Color.FromName(v[3]);
-					bd.BandStyle = (BandStyleOptions)Convert.ToInt32(v[4]);
+					System.Drawing.Color namedColor = System.Drawing.Color.FromName(v[3]);
+					bd.BandColor = namedColor.IsKnownColor ? namedColor : NetToolKit.NetColor.HexToColor(v[3]);
+					bd.BandStyle = (BandStyleOptions)Enum.Parse(typeof(BandStyleOptions), v[4]);
 					bd.BandCaption = v[5];
 					return bd;
 				}

@@ -570,6 +570,7 @@ namespace SymbolFactoryNetEngine
 			catch(Exception e)
 			{
 				string msg = e.Message;
+				return -1;
 			}
 			return 1;
 
@@ -607,7 +608,8 @@ namespace SymbolFactoryNetEngine
 		public short ReadSymData(int index, out string symData)
 		{
 			symData = null;
-			if(index >= SymbolCount || index < 0)
+			if(this.categorySymbol == null) this.ReadCategoryFile(false);
+			if(index >= SymbolCount || index < 0 || this.categorySymbol == null || index >= this.categorySymbol.Count)
 			{
 			
 				return -1;

@@ -12,7 +12,7 @@ namespace SymbolFactoryNetEngine
 	public class CategoryTree
 	{
 		private ListBox treeListBox=null;
-		private static ArrayList categoryArray = new ArrayList();
+		private ArrayList categoryArray = new ArrayList();
 		private string categoryPath;
 		private Category categoryFile;
 		private int selectedIndex = -1; //nothing is slected
@@ -56,7 +56,9 @@ namespace SymbolFactoryNetEngine
 					
 				else
 				{			
-					if(value.IndexOf(':') == -1)
+					// A path with a drive or from the root is taken as it is; any other lies under
+					// the startup folder.
+					if(value.IndexOf(':') != -1 || Path.IsPathRooted(value))
 					{
 						categoryPath = NetToolKit.NetString.AppendBackslash(value);
 						return;
@@ -66,10 +68,10 @@ namespace SymbolFactoryNetEngine
 					{
 						if(value.StartsWith("\\"))
 						{
-							value.Remove(0,1);
+							value = value.Remove(0,1);
 						}
 			
-						categoryPath = Application.StartupPath + value;
+						categoryPath = NetToolKit.NetString.AppendBackslash(Application.StartupPath) + value;
 					}
 				
 			}
@@ -149,7 +151,7 @@ namespace SymbolFactoryNetEngine
 			Reset();
 
 			//Search the complete category path for .cat2 files
-			string [] fileArray = Directory.GetFiles(CategoryPath, "*.cat2");
+			string [] fileArray = Directory.Exists(CategoryPath) ? Directory.GetFiles(CategoryPath, "*.cat2") : null;
 			if((fileArray == null) || (fileArray.Length ==0))
 			{
 				treeListBox.EndUpdate();

@@ -46,7 +46,7 @@ public enum CategoryDataFlag : int
 {
 	DescriptionFlag = 1,
 	ThumFlag = 2,
-	DataFlag = 3,
+	DataFlag = 4,
 	/// <summary>
 	/// AllFlag sets all eight low bits, so it covers every other flag.
 	/// </summary>

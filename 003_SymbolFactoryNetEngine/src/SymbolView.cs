@@ -733,6 +733,8 @@ namespace SymbolFactoryNetEngine
 			this.scrollBar.Value += 5;
 			// Set last, because curRow above was computed from the previous FirstSymbolIndex.
 			this.FirstSymbolIndex = rowNumber*this.NumberOfColumns;
+			// The scroll bar's own scrolling compares against the row shown now.
+			this.TopRow = rowNumber;
 		}
 
 		/// <summary>
@@ -836,8 +838,10 @@ namespace SymbolFactoryNetEngine
 				int index = GetIndexFromPoint(new System.Drawing.Point(e.X, e.Y));
 				if(index < 0)
 				{
-					// Off the grid the tooltip text is cleared.
+					// Off the grid the tooltip text is cleared, and the cell is read again on the
+					// way back.
 					this.toolTip.SetToolTip(this.SymbolViewBaseControl, "");
+					oldMouseIndex = -1;
 					return;
 				}	
 			
@@ -881,7 +885,7 @@ namespace SymbolFactoryNetEngine
 
 		/// <summary>
 		/// Unhooks the four handlers so the host control stops calling into this view, then stops
-		/// the thumbnail timer.
+		/// the thumbnail timer and releases the tooltip.
 		/// </summary>
 		public void Dispose()
 		{
@@ -903,6 +907,7 @@ namespace SymbolFactoryNetEngine
 			{
 				this.thumbQueue.Dispose();
 			}
+			this.toolTip.Dispose();
 		}
 	}
 }

@@ -45,9 +45,8 @@ namespace SymbolFactoryNetEngine
 
 			// Initialize a timer
 			timer = new Timer();
-			// The interval starts at 0; SetQueueBit sets the real interval before starting the
-			// timer.
-			timer.Interval = 0;
+			// The timer takes no interval below 1, so it starts at the one SetQueueBit uses.
+			timer.Interval = DefaultTimerInterval;
 			timer.Tick += new EventHandler(OnTimerTick);
 		}
 
@@ -193,12 +192,13 @@ namespace SymbolFactoryNetEngine
 			// If the queue list is empty, start the timer on
 			if (isEmpty == true)
 			{
+				// The tick handler is hooked once, where the timer is made.
 				if (this.timer == null)
 				{
 					this.timer = new System.Windows.Forms.Timer();
+					this.timer.Tick += new EventHandler(this.OnTimerTick);
 				}
 				this.timer.Interval = DefaultTimerInterval;
-				this.timer.Tick += new EventHandler(this.OnTimerTick);
 				this.timer.Start();
 			}
 		}
@@ -272,10 +272,10 @@ namespace SymbolFactoryNetEngine
 				return;
 			}
 
-			// If the symbol view category is not null and the file is open then wait until the next timer
-			// call to draw
-			if (this.symbolView.SymbolViewCategory != null 
-				&& this.symbolView.SymbolViewCategory.IsFileOpen())
+			// With no symbol view category there is nothing to draw; if its file is open then wait
+			// until the next timer call to draw
+			if (this.symbolView.SymbolViewCategory == null 
+				|| this.symbolView.SymbolViewCategory.IsFileOpen())
 			{
 				return;
 			}
@@ -435,6 +435,10 @@ namespace SymbolFactoryNetEngine
 			}
 			catch(Exception)
 			{
+				// A symbol that fails to draw is dropped like one that cannot be read, and is not
+				// counted as drawn.
+				this.ResetQueueBit(index);
+				return 0;
 			}
 
 			return 1;
