@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Windows.Forms;
 using SymbolFactoryDotNet;
 using Xunit;
 
@@ -128,21 +130,62 @@ namespace SymbolFactory.Tests
 		}
 
 		[Fact]
-		public void CloneDrawsTheSame()
+		public void CloneAndCopyDrawTheSame()
 		{
+			int timerHandlers = TestData.Handlers(Cutaway.timerDelegate);
 			using (CutawayControl control = NewCutaway())
 			using (ControlTestHost host = new ControlTestHost(control))
 			{
 				control.Level = 80;
 				control.FillColor = Color.Lime;
 				control.BorderType = BorderTypeOptions.BroderTypeFixedSingle;
+				Point[] points = { new Point(20, 40), new Point(20, 8), new Point(0, 100) };
 				using (CutawayControl clone = (CutawayControl)control.Clone())
 				{
 					host.Form.Controls.Add(clone);
-					Point[] points = { new Point(20, 40), new Point(20, 8), new Point(0, 100) };
 					Assert.Equal(new[] { 0x00FF00, Empty, 0x000000 }, ControlTestHost.Colors(clone, points));
 					Assert.Equal(ControlTestHost.Colors(control, points), ControlTestHost.Colors(clone, points));
+					// The clone's bands are its own.
+					clone.Band1Color = Color.Lime;
+					Assert.Equal(Color.Red, control.Band1Color);
 				}
+				Assert.Equal(7, control.BandCount);
+
+				CutawayControl copy = NewCutaway();
+				host.Form.Controls.Add(copy);
+				CutawayControl.CopyProperties(control, ref copy);
+				Assert.Equal(ControlTestHost.Colors(control, points), ControlTestHost.Colors(copy, points));
+				// The copy's blink ticks repaint it.
+				int paints = 0;
+				copy.Paint += delegate { paints++; };
+				copy.BlinkSpeed = BlinkSpeedOptions.Fast;
+				copy.BlinkMode = CutawayBlinkModeOptions.CutawayBlink;
+				DateTime end = DateTime.Now.AddSeconds(2);
+				while (DateTime.Now < end)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(40);
+				}
+				Assert.True(paints > 1);
+			}
+			// Closing the form releases the copy too, and no cutaway stays on the shared timer.
+			Assert.Equal(timerHandlers, TestData.Handlers(Cutaway.timerDelegate));
+		}
+
+		[Fact]
+		public void BandValuesSetDuringInitializationAreKept()
+		{
+			using (CutawayControl control = NewCutaway())
+			{
+				control.BeginInit();
+				control.Band2Color = Color.Lime;
+				control.Band1Breakpoint = 85;
+				control.EndInit();
+				Assert.Equal(7, control.BandCount);
+				Assert.Equal(new object[] { Color.Lime, 85.0, CutawayBandStyleOptions.BandBlink },
+					new object[] { control.Band2Color, control.Band1Breakpoint, control.Band1Style });
+				control.Band3Color = Color.Blue;
+				Assert.Equal(Color.Blue, control.Band3Color);
 			}
 		}
 	}

@@ -64,6 +64,8 @@ namespace SymbolFactory.Tests
 				using (CutawayPropertyPage page = new CutawayPropertyPage(ref target))
 				{
 					page.Show();
+					// A level box left empty keeps its level and lets the other edits through.
+					page.LevelMaxTextBox.Text = "";
 					EditCutaway(page);
 					page.OKButton.PerformClick();
 					Assert.Equal(DialogResult.OK, page.DialogResult);
@@ -71,6 +73,7 @@ namespace SymbolFactory.Tests
 				Assert.Equal(BorderTypeOptions.BroderTypeFixedSingle, control.BorderType);
 				Assert.Equal(Color.Orange.ToArgb(), control.FillColor.ToArgb());
 				Assert.Equal(75, control.Level);
+				Assert.Equal(100, control.LevelMax);
 				Assert.Equal(CutawayBandStyleOptions.BandChangeColor, control.Band1Style);
 			}
 		}
@@ -141,7 +144,12 @@ namespace SymbolFactory.Tests
 			config.SetItem("Line1", "replaced");
 			config.WriteConfig();
 
-			SymbolConfig readBack = SymbolConfig.ReadConfig(file);
+			SymbolConfig readBack;
+			// A file that another reader holds open for reading only is read as well.
+			using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+			{
+				readBack = SymbolConfig.ReadConfig(file);
+			}
 			Assert.Equal(2, readBack.Items.Length);
 			Assert.Equal("replaced", readBack.GetItemValue("Line1"));
 			Assert.Equal("second", readBack.GetItemValue("Line2"));

@@ -203,6 +203,8 @@ namespace SymbolFactory.Tests
 		[Fact]
 		public void CloneDrawsTheSameSymbolAndSettings()
 		{
+			int timerHandlers = TestData.Handlers(ActiveSymbol.timerDelegate);
+			StandardControl clone;
 			using (StandardControl control = TwoColorControl())
 			using (ControlTestHost host = new ControlTestHost(control))
 			{
@@ -210,14 +212,19 @@ namespace SymbolFactory.Tests
 				control.Flip = FlipOptions.Horizontal;
 				control.BackStyle = BackStyleOptions.Opaque;
 				control.BackColor = Color.Yellow;
-				using (StandardControl clone = (StandardControl)control.Clone())
-				{
-					host.Form.Controls.Add(clone);
-					Point[] points = { new Point(30, 60), new Point(90, 60), new Point(30, 10) };
-					Assert.Equal(new[] { 0x0000FF, 0xFF0000, 0xFFFF00 }, ControlTestHost.Colors(clone, points));
-					Assert.Equal(ControlTestHost.Colors(control, points), ControlTestHost.Colors(clone, points));
-				}
+				clone = (StandardControl)control.Clone();
+				host.Form.Controls.Add(clone);
+				Point[] points = { new Point(30, 60), new Point(90, 60), new Point(30, 10) };
+				Assert.Equal(new[] { 0x0000FF, 0xFF0000, 0xFFFF00 }, ControlTestHost.Colors(clone, points));
+				Assert.Equal(ControlTestHost.Colors(control, points), ControlTestHost.Colors(clone, points));
+
+				// The clone's bands are its own.
+				clone.Band1Color = Color.Lime;
+				Assert.NotEqual(Color.Lime, control.Band1Color);
 			}
+			// Closing the form releases the clone's symbol, and no symbol stays on the shared timer.
+			Assert.Null(clone.activeSymbol);
+			Assert.Equal(timerHandlers, TestData.Handlers(ActiveSymbol.timerDelegate));
 		}
 
 		[Fact]

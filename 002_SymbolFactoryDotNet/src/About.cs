@@ -331,11 +331,13 @@ namespace SymbolFactoryDotNet
 
 		private void panelPreview_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			// A new symbol is built and drawn on every paint of the preview panel.
+			// A new symbol is built and drawn on every paint of the preview panel, into the
+			// paint's own graphics, and released again.
 			ActiveSymbol symbol = new ActiveSymbol();
 			symbol.EnableDefaultXamlFile = true;
-			Graphics g = panelPreview.CreateGraphics();
+			Graphics g = e.Graphics;
 			symbol.Draw(g,panelPreview.ClientRectangle,false);
+			symbol.Dispose();
 		}
 
 		private void buttonOk_Click(object sender, System.EventArgs e)

@@ -172,13 +172,15 @@ namespace SymbolFactoryDotNet
 			{
 				if(activeSymbol != null)
 				{
-					// Each handler is detached from the edited object and from every preview copy.
-					// The list is then emptied so the copies can be collected.
+					// Each handler is detached from the edited object and from every preview copy,
+					// and each copy leaves the shared timer. The list is then emptied so the copies
+					// can be collected.
 					activeSymbol.callbackNotifyRedraw -= new ActiveSymbol.NotifyRedrawDelegate(UpdateBandAppearance);
 					for (int i = 0; i < activeSymbolArray.Count; ++i)
 					{
 						ActiveSymbol activeTemp = (ActiveSymbol)activeSymbolArray[i];
 						activeTemp.callbackNotifyRedraw -= new ActiveSymbol.NotifyRedrawDelegate(UpdateBandAppearance);
+						activeTemp.Dispose();
 					}
 					activeSymbolArray.Clear();
 				}
@@ -193,6 +195,7 @@ namespace SymbolFactoryDotNet
 					{
 						Cutaway activeTemp = (Cutaway)activeSymbolArray[i];
 						activeTemp.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(UpdateBandAppearance);
+						activeTemp.Dispose();
 					}
 				
 					activeSymbolArray.Clear();

@@ -1275,8 +1275,8 @@ namespace SymbolFactoryDotNet
                     // The blink speed's integer value is the half period in milliseconds, taken
                     // from the system tick count. Example: with 500, the phase is on while
                     // TickCount % 1000 is below 500. All instances at the same speed blink in
-                    // step.
-                    this.BlinkStateOn = (Environment.TickCount % ((int)this.BlinkSpeed * 2L)) < (int)this.BlinkSpeed;
+                    // step. The sign bit is dropped, so the count keeps blinking once it wraps.
+                    this.BlinkStateOn = ((Environment.TickCount & Int32.MaxValue) % ((int)this.BlinkSpeed * 2L)) < (int)this.BlinkSpeed;
                     if ((this.BlinkStateOn != originalBlinkStateOn) &&
                     (this.callbackNotifyRedraw != null))
                     {
@@ -1337,8 +1337,12 @@ namespace SymbolFactoryDotNet
                 }
             }
 
-            // Source and destination end up sharing one band collection, not copies of it.
-            dest.bands = source.bands;
+            // The destination gets copies of the source's bands, so neither changes the other's.
+            dest.bands = new CutawayBandCollection();
+            foreach (CutawayBands band in source.bands)
+            {
+                dest.bands.Add(new CutawayBands(band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue, band.BandStyle, band.BandColor, band.BandCaption));
+            }
             dest.HideBandCount = source.HideBandCount;
             dest.HideAnalogColorFillNotes = source.HideAnalogColorFillNotes;
             dest.HideDiscreteColorFillNotes = source.HideDiscreteColorFillNotes;
@@ -1376,20 +1380,18 @@ namespace SymbolFactoryDotNet
             Cutaway retValue = new Cutaway();
             if (retValue != null)
             {
+                // The clone's constructor has already added its TimerNotify handler.
                 Cutaway.CopyProperties(this, ref retValue);
-                // The clone's constructor has already added one TimerNotify handler for it, and
-                // this line adds another.
-                Cutaway.timerDelegate.callbackNotifyTimer += new NetTimerDelegate.NotifyTimerDelegate(retValue.TimerNotify);
-            
             }
             return retValue;
         }
 
         public void Dispose()
         {   
+            // The shared timer stops calling this instance.
+            timerDelegate.callbackNotifyTimer -= new NetTimerDelegate.NotifyTimerDelegate(this.TimerNotify);
             if (bands != null)
             {
-                // Clears the collection itself, which any clone made by CopyProperties also uses.
                 bands.Clear();
             }
         }

@@ -68,7 +68,7 @@ namespace SymbolFactoryDotNet
       // BeginInit sets it to 0.
       cutaway.BandCount = 7 ;
       // The cutaway calls back through this delegate when it needs a repaint, for example on blink
-      // ticks. IDisposable.Dispose removes it again.
+      // ticks. Dispose removes it again.
       cutaway.callbackNotifyRedraw += new Cutaway.NotifyRedrawDelegate (RedrawSymbol) ;
       // Config must be read before the values are applied. The apply step reads the static config
       // directly.
@@ -227,8 +227,7 @@ namespace SymbolFactoryDotNet
     {
       get
       {
-        // With no cutaway present, this getter falls back to the band-1 default.
-        return cutaway != null ? cutaway.GetBandBreakpoint (2) : defaultValues.DefaultBand1BreakPoint ;
+        return cutaway != null ? cutaway.GetBandBreakpoint (2) : defaultValues.DefaultBand3BreakPoint ;
       }
       set
       {
@@ -267,8 +266,7 @@ namespace SymbolFactoryDotNet
     {
       get
       {
-        // With no cutaway present, this getter also falls back to the band-1 default.
-        return cutaway != null ? cutaway.GetBandBreakpoint (3) : defaultValues.DefaultBand1BreakPoint ;
+        return cutaway != null ? cutaway.GetBandBreakpoint (3) : defaultValues.DefaultBand4BreakPoint ;
       }
       set
       {
@@ -2001,8 +1999,15 @@ namespace SymbolFactoryDotNet
       dest.UserNote2 = source.UserNote2 ;
       dest.UserNote3 = source.UserNote3 ;
       // The destination receives a fresh cutaway, which replaces the one whose properties were
-      // just set. The source's full state is then copied into it by Cutaway.CopyProperties.
+      // just set; the old one is released and the new one redraws the destination. The source's
+      // full state is then copied into it by Cutaway.CopyProperties.
+      if (dest.cutaway != null)
+      {
+        dest.cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate (dest.RedrawSymbol) ;
+        dest.cutaway.Dispose () ;
+      }
       dest.cutaway = new Cutaway () ;
+      dest.cutaway.callbackNotifyRedraw += new Cutaway.NotifyRedrawDelegate (dest.RedrawSymbol) ;
       Cutaway destCutaway = dest.cutaway ;
       Cutaway.CopyProperties (source.cutaway, ref destCutaway) ;
 
@@ -2241,7 +2246,7 @@ namespace SymbolFactoryDotNet
     public object Clone ()
     {
       // The new instance builds its own cutaway and reads config in its constructor. That cutaway
-      // is then replaced by a clone of this one.
+      // is then released and replaced by a clone of this one.
       CutawayControl theInstance = new CutawayControl() ;
 
       Cutaway theCutaway = (Cutaway) this.cutaway.Clone () ;
@@ -2250,6 +2255,8 @@ namespace SymbolFactoryDotNet
         // The cloned cutaway's redraw callback is pointed at the new instance, so redraw ticks
         // reach the clone and not this control.
         theCutaway.callbackNotifyRedraw += new Cutaway.NotifyRedrawDelegate(theInstance.RedrawSymbol);
+        theInstance.cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(theInstance.RedrawSymbol);
+        theInstance.cutaway.Dispose () ;
         theInstance.cutaway = theCutaway ;
       }
       else
@@ -2265,7 +2272,10 @@ namespace SymbolFactoryDotNet
 
     #region System.IDisposable Members
 
-    void IDisposable.Dispose ()
+    /// <summary>
+    /// Runs for Dispose and for a parent that disposes its child controls alike.
+    /// </summary>
+    protected override void Dispose (bool disposing)
     {
       if (components != null) 
       {
@@ -2273,7 +2283,7 @@ namespace SymbolFactoryDotNet
       }
       // The base control is disposed first. The cutaway's callback is removed before the cutaway
       // itself is disposed, so no redraw can reach a disposed control.
-      base.Dispose () ;
+      base.Dispose (disposing) ;
       
       if (cutaway != null)
       {
@@ -2293,6 +2303,31 @@ namespace SymbolFactoryDotNet
       // From here until EndInit, band setters buffer into the backing fields and painting is
       // suspended.
       _Initializing = true;
+      // The buffers start from the current band values, so EndInit puts back each one that
+      // nothing set.
+      _band1BreakPoint = Band1Breakpoint;
+      _band2BreakPoint = Band2Breakpoint;
+      _band3BreakPoint = Band3Breakpoint;
+      _band4BreakPoint = Band4Breakpoint;
+      _band1IntBreakPoint = Band1IntBreakpoint;
+      _band2IntBreakPoint = Band2IntBreakpoint;
+      _band3IntBreakPoint = Band3IntBreakpoint;
+      _band4IntBreakPoint = Band4IntBreakpoint;
+      _band1Color = Band1Color;
+      _band2Color = Band2Color;
+      _band3Color = Band3Color;
+      _band4Color = Band4Color;
+      _band5Color = Band5Color;
+      _band1Style = Band1Style;
+      _band2Style = Band2Style;
+      _band3Style = Band3Style;
+      _band4Style = Band4Style;
+      _band5Style = Band5Style;
+      _discreteValue1 = DiscreteValue1;
+      _discreteValue2 = DiscreteValue2;
+      _discreteValue3 = DiscreteValue3;
+      _discreteValue4 = DiscreteValue4;
+      _discreteValue5 = DiscreteValue5;
       // Band count drops to 0 during initialization, so band lookups return nothing and indexed
       // band writes fail their bounds checks.
       cutaway.BandCount = 0;
@@ -2300,8 +2335,42 @@ namespace SymbolFactoryDotNet
 
     public void EndInit()
     {
-      // Only the flag is cleared here.
       _Initializing = false;
+      // A collection set during initialization brings the bands back. When nothing did, the
+      // seven bands come back and take the buffered values.
+      if (_bandCollection != null)
+      {
+        BandsCollection = _bandCollection;
+        _bandCollection = null;
+      }
+      else if (cutaway.BandCount == 0)
+      {
+        cutaway.BandCount = 7;
+        cutaway.SetBandBreakpoint(0, _band1BreakPoint);
+        cutaway.SetBandBreakpoint(1, _band2BreakPoint);
+        cutaway.SetBandBreakpoint(2, _band3BreakPoint);
+        cutaway.SetBandBreakpoint(3, _band4BreakPoint);
+        cutaway.SetBandIntBreakpoint(0, _band1IntBreakPoint);
+        cutaway.SetBandIntBreakpoint(1, _band2IntBreakPoint);
+        cutaway.SetBandIntBreakpoint(2, _band3IntBreakPoint);
+        cutaway.SetBandIntBreakpoint(3, _band4IntBreakPoint);
+        cutaway.SetBandColor(0, _band1Color);
+        cutaway.SetBandColor(1, _band2Color);
+        cutaway.SetBandColor(2, _band3Color);
+        cutaway.SetBandColor(3, _band4Color);
+        cutaway.SetBandColor(4, _band5Color);
+        cutaway.SetBandStyle(0, (short) _band1Style);
+        cutaway.SetBandStyle(1, (short) _band2Style);
+        cutaway.SetBandStyle(2, (short) _band3Style);
+        cutaway.SetBandStyle(3, (short) _band4Style);
+        cutaway.SetBandStyle(4, (short) _band5Style);
+        cutaway.SetDiscreteValue(0, _discreteValue1);
+        cutaway.SetDiscreteValue(1, _discreteValue2);
+        cutaway.SetDiscreteValue(2, _discreteValue3);
+        cutaway.SetDiscreteValue(3, _discreteValue4);
+        cutaway.SetDiscreteValue(4, _discreteValue5);
+      }
+      this.InvalidateEx () ;
     }
     #endregion
     private void CutawayControl_Load(object sender, System.EventArgs e)

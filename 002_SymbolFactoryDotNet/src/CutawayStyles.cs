@@ -168,11 +168,21 @@ namespace SymbolFactoryDotNet
 			// Index 0, 1 or 2 gives 600, 1200 or 1800. Any other index, including -1 when nothing
 			// is selected, gives 1200.
 			cutawayStyle.BlinkSpeed = (BlinkSpeedOptions)MiscFunctions.GetBlinkValue(this.propertyPage.BlinkSpeedComboBox.SelectedIndex);
-			cutawayStyle.LevelMax = System.Convert.ToDouble(this.propertyPage.LevelMaxTextBox.Text);
-			cutawayStyle.LevelMin = System.Convert.ToDouble(this.propertyPage.LevelMinTextBox.Text);
-			cutawayStyle.Level = System.Convert.ToDouble(this.propertyPage.LevelTextBox.Text);
+			cutawayStyle.LevelMax = ReadLevel(this.propertyPage.LevelMaxTextBox, cutawayStyle.LevelMax);
+			cutawayStyle.LevelMin = ReadLevel(this.propertyPage.LevelMinTextBox, cutawayStyle.LevelMin);
+			cutawayStyle.Level = ReadLevel(this.propertyPage.LevelTextBox, cutawayStyle.Level);
 
 			UpdateStylePreview();
+		}
+
+		/// <summary>
+		/// A level box that is empty or holds no number yet keeps the level it had, so the other
+		/// changes are still applied and drawn.
+		/// </summary>
+		private static double ReadLevel(TextBox levelBox, double currentLevel)
+		{
+			double level;
+			return Double.TryParse(levelBox.Text, out level) ? level : currentLevel;
 		}
 
 		public void UpdateStylePreview()

@@ -166,7 +166,12 @@ namespace SymbolFactoryDotNet
                 MessageBox.Show(myString, myCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 SetFormStyle(form);
             }
-
+            finally
+            {
+                // Close does not release a form shown with ShowDialog; this releases it and the
+                // inspector on it.
+                form.Dispose();
+            }
         }
         
         private object property_prop_ctrl;

@@ -76,6 +76,7 @@ namespace SymbolFactoryDotNet
 				// resizes the control cannot change its designer size.
 				standardControl.Size = size;
 				standardControl.Invalidate();
+				opdlg.Dispose();
 			}
 			else if(control.GetType().ToString().CompareTo("SymbolFactoryDotNet.CutawayControl") == 0)
 			{
@@ -96,6 +97,7 @@ namespace SymbolFactoryDotNet
 				}
 				textControl.Size = size;
 				textControl.Invalidate();
+				cpdlg.Dispose();
 			}
 		}
 

@@ -151,9 +151,10 @@ namespace SymbolFactoryDotNet
         }
 
         /// <summary>
-        /// Dispose the Standard Control
+        /// Dispose the Standard Control, whether through Dispose or through a parent that disposes
+        /// its child controls
         /// </summary>
-        void IDisposable.Dispose()
+        protected override void Dispose(bool disposing)
         {
             // After disposal activeSymbol is null, so the getters return their defaults and the
             // setters return early.
@@ -161,7 +162,14 @@ namespace SymbolFactoryDotNet
             {
                 components.Dispose();
             }
-            base.Dispose();
+            base.Dispose(disposing);
+            this.ClearBlinkOffResource();
+            this.ClearBlinkOnResource();
+            if (backgroundBitmap != null)
+            {
+                backgroundBitmap.Dispose();
+                backgroundBitmap = null;
+            }
 
             if (activeSymbol != null)
             {
@@ -373,8 +381,8 @@ namespace SymbolFactoryDotNet
                     return;
                 }
 
-                this.activeSymbol.CategoryName = value;
                 string oldValue = activeSymbol.CategoryName;
+                this.activeSymbol.CategoryName = value;
                 NotifyContainerChanged("Category", oldValue, activeSymbol.CategoryName);
             }
         }
@@ -2698,6 +2706,7 @@ namespace SymbolFactoryDotNet
 
             graphics.Dispose();//make sure these graphics are disposed
             cacheGraphics.Dispose();
+            bmpGraphics.Dispose();
 
             // The caller owns the returned bitmap. backgroundBitmap stays with the control and is
             // replaced on the next call.
@@ -2935,7 +2944,9 @@ namespace SymbolFactoryDotNet
                         // Returning HTTRANSPARENT (-1) for WM_NCHITTEST makes Windows send the
                         // mouse input to the window beneath, provided it belongs to the same
                         // thread. Clicks still reach the control in the designer.
-                        int lpar = m.LParam.ToInt32();
+                        // Only the low 32 bits hold the position, so a 64-bit value is cut down
+                        // to them rather than checked.
+                        int lpar = unchecked((int)m.LParam.ToInt64());
                         // x=lpar & 0xFF, y=lpar >> 16
                         Point clientPos = new Point(lpar & 0xFF, lpar >> 16);
                         m.Result = new IntPtr(-1);
@@ -3531,6 +3542,7 @@ namespace SymbolFactoryDotNet
             string debugInfo = debugData.DebugInfo;
             if (debugInfo == null || debugInfo == "")
             {
+                debugStruct.list = null;
                 return debugStruct;
             }
 
@@ -3630,14 +3642,17 @@ namespace SymbolFactoryDotNet
         /// <returns>returns the cloned control</returns>
         public object Clone()
         {
-            // The new instance's own symbol is replaced by a copy of this one, wired to redraw the
-            // clone.
+            // The new instance's own symbol is released and replaced by a copy of this one, wired
+            // to redraw the clone.
             StandardControl standardControl = new StandardControl();
             ActiveSymbol tmpActiveSymbol = (ActiveSymbol)this.activeSymbol.Clone();
             if (tmpActiveSymbol != null)
             {
                 tmpActiveSymbol.callbackNotifyRedraw +=
                     new ActiveSymbol.NotifyRedrawDelegate(standardControl.RedrawSymbol);
+                standardControl.activeSymbol.callbackNotifyRedraw -=
+                    new ActiveSymbol.NotifyRedrawDelegate(standardControl.RedrawSymbol);
+                standardControl.activeSymbol.Dispose();
                 standardControl.activeSymbol = tmpActiveSymbol;
             }
             else

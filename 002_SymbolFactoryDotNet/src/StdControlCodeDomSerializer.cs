@@ -27,13 +27,13 @@ namespace SymbolFactoryDotNet
 			string svalue = "";
 			for (int i = 0; i < stmts.Count; i++)
 			{
-				if (stmts[i].GetType() == System.Type.GetType("System.CodeDom.CodeAssignStatement"))
+				if (stmts[i].GetType() == typeof(CodeAssignStatement))
 				{
 					CodeAssignStatement collCodeExp = (CodeAssignStatement)stmts[i];
-					if (collCodeExp.Left.GetType() == System.Type.GetType("System.CodeDom.CodeFieldReferenceExpression"))
+					if (collCodeExp.Left.GetType() == typeof(CodeFieldReferenceExpression))
 					{
 						CodeFieldReferenceExpression codeReferExp = (CodeFieldReferenceExpression)collCodeExp.Left;
-						if (codeReferExp.FieldName == "DebugInfo" && collCodeExp.Right.GetType() == System.Type.GetType("System.CodeDom.CodePrimitiveExpression"))
+						if (codeReferExp.FieldName == "DebugInfo" && collCodeExp.Right.GetType() == typeof(CodePrimitiveExpression))
 						{
 							CodePrimitiveExpression valueExp = (CodePrimitiveExpression)collCodeExp.Right;
 							svalue = (String)valueExp.Value;

@@ -46,15 +46,22 @@ namespace SymbolFactoryDotNet
             System.Xml.Serialization.XmlSerializer symbolConfigSerializer = new System.Xml.Serialization.XmlSerializer(typeof(SymbolConfig));
             if (File.Exists(fileName))
             {
-                FileStream fs = new FileStream(fileName, FileMode.Open);
+                // Read access is all it takes, so a read-only file is read too.
+                FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 XmlTextReader reader = new XmlTextReader(fs);
                 // A null resolver stops the reader from fetching external DTDs or entities named
                 // in the file.
                 reader.XmlResolver = null;
 
-                config = (SymbolConfig)symbolConfigSerializer.Deserialize(reader);
-                reader.Close();
-                fs.Close();
+                try
+                {
+                    config = (SymbolConfig)symbolConfigSerializer.Deserialize(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                    fs.Close();
+                }
             }
 
             config.fileName = fileName;
