@@ -112,6 +112,7 @@ namespace SymbolFactory.Tests
 				control.activeSymbol.CategoryPath = folder;
 				control.activeSymbol.CategoryName = "pick.cat2";
 				control.activeSymbol.SymbolHandle = 701;
+				control.BlinkSpeed = BlinkSpeedOptions.Fast;
 				object symbol = control.activeSymbol;
 				using (OptionsPropertyPage page = new OptionsPropertyPage(new PropertyDesigner(), ref symbol, 1))
 				{
@@ -119,6 +120,7 @@ namespace SymbolFactory.Tests
 					Assert.Equal("Picks", page.CategoryListBox.Items[0]);
 					Assert.Equal(0, page.CategoryListBox.SelectedIndex);
 					Assert.Equal(1, page.SymbolView.SelectedIndex);
+					Assert.Equal("Fast", page.BlinkSpeedComboBox.Text);
 					page.SymbolView.SelectByIndex(0);
 					StyleCombos(page.BandPanel)[0].SelectedIndex = (int)BandStyleOptions.Solid;
 					page.OKButton.PerformClick();
