@@ -2000,7 +2000,8 @@ namespace SymbolFactoryDotNet
       dest.UserNote3 = source.UserNote3 ;
       // The destination receives a fresh cutaway, which replaces the one whose properties were
       // just set; the old one is released and the new one redraws the destination. The source's
-      // full state is then copied into it by Cutaway.CopyProperties.
+      // full state is then copied into it by Cutaway.CopyProperties, the bands as new objects, so
+      // a change to one control's bands does not show in the other.
       if (dest.cutaway != null)
       {
         dest.cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate (dest.RedrawSymbol) ;
@@ -2011,27 +2012,6 @@ namespace SymbolFactoryDotNet
       Cutaway destCutaway = dest.cutaway ;
       Cutaway.CopyProperties (source.cutaway, ref destCutaway) ;
 
-      if (dest.cutaway != null)
-      {
-        // Bands are copied field by field into new objects, so the two controls never share
-        // CutawayBands instances. A change to one control's bands does not show in the other.
-        CutawayBandCollection bandcoll = new CutawayBandCollection () ;
-        // The loop relies on GetBand returning a band for every index below the source's
-        // BandCount. A null band would throw here.
-        for (int i = 0; i < source.cutaway.BandCount; i++)
-        {
-          CutawayBands band = source.cutaway.GetBand (i) ;
-          CutawayBands theBand = new CutawayBands () ; 
-          theBand.BandBreakPoint   = band.BandBreakPoint ;
-          theBand.BandColor        = band.BandColor ;
-          theBand.BandIntBreakPoint= band.BandIntBreakPoint ;
-          theBand.BandStyle        = band.BandStyle ;
-          theBand.DiscreteValue    = band.DiscreteValue ;
-          theBand.BandCaption      = band.BandCaption;
-          bandcoll.Add (theBand) ;
-        }
-        dest.cutaway.SetBands (bandcoll) ;
-      }
       // bump the AllowDrop property, required by the framework
       bool ccsrc = dest.AllowDrop ;
       dest.AllowDrop = !ccsrc ;

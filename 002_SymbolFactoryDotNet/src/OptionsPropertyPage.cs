@@ -47,7 +47,6 @@ namespace SymbolFactoryDotNet
 			this.designer = designer;
 			this.activeSymbol = (ActiveSymbol)activeSymbol;
 			editedSymbol = (ActiveSymbol)this.activeSymbol.Clone();
-			editedSymbol.SetBands(CopyBands(this.activeSymbol, editedSymbol));
 
 			bandAnimation = new BandAnimation(BandPanel, editedSymbol);
 			NetMisc.PopulateCombo(AnimationModeComboBox, bandAnimation.FillAnimationModeString());
@@ -157,22 +156,6 @@ namespace SymbolFactoryDotNet
 			return label;
 		}
 
-		/// <summary>
-		/// New bands with the values of source's bands, owned by owner.
-		/// </summary>
-		private static BandCollection CopyBands(ActiveSymbol source, ActiveSymbol owner)
-		{
-			BandCollection bands = new BandCollection();
-			object symbol = owner;
-			foreach (Band band in source.GetBands())
-			{
-				Band copy = new Band(band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue,
-					band.BandStyle, band.BandColor, band.BandCaption, ref symbol);
-				bands.Add(copy);
-			}
-			return bands;
-		}
-
 		private void CategoryChanged()
 		{
 			SymbolView.SetCategory(CategoryTree.CategoryFile, 0, (int)SymbolSelectionOptions.NoSymbol);
@@ -250,7 +233,6 @@ namespace SymbolFactoryDotNet
 			bandAnimation.ExchangeBandValue();
 			ActiveSymbol target = activeSymbol;
 			ActiveSymbol.CopyProperties(editedSymbol, ref target);
-			activeSymbol.SetBands(CopyBands(editedSymbol, activeSymbol));
 			activeSymbol.SetModifiedFlag();
 		}
 
