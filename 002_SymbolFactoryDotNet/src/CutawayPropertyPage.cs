@@ -189,15 +189,9 @@ namespace SymbolFactoryDotNet
 
 		private void Style_Changed(object sender, EventArgs e)
 		{
-			try
-			{
-				cutawayStyles.UpdateStyleAppearance();
-				bandAnimation.ExchangeCutawayBandProperties(cutaway);
-			}
-			catch (FormatException)
-			{
-				// A level being typed is applied once it reads as a number.
-			}
+			// A level being typed is applied once it reads as a number.
+			cutawayStyles.UpdateStyleAppearance();
+			bandAnimation.ExchangeCutawayBandProperties(cutaway);
 		}
 
 		private void AnimationModeComboBox_SelectedIndexChanged(object sender, EventArgs e)
