@@ -34,7 +34,7 @@ namespace NetToolKit
 			base.Stop();
 		}
 		
-		private void TimerEventProcessor(Object myObject,EventArgs myEventArgs) 
+		private void TimerEventProcessor(Object sender,EventArgs e) 
 		{			
 			if(callbackNotifyTimer != null)
 			{

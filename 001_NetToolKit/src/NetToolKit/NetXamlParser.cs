@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.IO;
 using System.Collections.Specialized;
 using System.Windows.Forms;
@@ -76,7 +75,6 @@ namespace NetToolKit
         {
             try
             {
-                Assembly executingAssembly = Assembly.GetExecutingAssembly();
                 string fileContent;
                 using (System.IO.Stream file = File.OpenRead(fileName))
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(file))
@@ -106,17 +104,17 @@ namespace NetToolKit
             if (currentNode == null)
                 return ;
                        
-            foreach (XmlNode childNode in currentNode.Attributes)
+            foreach (XmlNode attribute in currentNode.Attributes)
             {
-                if (childNode.Name == "Width")
+                if (attribute.Name == "Width")
                 {
                     // Convert.ToInt16 rejects fractional text such as "100.5" and values above
                     // 32767.
-                    canvasSize.Width = Convert.ToInt16(childNode.Value);
+                    canvasSize.Width = Convert.ToInt16(attribute.Value);
                 }
-                else if (childNode.Name == "Height")
+                else if (attribute.Name == "Height")
                 {
-                    canvasSize.Height = Convert.ToInt16(childNode.Value);
+                    canvasSize.Height = Convert.ToInt16(attribute.Value);
                 }
             }
             
@@ -304,8 +302,7 @@ namespace NetToolKit
         /// </summary>
         public void FillPoints(ArrayList list, string points)
         {
-            string separator = " ";
-            string[] pointItems = points.Split(separator.ToCharArray());
+            string[] pointItems = points.Split(' ');
             foreach (string pointItem in pointItems)
             {
                 string[] values = pointItem.Split(new char[] {','});
@@ -323,16 +320,16 @@ namespace NetToolKit
         /// </summary>
         public NetXamlParser GetClone() 
         {
-            NetXamlParser xmlParser = new NetXamlParser();
+            NetXamlParser clone = new NetXamlParser();
 
             if (elementsList == null)
-                return xmlParser;
+                return clone;
 
-            xmlParser.canvasSize = this.canvasSize;
-            xmlParser.ElementList = new ArrayList(elementsList.Count);
-            for (int iCount = 0; iCount < elementsList.Count; iCount++)
+            clone.canvasSize = this.canvasSize;
+            clone.ElementList = new ArrayList(elementsList.Count);
+            for (int elementIndex = 0; elementIndex < elementsList.Count; elementIndex++)
             {
-                Element elementItem = (Element)this.ElementList[iCount];
+                Element elementItem = (Element)this.ElementList[elementIndex];
                 Element cloneItem = new Element();
 
                 cloneItem.points = new ArrayList();
@@ -342,20 +339,14 @@ namespace NetToolKit
                 cloneItem.strokeThickness = elementItem.strokeThickness;
                 cloneItem.type = elementItem.type;
 
-                for (int childCount = 0; childCount < elementItem.points.Count; childCount++)
+                foreach (Point point in elementItem.points)
                 {
-                    Point point = new Point();
-
-                    Point oPoint = (Point)elementItem.points[childCount];
-                    point.X = oPoint.X;
-                    point.Y = oPoint.Y;
-
                     cloneItem.points.Add(point);
                 }
 
-                xmlParser.ElementList.Add(cloneItem);
+                clone.ElementList.Add(cloneItem);
             }
-            return xmlParser;
+            return clone;
         }
 	}	
 }
