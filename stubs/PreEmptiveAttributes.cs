@@ -1,6 +1,5 @@
-// Stand-in for the obfuscator's marker attributes (PreEmptive.Attributes and
-// PreEmptive.Dotfuscator.ObfuscationAttributes), which are not to be had here. They only mark code
-// for the obfuscator and have no behaviour.
+// Stand-in for the obfuscator's marker attribute PreEmptive.Attributes.Feature, which is not to be
+// had here. It only marks code for the obfuscator and has no behaviour.
 using System;
 
 namespace PreEmptive.Attributes
@@ -11,17 +10,5 @@ namespace PreEmptive.Attributes
 		public FeatureAttribute(string name)
 		{
 		}
-	}
-}
-
-namespace PreEmptive.Dotfuscator.ObfuscationAttributes
-{
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public sealed class ObfuscationAttribute : Attribute
-	{
-		public string Feature { get; set; }
-		public bool Exclude { get; set; }
-		public bool ApplyToMembers { get; set; }
-		public bool StripAfterObfuscation { get; set; }
 	}
 }

@@ -139,7 +139,7 @@ namespace SymbolFactoryDotNet
 
 	}
 
-	[global::PreEmptive.Dotfuscator.ObfuscationAttributes.ObfuscationAttribute(Feature="renaming", Exclude=false, ApplyToMembers=true, StripAfterObfuscation=true)]
+	[global::System.Reflection.ObfuscationAttribute(Feature="renaming", Exclude=false, ApplyToMembers=true, StripAfterObfuscation=true)]
 	public enum versionEnum
 	{
 		V1,
