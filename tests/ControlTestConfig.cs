@@ -21,7 +21,7 @@ namespace SymbolFactory.Tests
 			config.SetItem("DefaultPadding", "4");
 			config.SetItem("AnimationModeCaptionText", "Test caption");
 			config.SetItem("HideBandCount", "1");
-			SymbolConfig.WriterConfig(FileName, config);
+			SymbolConfig.WriteConfig(FileName, config);
 		}
 
 		/// <summary>

@@ -64,7 +64,7 @@ namespace SymbolFactory.Tests
 				});
 				try
 				{
-					designer.OnDHtmlEditDoubleClick(designer, EventArgs.Empty);
+					designer.ShowPropertyInspector(designer, EventArgs.Empty);
 				}
 				finally
 				{

@@ -271,10 +271,9 @@ namespace SymbolFactoryDotNet
 			GetConfig();	
 
 			// Display product name and version
-			Type mysType = Type.GetType("SymbolFactoryDotNet.StandardControl");
 			// Product name and version come from the file version resource of the assembly that
 			// defines StandardControl.
-			FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(mysType.Assembly.Location);
+			FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(typeof(StandardControl).Assembly.Location);
 
 			textProductName.Text = fileVersionInfo.FileDescription;
 			textVersion.Text = "Version " + fileVersionInfo.FileVersion;
@@ -297,10 +296,10 @@ namespace SymbolFactoryDotNet
 		void GetConfig()
 		{
 			// The config file is looked up in the application's startup folder.
-			string config_path = Application.StartupPath + "\\" + "SymbolFactoryDotNet.Config";
+			string configPath = Application.StartupPath + "\\" + "SymbolFactoryDotNet.Config";
 			try
 			{
-				config = SymbolConfig.ReadConfig(config_path);
+				config = SymbolConfig.ReadConfig(configPath);
 			}
 			catch (Exception )
 			{
@@ -320,13 +319,13 @@ namespace SymbolFactoryDotNet
 				label.Text = defaultText;
 				return;
 			}
-			string s = defaultText;
-			string t = config.GetItemValue(itemName);
+			string text = defaultText;
+			string configText = config.GetItemValue(itemName);
 			// Only a null value keeps the default; any non-null value from the config, even an
 			// empty one, replaces it.
-			if(t != null)
-				s = t;
-			label.Text = s;
+			if(configText != null)
+				text = configText;
+			label.Text = text;
 		}
 
 		private void panelPreview_Paint(object sender, System.Windows.Forms.PaintEventArgs e)

@@ -34,7 +34,7 @@ namespace SymbolFactoryDotNet
             // argument is not read.
             if (controlString == "SwtbOnly")
             {
-                OnDHtmlEditDoubleClick(component, e);
+                ShowPropertyInspector(component, e);
             }
         }
         /// <summary>
@@ -42,7 +42,7 @@ namespace SymbolFactoryDotNet
         /// </summary>
         /// <param name="sender">to check from which control is the property page called</param>
         /// <param name="e">event args to pass to the Attribute browser control</param>
-        public void OnDHtmlEditDoubleClick(object sender, EventArgs e)
+        public void ShowPropertyInspector(object sender, EventArgs e)
         {
             // Hidden 610x610 host form for the property inspector. It is shown modally further
             // down.
@@ -68,7 +68,7 @@ namespace SymbolFactoryDotNet
             try
             {
                 // Remembers the component the page was last opened for.
-                property_prop_ctrl = this.Component;
+                inspectedComponent = this.Component;
                 StandardControl control = (StandardControl)this.Component;
                 PropertyInspector inspector = new PropertyInspector();
                 inspector.BringToFront();
@@ -81,10 +81,10 @@ namespace SymbolFactoryDotNet
                 // shown.
                 tempControl.SetConfigAnimationValues();
                 inspector.SelectedObject = tempControl;
-                Control parcontrol = control.Parent;
+                Control parentControl = control.Parent;
                 Point relLocation;
 
-                if (parcontrol == null)
+                if (parentControl == null)
                 {
                     
                     relLocation = this.Component.Site.DesignMode == false || form.Visible == true ? new Point(0, 0) : new Point(0, 0);
@@ -94,7 +94,7 @@ namespace SymbolFactoryDotNet
                     // The parent's location plus the control's location gives a position in the
                     // grandparent's coordinates. For example, a parent at (10,20) and a control at
                     // (5,5) give (15,25).
-                    Point location = parcontrol.Location;
+                    Point location = parentControl.Location;
                     int rel_x = control.Location.X + location.X;
                     int rel_y = control.Location.Y + location.Y;
                     relLocation = new Point(rel_x, rel_y);
@@ -118,13 +118,13 @@ namespace SymbolFactoryDotNet
                         if (config == null)
                         {
                             config = new SymbolConfig();
-                            config.SetItem("VisibleAnimationMode", inspector.GetAnumationModeValue.ToString());
+                            config.SetItem("VisibleAnimationMode", inspector.SelectedAnimationMode.ToString());
                             config.SetItem("DemoTimerInterval", Convert.ToString(interval, 10));
                            
                         }
                         else
                         {
-                            config.SetItem("VisibleAnimationMode", inspector.GetAnumationModeValue.ToString());
+                            config.SetItem("VisibleAnimationMode", inspector.SelectedAnimationMode.ToString());
                             config.SetItem("DemoTimerInterval", Convert.ToString(interval, 10));
                         }
                         // Persists the visible animation mode and demo timer interval to the
@@ -143,9 +143,7 @@ namespace SymbolFactoryDotNet
                         form.Tag += ex.Message;
                         form.Close();
 
-                        string myString = "PropertyInspector Error";
-                        string myCaption = "Symbol Factory Error";
-                        MessageBox.Show(myString, myCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show("PropertyInspector Error", "Symbol Factory Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         // Style is reapplied after the failed close.
                         SetFormStyle(form);
                         return;
@@ -161,9 +159,7 @@ namespace SymbolFactoryDotNet
                 form.Tag += ex.Message;
                 form.Close();
                 
-                string myString = "PropertyInspector Error";
-                string myCaption = "Symbol Factory Error";
-                MessageBox.Show(myString, myCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show("PropertyInspector Error", "Symbol Factory Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 SetFormStyle(form);
             }
             finally
@@ -174,16 +170,16 @@ namespace SymbolFactoryDotNet
             }
         }
         
-        private object property_prop_ctrl;
+        private object inspectedComponent;
 
         /// <summary>
         /// On double clicking the standard control, Shows the Property Page of the standard control
         /// </summary>
         protected virtual void OnDoubleClick(EventArgs e)
         {
-             // Passes the designer itself as sender. OnDHtmlEditDoubleClick ignores sender and
+             // Passes the designer itself as sender. ShowPropertyInspector ignores sender and
              // works on this.Component.
-             OnDHtmlEditDoubleClick(this, e);
+             ShowPropertyInspector(this, e);
         }
 
         /// <summary>

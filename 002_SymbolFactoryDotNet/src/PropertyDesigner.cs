@@ -12,7 +12,7 @@ using System.Windows.Forms.Design;
 namespace SymbolFactoryDotNet
 {
     /// <summary>
-    /// Windows Forms designer for symbol controls; it adds one designer verb and restores the
+    /// Windows Forms designer for symbol controls; it adds two designer verbs and restores the
     /// control's size after a settings dialog closes.
     /// </summary>
     public partial class PropertyDesigner : ControlDesigner
@@ -29,7 +29,7 @@ namespace SymbolFactoryDotNet
             get
             {
                 DesignerVerbCollection designerVerbs = new DesignerVerbCollection();
-                designerVerbs.Add(new DesignerVerb("Symbol Factory .NET Properties", new EventHandler(this.NGPropertyVerbHandler)));
+                designerVerbs.Add(new DesignerVerb("Symbol Factory .NET Properties", new EventHandler(this.PropertyVerbHandler)));
                 designerVerbs.Add(new DesignerVerb("About Symbol Factory .NET", new EventHandler(this.AboutVerbHandler)));
                 return designerVerbs;
             }
@@ -51,12 +51,12 @@ namespace SymbolFactoryDotNet
 			{
 				standardControl = (StandardControl)control;
 				size = standardControl.Size;
-				string comPath = standardControl.config.GetItemValue("CatPath");
-				if(comPath == null)
+				string categoryPath = standardControl.config.GetItemValue("CatPath");
+				if(categoryPath == null)
 				{
-					comPath = standardControl.GetComponentPath();
+					categoryPath = standardControl.GetComponentPath();
 				}
-				standardControl.activeSymbol.CategoryPath = comPath;
+				standardControl.activeSymbol.CategoryPath = categoryPath;
 				object obj = standardControl.activeSymbol ;
 				// The dialog receives the active symbol, not the control, and edits it through the
 				// reference.
@@ -80,9 +80,9 @@ namespace SymbolFactoryDotNet
 			}
 			else if(control.GetType().ToString().CompareTo("SymbolFactoryDotNet.CutawayControl") == 0)
 			{
-				CutawayControl textControl = (CutawayControl)control;
-				size = textControl.Size;
-				object obj = textControl ;
+				CutawayControl cutawayControl = (CutawayControl)control;
+				size = cutawayControl.Size;
+				object obj = cutawayControl ;
 				CutawayPropertyPage cpdlg = new CutawayPropertyPage(ref obj) ;
 				DialogResult res = cpdlg.ShowDialog() ;
 				if(res == DialogResult.OK)
@@ -90,13 +90,13 @@ namespace SymbolFactoryDotNet
 					// The redraw callback is detached while MultiColorFill is reassigned and
 					// reattached afterwards, so the self-assignment does not trigger a redraw
 					// through the callback.
-					textControl.cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(textControl.RedrawSymbol);
-					textControl.Invalidate();
-					textControl.MultiColorFill = textControl.MultiColorFill;
-					textControl.cutaway.callbackNotifyRedraw += new Cutaway.NotifyRedrawDelegate(textControl.RedrawSymbol);
+					cutawayControl.cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(cutawayControl.RedrawSymbol);
+					cutawayControl.Invalidate();
+					cutawayControl.MultiColorFill = cutawayControl.MultiColorFill;
+					cutawayControl.cutaway.callbackNotifyRedraw += new Cutaway.NotifyRedrawDelegate(cutawayControl.RedrawSymbol);
 				}
-				textControl.Size = size;
-				textControl.Invalidate();
+				cutawayControl.Size = size;
+				cutawayControl.Invalidate();
 				cpdlg.Dispose();
 			}
 		}
@@ -127,10 +127,9 @@ namespace SymbolFactoryDotNet
 			}
 		}
 
-		public void NGPropertyVerbHandler(Object sender, EventArgs e)
+		public void PropertyVerbHandler(Object sender, EventArgs e)
 		{
-			Object contl = Control;
-			ShowPropertyPage(contl, sender, e, "SyrozaOnly") ; 
+			ShowPropertyPage(Control, sender, e, "SyrozaOnly") ; 
 
 		}
 
@@ -150,9 +149,9 @@ namespace SymbolFactoryDotNet
 			result = result + size.Width.ToString();
 			result = result + "," + size.Height.ToString();
 
-			for(int iLoop = 0; iLoop < elementList.Count; iLoop++)
+			for(int elementIndex = 0; elementIndex < elementList.Count; elementIndex++)
 			{
-				NetToolKit.Element element = (NetToolKit.Element)elementList[iLoop];
+				NetToolKit.Element element = (NetToolKit.Element)elementList[elementIndex];
 				result = result + "," + element.type.ToString();
 				int alpha = element.fillColor.A;
 				int red = element.fillColor.R;
@@ -166,10 +165,10 @@ namespace SymbolFactoryDotNet
 				result = result + "," + alpha.ToString() + "," + red.ToString() + "," + green.ToString() + "," + blue.ToString();
 				result = result + "," + element.points.Count;
 
-				for(int iPtLoop = 0; iPtLoop < element.points.Count; iPtLoop++)
+				for(int pointIndex = 0; pointIndex < element.points.Count; pointIndex++)
 				{
-					Point point1 = (Point)element.points[iPtLoop];
-					result = result + "," + point1.X.ToString() + "," + point1.Y.ToString();
+					Point point = (Point)element.points[pointIndex];
+					result = result + "," + point.X.ToString() + "," + point.Y.ToString();
 
 				}
 

@@ -103,7 +103,7 @@ namespace SymbolFactoryDotNet
 			set { PropertyGrid.HelpVisible = value; }
 		}
 
-		public long GetAnumationModeValue
+		public long SelectedAnimationMode
 		{
 			get { return AnimationModeValues[AnimationModeComboBox.SelectedIndex]; }
 		}

@@ -24,27 +24,27 @@ namespace SymbolFactoryDotNet
 		    object retVal = ser.Deserialize(manager, codeObject);
 
 			CodeStatementCollection stmts = (CodeStatementCollection)codeObject;
-			string svalue = "";
+			string debugInfo = "";
 			for (int i = 0; i < stmts.Count; i++)
 			{
 				if (stmts[i].GetType() == typeof(CodeAssignStatement))
 				{
-					CodeAssignStatement collCodeExp = (CodeAssignStatement)stmts[i];
-					if (collCodeExp.Left.GetType() == typeof(CodeFieldReferenceExpression))
+					CodeAssignStatement assignStatement = (CodeAssignStatement)stmts[i];
+					if (assignStatement.Left.GetType() == typeof(CodeFieldReferenceExpression))
 					{
-						CodeFieldReferenceExpression codeReferExp = (CodeFieldReferenceExpression)collCodeExp.Left;
-						if (codeReferExp.FieldName == "DebugInfo" && collCodeExp.Right.GetType() == typeof(CodePrimitiveExpression))
+						CodeFieldReferenceExpression fieldReference = (CodeFieldReferenceExpression)assignStatement.Left;
+						if (fieldReference.FieldName == "DebugInfo" && assignStatement.Right.GetType() == typeof(CodePrimitiveExpression))
 						{
-							CodePrimitiveExpression valueExp = (CodePrimitiveExpression)collCodeExp.Right;
-							svalue = (String)valueExp.Value;
+							CodePrimitiveExpression valueExp = (CodePrimitiveExpression)assignStatement.Right;
+							debugInfo = (String)valueExp.Value;
 							break;
 						}
 					}
 					
 				}
 			}
-			// If no DebugInfo assignment is found, svalue stays "" and no elements are produced.
-			ConvertStringToElement(svalue);
+			// If no DebugInfo assignment is found, debugInfo stays "" and no elements are produced.
+			ConvertStringToElement(debugInfo);
 			return retVal;
 		}
 
@@ -57,7 +57,7 @@ namespace SymbolFactoryDotNet
 			if (obj is CodeStatementCollection)
 			{
 				StandardControl initValue = (StandardControl)value;
-                string cOName = initValue.Name;
+                string controlName = initValue.Name;
 				if (initValue != null)
 				{
 					ArrayList elementList = initValue.GetDataList("SwtbOnly");
@@ -88,11 +88,11 @@ namespace SymbolFactoryDotNet
 					{
 						first++;
 					}
-					CodeAssignStatement collCodeExp = (CodeAssignStatement)stmts[first];
-					CodeFieldReferenceExpression codeReferExp = (CodeFieldReferenceExpression)collCodeExp.Left;
-					cOName = codeReferExp.FieldName;
+					CodeAssignStatement assignStatement = (CodeAssignStatement)stmts[first];
+					CodeFieldReferenceExpression fieldReference = (CodeFieldReferenceExpression)assignStatement.Left;
+					controlName = fieldReference.FieldName;
 					CodeSnippetExpression valueExp = new CodeSnippetExpression("new SymbolFactoryDotNet.DebugClass(" + debugInfo + ")");
-					string loadString = "this."+cOName+".DebugData";
+					string loadString = "this."+controlName+".DebugData";
 					// The DebugData assignment is appended after the base statements, so it runs
 					// once the field exists.
 					CodeAssignStatement initStmt = new CodeAssignStatement(new CodeVariableReferenceExpression(loadString), valueExp);
@@ -153,44 +153,44 @@ namespace SymbolFactoryDotNet
 			// The surrounding quotes added by Serialize are removed before splitting.
 			if (data.StartsWith("\""))
 			{
-				data = data.TrimStart(("\"").ToCharArray());
+				data = data.TrimStart('"');
 			}
 			if (data.EndsWith("\""))
 			{
-				data = data.TrimEnd(("\"").ToCharArray());
+				data = data.TrimEnd('"');
 			}
-			string[] elementListData = data.Split((",").ToCharArray());
+			string[] elementListData = data.Split(',');
 			ArrayList elementList = new ArrayList();
 			if (elementListData != null)
 			{
-				int elementCount = 0;
+				int tokenIndex = 0;
 				// Every element ends in a comma, so the last split token is empty. Stopping before
 				// it keeps the loop from reading an element out of "". For example, "1,...,"
 				// splits into N tokens plus one empty token.
-				while (elementCount < (elementListData.Length - 1))
+				while (tokenIndex < (elementListData.Length - 1))
 				{
 					NetToolKit.Element element = new NetToolKit.Element();
-					element.type = System.Convert.ToInt32(elementListData[elementCount++], 10);
-					int A = System.Convert.ToInt32(elementListData[elementCount++], 10);
-					int R = System.Convert.ToInt32(elementListData[elementCount++], 10);
-					int G = System.Convert.ToInt32(elementListData[elementCount++], 10);
-					int B = System.Convert.ToInt32(elementListData[elementCount++], 10);
+					element.type = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
+					int A = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
+					int R = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
+					int G = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
+					int B = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
 					// Color.FromArgb throws if any component is outside 0 to 255.
 					element.fillColor = Color.FromArgb(A, R, G, B);
 
-					A = System.Convert.ToInt32(elementListData[elementCount++], 10);
-					R = System.Convert.ToInt32(elementListData[elementCount++], 10);
-					G = System.Convert.ToInt32(elementListData[elementCount++], 10);
-					B = System.Convert.ToInt32(elementListData[elementCount++], 10);
+					A = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
+					R = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
+					G = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
+					B = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
 					element.stroke = Color.FromArgb(A, R, G, B);
 					// The point count tells how many X,Y pairs to read next. A count larger than
 					// the remaining tokens throws IndexOutOfRangeException.
-					int PointCount = System.Convert.ToInt32(elementListData[elementCount++], 10);
+					int PointCount = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
 					element.points = new ArrayList(PointCount);
 					for (int j = 0; j < PointCount; j++)
 					{
-						int PX = System.Convert.ToInt32(elementListData[elementCount++], 10);
-						int PY = System.Convert.ToInt32(elementListData[elementCount++], 10);
+						int PX = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
+						int PY = System.Convert.ToInt32(elementListData[tokenIndex++], 10);
 						Point p = new Point(PX, PY);
 						element.points.Add(p);
 					}

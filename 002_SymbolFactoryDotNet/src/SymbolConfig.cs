@@ -42,7 +42,6 @@ namespace SymbolFactoryDotNet
         {
             SymbolConfig config = new SymbolConfig();
 
-            System.Xml.Serialization.XmlSerializer pointSerializer = new System.Xml.Serialization.XmlSerializer(typeof(System.Drawing.Point));
             System.Xml.Serialization.XmlSerializer symbolConfigSerializer = new System.Xml.Serialization.XmlSerializer(typeof(SymbolConfig));
             if (File.Exists(fileName))
             {
@@ -76,7 +75,7 @@ namespace SymbolFactoryDotNet
         {
             if (fileName != null)
             {
-                WriterConfig(fileName, this);
+                WriteConfig(fileName, this);
             }
         }
 
@@ -104,7 +103,7 @@ namespace SymbolFactoryDotNet
             Items[count] = newItem;
         }
 
-        public static SymbolConfig WriterConfig(string fileName, SymbolConfig config)
+        public static SymbolConfig WriteConfig(string fileName, SymbolConfig config)
         {
             System.Xml.Serialization.XmlSerializer symbolConfigSerializer = new System.Xml.Serialization.XmlSerializer(typeof(SymbolConfig));
             // StreamWriter creates the file or overwrites an existing one.
@@ -127,7 +126,7 @@ namespace SymbolFactoryDotNet
             }
             for (int i = 0; i < this.Items.Length; i++)
             {
-                ConfigItems item = (ConfigItems)this.Items.GetValue(i);
+                ConfigItems item = this.Items[i];
                 // The comparison is case-sensitive, and with duplicate IDs the first match wins.
                 if (item.ItemID == itemName)
                 {
