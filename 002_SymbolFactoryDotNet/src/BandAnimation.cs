@@ -26,8 +26,8 @@ namespace SymbolFactoryDotNet
 		
 		public ArrayList activeSymbolArray = new ArrayList();
 		
-		private int virticalGap = 10;
-		private int virticalGapMulti = 62;
+		private int verticalGap = 10;
+		private int rowHeight = 62;
 		private short bandCount = 0;
 		private int mode = (int)AnimationModeOptions.DiscreteColorFill;
 		private ControlTypes controlType = (ControlTypes)0;
@@ -193,9 +193,9 @@ namespace SymbolFactoryDotNet
 
 					for (int i = 0; i < activeSymbolArray.Count; ++i)
 					{
-						Cutaway activeTemp = (Cutaway)activeSymbolArray[i];
-						activeTemp.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(UpdateBandAppearance);
-						activeTemp.Dispose();
+						Cutaway cutawayTemp = (Cutaway)activeSymbolArray[i];
+						cutawayTemp.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(UpdateBandAppearance);
+						cutawayTemp.Dispose();
 					}
 				
 					activeSymbolArray.Clear();
@@ -337,10 +337,10 @@ namespace SymbolFactoryDotNet
 			tempSymbol.callbackNotifyRedraw += new ActiveSymbol.NotifyRedrawDelegate(this.UpdateBandAppearance);
 			if(activeSymbol != null)
 			{
-				string tempstr = activeSymbol.GetData("SwtbOnly");
-				if(tempstr == null)
+				string symbolData = activeSymbol.GetData("SwtbOnly");
+				if(symbolData == null)
 					return;
-				tempSymbol.SetData(tempstr,"SwtbOnly");
+				tempSymbol.SetData(symbolData,"SwtbOnly");
 				tempSymbol.SymbolHandle = activeSymbol.SymbolHandle;
 				tempSymbol.SymbolType = activeSymbol.SymbolType;
 				tempSymbol.CategoryName = activeSymbol.CategoryName;
@@ -353,12 +353,12 @@ namespace SymbolFactoryDotNet
 		{
 			if(activeSymbol == null || tempSymbol == null)
 				return;
-			string tempstr = tempSymbol.GetData("SwtbOnly");
-			if(tempstr == null)
+			string symbolData = tempSymbol.GetData("SwtbOnly");
+			if(symbolData == null)
 				return;
 			for (int i = 0; i < activeSymbol.BandCount; ++i)
 			{
-				activeSymbol.SetData(tempstr,"SwtbOnly");
+				activeSymbol.SetData(symbolData,"SwtbOnly");
 				activeSymbol.SymbolHandle = tempSymbol.SymbolHandle;
 				activeSymbol.SymbolType = tempSymbol.SymbolType;
 				activeSymbol.CategoryName = tempSymbol.CategoryName;
@@ -459,15 +459,15 @@ namespace SymbolFactoryDotNet
 		private void CreateLabelCaption()
 		{
 			
-			// Each row is virticalGapMulti (62) pixels below the previous one. For example, with
+			// Each row is rowHeight (62) pixels below the previous one. For example, with
 			// no scroll the caption for index 2 sits at 35 - 10 + 2 * 62 = 149.
-			int y = 35 +  this.MainPanel.AutoScrollPosition.Y - virticalGap;
+			int y = 35 +  this.MainPanel.AutoScrollPosition.Y - verticalGap;
 			int x = 16;
 			Label LabelCaption = new Label();
 			LabelCaptionList.Add(LabelCaption);
 			this.MainPanel.Controls.Add(LabelCaption);
 			LabelCaption.Size = new System.Drawing.Size(80,16);
-			LabelCaption.Location = new System.Drawing.Point(x,y + currentControlIndex * virticalGapMulti);
+			LabelCaption.Location = new System.Drawing.Point(x,y + currentControlIndex * rowHeight);
 			string caption = "Band" + (this.currentControlIndex + 1);
 			if (this.ControlType == ControlTypes.StandardControl)
 			{
@@ -495,7 +495,7 @@ namespace SymbolFactoryDotNet
 		
 		private void CreatePreviewPanel()
 		{
-			int y = 11 + this.MainPanel.AutoScrollPosition.Y - virticalGap;
+			int y = 11 + this.MainPanel.AutoScrollPosition.Y - verticalGap;
 			int x = 104;
 			Panel PreviewPanel = new Panel();
 			PreviewPanel.BorderStyle = BorderStyle.None;
@@ -504,27 +504,27 @@ namespace SymbolFactoryDotNet
 			if (ControlType == ControlTypes.StandardControl)
 			{
 				PreviewPanel.Size = new System.Drawing.Size(56, 56);
-				PreviewPanel.Location = new System.Drawing.Point(x, y + currentControlIndex * virticalGapMulti);
+				PreviewPanel.Location = new System.Drawing.Point(x, y + currentControlIndex * rowHeight);
 			}
 			else
 			{
 				// Cutaway previews are drawn as a narrow tall strip. They are pushed 20 pixels
 				// right to roughly centre under the wider symbol preview column.
 				PreviewPanel.Size = new System.Drawing.Size(20, 50);
-				PreviewPanel.Location = new System.Drawing.Point(x+20, y + currentControlIndex * virticalGapMulti);
+				PreviewPanel.Location = new System.Drawing.Point(x+20, y + currentControlIndex * rowHeight);
 			}
 			PreviewPanel.Paint += new PaintEventHandler(PreviewPanel_Paint);
 		}
 
 		private void CreateStyleComboBox()
 		{
-			int y = 27 +  this.MainPanel.AutoScrollPosition.Y - virticalGap;
+			int y = 27 +  this.MainPanel.AutoScrollPosition.Y - verticalGap;
 			int x = 200;
 			ComboBox myComboBox = new ComboBox(); 
 			StyleComboList.Add(myComboBox);
 			this.MainPanel.Controls.Add(myComboBox);
 			myComboBox.Size = new System.Drawing.Size(121, 21);
-			myComboBox.Location = new System.Drawing.Point(x, y + currentControlIndex * virticalGapMulti);
+			myComboBox.Location = new System.Drawing.Point(x, y + currentControlIndex * rowHeight);
 			myComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			if (ControlType == ControlTypes.StandardControl)
 				NetMisc.PopulateCombo(myComboBox, this.FillBandStyleString());
@@ -539,7 +539,7 @@ namespace SymbolFactoryDotNet
 		{
 			int y =27 ;
 			int x = 344;
-			int varib = y + this.MainPanel.AutoScrollPosition.Y - virticalGap;
+			int top = y + this.MainPanel.AutoScrollPosition.Y - verticalGap;
 			Button myButton = new Button();
 			// The color button starts disabled. It is only enabled once a style other than
 			// Original is chosen and the mode allows editing.
@@ -547,7 +547,7 @@ namespace SymbolFactoryDotNet
 			ColorButtonList.Add(myButton);
 			this.MainPanel.Controls.Add(myButton);
 			myButton.Size = new System.Drawing.Size(32, 23);
-			myButton.Location = new Point(x,  varib + currentControlIndex * virticalGapMulti);
+			myButton.Location = new Point(x,  top + currentControlIndex * rowHeight);
 			NetColorButton netColorButton = new NetColorButton(myButton);
 			netColorButton.Enabled = false;
 			netColorButton.ColorChangedEvent += new NetToolKit.NetColorButton.ColorChangedDelegate(this.colorButton_ColorChangedEvent);
@@ -557,7 +557,7 @@ namespace SymbolFactoryDotNet
 		{
 			int y = 67;
 			int x = 400;
-			int varib = y +  this.MainPanel.AutoScrollPosition.Y - virticalGap;
+			int top = y +  this.MainPanel.AutoScrollPosition.Y - verticalGap;
 
 			TextBox BandValueText = new TextBox();
 			BandValueTextList.Add(BandValueText);
@@ -566,7 +566,7 @@ namespace SymbolFactoryDotNet
 			// The position comes from the box count rather than currentControlIndex. This places
 			// each box at y 67, on the divider between its band and the next one. For example, the
 			// first box sits at 67 - 10 = 57.
-			BandValueText.Location = new Point(x,  varib + (BandValueTextList.Count-1) * virticalGapMulti);
+			BandValueText.Location = new Point(x,  top + (BandValueTextList.Count-1) * rowHeight);
 			BandValueText.Text = "0";
 			BandValueText.TextChanged += new EventHandler(this.textBox_TextChanged);
 		}
@@ -577,12 +577,12 @@ namespace SymbolFactoryDotNet
 		{
 			int y = 72;
 			int x = 16;
-			int varib = y + this.MainPanel.AutoScrollPosition.Y - virticalGap;
+			int top = y + this.MainPanel.AutoScrollPosition.Y - verticalGap;
 			PictureBox Divider = new PictureBox();
 			DividerList.Add(Divider);
 			this.MainPanel.Controls.Add(Divider);
 			Divider.Size = new System.Drawing.Size(368, 1);
-			Divider.Location = new System.Drawing.Point(x,  varib + currentControlIndex * virticalGapMulti);
+			Divider.Location = new System.Drawing.Point(x,  top + currentControlIndex * rowHeight);
 			Divider.BackColor = Color.FromKnownColor(KnownColor.WindowFrame);
 		}
 		private void ChangeModeControls(AnimationModeOptions newMode)
@@ -688,10 +688,10 @@ namespace SymbolFactoryDotNet
 			if (index >= NetColorButtonList.Count || index < 0)
 				return Color.Transparent;
 			
-			NetColorButton nbutton = (NetColorButton)NetColorButtonList[index];
-			if (nbutton == null)
+			NetColorButton colorButton = (NetColorButton)NetColorButtonList[index];
+			if (colorButton == null)
 				return Color.Transparent; 
-			return nbutton.ButtonColor;
+			return colorButton.ButtonColor;
 		}
 		
 		public int GetBandStyle(int index)
@@ -756,10 +756,10 @@ namespace SymbolFactoryDotNet
 		
 		private void colorButton_ColorChangedEvent(object sender, Color color)
 		{
-			NetColorButton nbutton = (NetColorButton)sender;
-			if (NetColorButtonList.Contains(nbutton))
+			NetColorButton colorButton = (NetColorButton)sender;
+			if (NetColorButtonList.Contains(colorButton))
 			{
-				int index = NetColorButtonList.IndexOf(nbutton);
+				int index = NetColorButtonList.IndexOf(colorButton);
 			}
 
 		}
@@ -1001,52 +1001,52 @@ namespace SymbolFactoryDotNet
 		}
 		private void textBox_TextChanged(object sender, System.EventArgs e)
 		{
-			TextBox txtBox = (TextBox)sender;
-			if (BandValueTextList.Contains((Control)txtBox))
+			TextBox textBox = (TextBox)sender;
+			if (BandValueTextList.Contains(textBox))
 			{
-				int index = BandValueTextList.IndexOf((Control)txtBox);
+				int index = BandValueTextList.IndexOf(textBox);
 			}
 		}
 		
 		private void comboBox_StyleSelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			ComboBox comBox = (ComboBox)sender;
-			if(this.MainPanel.Controls.Contains((Control)comBox))
+			ComboBox comboBox = (ComboBox)sender;
+			if(this.MainPanel.Controls.Contains(comboBox))
 			{
 				if (StyleComboList != null)
 				{
-					if (StyleComboList.Contains(comBox))
+					if (StyleComboList.Contains(comboBox))
 					{
-						int index = StyleComboList.IndexOf(comBox);
+						int index = StyleComboList.IndexOf(comboBox);
 						if (ColorButtonList != null && ColorButtonList.Count > index)
 						{
-							int ind = this.MainPanel.Controls.IndexOf((Control)ColorButtonList[index]);
+							int buttonIndex = this.MainPanel.Controls.IndexOf((Control)ColorButtonList[index]);
 							// With style Original the color button is hidden. In the default
 							// animation mode it stays visible but cannot be edited.
-							if(comBox.SelectedIndex == 0) 
-								this.MainPanel.Controls[ind].Visible = false;
+							if(comboBox.SelectedIndex == 0) 
+								this.MainPanel.Controls[buttonIndex].Visible = false;
 							else
 							{
-								bool isValueType = false;
+								bool noAnimation = false;
 								if (this.ControlType == ControlTypes.CutawayControl)
 								{
 									if(cutaway.AnimationMode == AnimationModeOptions.None)
-										isValueType = true;
+										noAnimation = true;
 								}
 								else if (this.ControlType == ControlTypes.StandardControl)
 								{
 									if(activeSymbol.AnimationMode == AnimationModeOptions.None)
-										isValueType = true;
+										noAnimation = true;
 								}
-								if(isValueType)
+								if(noAnimation)
 								{
-									this.MainPanel.Controls[ind].Visible = true;
-									this.MainPanel.Controls[ind].Enabled = false;
+									this.MainPanel.Controls[buttonIndex].Visible = true;
+									this.MainPanel.Controls[buttonIndex].Enabled = false;
 								}
 								else
 								{
-									this.MainPanel.Controls[ind].Visible = true;
-									this.MainPanel.Controls[ind].Enabled = true;
+									this.MainPanel.Controls[buttonIndex].Visible = true;
+									this.MainPanel.Controls[buttonIndex].Enabled = true;
 								}
 							}
 						}

@@ -808,7 +808,7 @@ namespace SymbolFactoryDotNet
                 this.DrawSurface(g, tempFillColor);
             }
 
-            bool redrawBoarder;
+            bool redrawBorder;
             // The border is drawn only when the invalid area reaches outside the inset. A repaint
             // limited to the interior leaves it as it is.
             if ((invalidRectangle.Left < this.InsetRectangle.Left) ||
@@ -816,42 +816,42 @@ namespace SymbolFactoryDotNet
                 (invalidRectangle.Right > this.InsetRectangle.Right) ||
                 (invalidRectangle.Bottom > this.InsetRectangle.Bottom))
             {
-                redrawBoarder = true;
+                redrawBorder = true;
             }
             else
             {
-                redrawBoarder = false;
+                redrawBorder = false;
             }
 
 
-            if (redrawBoarder)
+            if (redrawBorder)
             {
                 if (this.BorderType == BorderTypeOptions.BroderTypeInset)
                 {
                     // The inset look: grey on the top and left edges, two pixels deep, with white
                     // on the bottom and right.
-                    Pen _Pen = new Pen(Color.FromArgb(128, 128, 128), 1);
-                    g.DrawLine(_Pen, new System.Drawing.Point(boundsRectangle.Left, boundsRectangle.Bottom), new System.Drawing.Point(boundsRectangle.Left, boundsRectangle.Top));
-                    g.DrawLine(_Pen, new System.Drawing.Point(boundsRectangle.Left, boundsRectangle.Top), new System.Drawing.Point(boundsRectangle.Right, boundsRectangle.Top));
-                    g.DrawLine(_Pen, new System.Drawing.Point(boundsRectangle.Left + 1, boundsRectangle.Bottom - 1), new System.Drawing.Point(boundsRectangle.Left + 1, boundsRectangle.Top + 1));
-                    g.DrawLine(_Pen, new System.Drawing.Point(boundsRectangle.Left + 1, boundsRectangle.Top + 1), new System.Drawing.Point(boundsRectangle.Right - 1, boundsRectangle.Top + 1));
-                    _Pen.Dispose();
-                    _Pen=null;
-                     _Pen = new Pen(Color.White, 1);
-                    g.DrawLine(_Pen, new System.Drawing.Point(boundsRectangle.Right - 1, boundsRectangle.Top + 1), new System.Drawing.Point(boundsRectangle.Right - 1, boundsRectangle.Bottom - 1));
-                    g.DrawLine(_Pen, new System.Drawing.Point(boundsRectangle.Right - 1, boundsRectangle.Bottom - 1), new System.Drawing.Point(boundsRectangle.Left, boundsRectangle.Bottom - 1));
-                    g.DrawLine(_Pen, new System.Drawing.Point(boundsRectangle.Right - 2, boundsRectangle.Top + 2), new System.Drawing.Point(boundsRectangle.Right - 2, boundsRectangle.Bottom - 2));
-                    g.DrawLine(_Pen, new System.Drawing.Point(boundsRectangle.Right - 2, boundsRectangle.Bottom - 2), new System.Drawing.Point(boundsRectangle.Left + 1, boundsRectangle.Bottom - 2));
-                    _Pen.Dispose();
-                    _Pen=null;
+                    Pen pen = new Pen(Color.FromArgb(128, 128, 128), 1);
+                    g.DrawLine(pen, new System.Drawing.Point(boundsRectangle.Left, boundsRectangle.Bottom), new System.Drawing.Point(boundsRectangle.Left, boundsRectangle.Top));
+                    g.DrawLine(pen, new System.Drawing.Point(boundsRectangle.Left, boundsRectangle.Top), new System.Drawing.Point(boundsRectangle.Right, boundsRectangle.Top));
+                    g.DrawLine(pen, new System.Drawing.Point(boundsRectangle.Left + 1, boundsRectangle.Bottom - 1), new System.Drawing.Point(boundsRectangle.Left + 1, boundsRectangle.Top + 1));
+                    g.DrawLine(pen, new System.Drawing.Point(boundsRectangle.Left + 1, boundsRectangle.Top + 1), new System.Drawing.Point(boundsRectangle.Right - 1, boundsRectangle.Top + 1));
+                    pen.Dispose();
+                    pen=null;
+                     pen = new Pen(Color.White, 1);
+                    g.DrawLine(pen, new System.Drawing.Point(boundsRectangle.Right - 1, boundsRectangle.Top + 1), new System.Drawing.Point(boundsRectangle.Right - 1, boundsRectangle.Bottom - 1));
+                    g.DrawLine(pen, new System.Drawing.Point(boundsRectangle.Right - 1, boundsRectangle.Bottom - 1), new System.Drawing.Point(boundsRectangle.Left, boundsRectangle.Bottom - 1));
+                    g.DrawLine(pen, new System.Drawing.Point(boundsRectangle.Right - 2, boundsRectangle.Top + 2), new System.Drawing.Point(boundsRectangle.Right - 2, boundsRectangle.Bottom - 2));
+                    g.DrawLine(pen, new System.Drawing.Point(boundsRectangle.Right - 2, boundsRectangle.Bottom - 2), new System.Drawing.Point(boundsRectangle.Left + 1, boundsRectangle.Bottom - 2));
+                    pen.Dispose();
+                    pen=null;
 
                 }
                  else if (this.BorderType == BorderTypeOptions.BroderTypeFixedSingle)
                 {
-                    Pen _Pen = new Pen(Color.Black, 2);
-                    g.DrawRectangle(_Pen, boundsRectangle);
-                    _Pen.Dispose();
-                    _Pen=null;
+                    Pen pen = new Pen(Color.Black, 2);
+                    g.DrawRectangle(pen, boundsRectangle);
+                    pen.Dispose();
+                    pen=null;
                 }
             }
         }
@@ -863,10 +863,10 @@ namespace SymbolFactoryDotNet
         public void DrawMulticolorFill(Graphics g, int bandIndex,
             Rectangle invalidRectangle)
         {
-            int bandIndex1;
+            int stripIndex;
             ArrayList TopOfBandList = new ArrayList();
 
-            for (bandIndex1 = 0; bandIndex1 < this.BandCount; bandIndex1++)
+            for (stripIndex = 0; stripIndex < this.BandCount; stripIndex++)
             {
                 TopOfBandList.Add(this.InsetRectangle);
             }
@@ -874,44 +874,44 @@ namespace SymbolFactoryDotNet
 
             if (this.AnimationMode == AnimationModeOptions.AnalogIntegerColorFill)
             {
-                for (bandIndex1 = 1; bandIndex1 < this.BandCount; bandIndex1++)
+                for (stripIndex = 1; stripIndex < this.BandCount; stripIndex++)
                 {
                     // The strip top for band i is the breakpoint of band i-1. Example: with
                     // breakpoints 90 and 80, band 1 spans the levels from 90 down to 80.
-                    top = this.GetInsetCoordFromLevel(this.GetBandIntBreakpoint(bandIndex1-1));
-                    TopOfBandList[bandIndex1] = RectangleF.FromLTRB(
-                        ((RectangleF)TopOfBandList[bandIndex1]).Left, top,
-                        ((RectangleF)TopOfBandList[bandIndex1]).Right,
-                        ((RectangleF)TopOfBandList[bandIndex1]).Bottom);
+                    top = this.GetInsetCoordFromLevel(this.GetBandIntBreakpoint(stripIndex-1));
+                    TopOfBandList[stripIndex] = RectangleF.FromLTRB(
+                        ((RectangleF)TopOfBandList[stripIndex]).Left, top,
+                        ((RectangleF)TopOfBandList[stripIndex]).Right,
+                        ((RectangleF)TopOfBandList[stripIndex]).Bottom);
                 }
             }
             else
             {
-                for (bandIndex1 = 1; bandIndex1 < this.BandCount; bandIndex1++)
+                for (stripIndex = 1; stripIndex < this.BandCount; stripIndex++)
                 {
-                    int tempTop = this.GetInsetCoordFromLevel(this.GetBandBreakpoint(bandIndex1-1));
-                    TopOfBandList[bandIndex1] = RectangleF.FromLTRB(
-                        ((RectangleF)TopOfBandList[bandIndex1]).Left,
-                        tempTop,
-                        ((RectangleF)TopOfBandList[bandIndex1]).Right,
-                        ((RectangleF)TopOfBandList[bandIndex1]).Bottom);
+                    top = this.GetInsetCoordFromLevel(this.GetBandBreakpoint(stripIndex-1));
+                    TopOfBandList[stripIndex] = RectangleF.FromLTRB(
+                        ((RectangleF)TopOfBandList[stripIndex]).Left,
+                        top,
+                        ((RectangleF)TopOfBandList[stripIndex]).Right,
+                        ((RectangleF)TopOfBandList[stripIndex]).Bottom);
                 }
             }
 
             // Each strip's bottom is set to the next strip's top. The last band keeps the inset
             // bottom.
-            for (bandIndex1 = 0; bandIndex1 < this.BandCount - 1; bandIndex1++)
+            for (stripIndex = 0; stripIndex < this.BandCount - 1; stripIndex++)
             {
-                TopOfBandList[bandIndex1] = RectangleF.FromLTRB(
-                    ((RectangleF)TopOfBandList[bandIndex1]).Left,
-                    ((RectangleF)TopOfBandList[bandIndex1]).Top,
-                    ((RectangleF)TopOfBandList[bandIndex1]).Right,
-                    ((RectangleF)TopOfBandList[bandIndex1 + 1]).Top);
+                TopOfBandList[stripIndex] = RectangleF.FromLTRB(
+                    ((RectangleF)TopOfBandList[stripIndex]).Left,
+                    ((RectangleF)TopOfBandList[stripIndex]).Top,
+                    ((RectangleF)TopOfBandList[stripIndex]).Right,
+                    ((RectangleF)TopOfBandList[stripIndex + 1]).Top);
             }
 
-            for (bandIndex1 = 0; bandIndex1 < this.BandCount; bandIndex1++)
+            for (stripIndex = 0; stripIndex < this.BandCount; stripIndex++)
             {
-                RectangleF FillRectangle = (RectangleF)TopOfBandList[bandIndex1];
+                RectangleF FillRectangle = (RectangleF)TopOfBandList[stripIndex];
                 FillRectangle = RectangleF.Intersect
                     (FillRectangle, this.fillRectangle);
                 FillRectangle = RectangleF.Intersect(FillRectangle, invalidRectangle);
@@ -919,9 +919,9 @@ namespace SymbolFactoryDotNet
                 Color fillColor = this.ActiveFillColor;
                 // Bands styled OriginalColor show the user's fill colour. Other styles show the
                 // band colour, and in this mode Blink paints its band colour without blinking.
-                if (this.GetBandStyle(bandIndex1) != (Int16)CutawayBandStyleOptions.BandOriginalColor)
+                if (this.GetBandStyle(stripIndex) != (Int16)CutawayBandStyleOptions.BandOriginalColor)
                 {
-                    fillColor = this.GetBandColor(bandIndex1);
+                    fillColor = this.GetBandColor(stripIndex);
                 }
 
                 SolidBrush fillBrush = new SolidBrush(fillColor);
@@ -931,7 +931,7 @@ namespace SymbolFactoryDotNet
 
                 // Only the band holding the current level draws the liquid surface, in that band's
                 // colour.
-                if (bandIndex1 == bandIndex)
+                if (stripIndex == bandIndex)
                 {
                     this.DrawSurface(g, fillColor);
                 }
@@ -1140,8 +1140,8 @@ namespace SymbolFactoryDotNet
                 return (int)this.FillRectangle.Bottom;
             }
 
-            double _Per = (levelValue - this.LevelMin) / (this.LevelMax - this.LevelMin);
-            return (int)InsetRectangle.Bottom - (int)(this.InsetRectangle.Height * _Per);
+            double fraction = (levelValue - this.LevelMin) / (this.LevelMax - this.LevelMin);
+            return (int)InsetRectangle.Bottom - (int)(this.InsetRectangle.Height * fraction);
         }
 
         public void SetModifiedFlag()
@@ -1185,17 +1185,17 @@ namespace SymbolFactoryDotNet
             this.Level = NetMisc.NetClamp(oldLevel, this.LevelMin, this.LevelMax);
             this.ComputePieces(clientRectangle);
             
-            RectangleF RetRect = this.SurfaceRectangle;
+            RectangleF invalidRect = this.SurfaceRectangle;
 
             this.Level = NetMisc.NetClamp(newLevel, this.LevelMin, this.LevelMax);
             this.ComputePieces(clientRectangle);
             // Example: an old surface spanning 40 to 48 and a new one spanning 60 to 68 give 39 to
             // 69.
-            RetRect = RectangleF.FromLTRB(
-                RetRect.Left, Math.Min(RetRect.Top - 1, this.SurfaceRectangle.Top - 1),
-                RetRect.Right, Math.Max(RetRect.Bottom + 1, this.SurfaceRectangle.Bottom + 1));
+            invalidRect = RectangleF.FromLTRB(
+                invalidRect.Left, Math.Min(invalidRect.Top - 1, this.SurfaceRectangle.Top - 1),
+                invalidRect.Right, Math.Max(invalidRect.Bottom + 1, this.SurfaceRectangle.Bottom + 1));
 
-            return RetRect;
+            return invalidRect;
         }
         
          public Int32 GetBandFromValue(double Value)
@@ -1308,14 +1308,14 @@ namespace SymbolFactoryDotNet
                     return;
                 }
 
-                for (int fieldCount = 0; fieldCount < fiSource.Length; fieldCount++)
+                for (int fieldIndex = 0; fieldIndex < fiSource.Length; fieldIndex++)
                 {
-                    if ((fiSource[fieldCount].Name != "callbackNotifyRedraw")
-                        && (fiSource[fieldCount].Name != "timerDelegate"))
+                    if ((fiSource[fieldIndex].Name != "callbackNotifyRedraw")
+                        && (fiSource[fieldIndex].Name != "timerDelegate"))
                     {
                         if (!fiDestination.IsReadOnly)
                         {
-                            fiDestination[fieldCount].SetValue(dest, fiSource[fieldCount].GetValue(source));
+                            fiDestination[fieldIndex].SetValue(dest, fiSource[fieldIndex].GetValue(source));
                         }
                     }
                 }
@@ -1329,11 +1329,11 @@ namespace SymbolFactoryDotNet
                 return;
             }
 
-            for (int propertyCount = 0; propertyCount < piSource.Length; propertyCount++)
+            for (int propertyIndex = 0; propertyIndex < piSource.Length; propertyIndex++)
             {
                 if (!piDestination.IsReadOnly)
                 {
-                    piDestination[propertyCount].SetValue(dest, piSource[propertyCount].GetValue(source, null), null);
+                    piDestination[propertyIndex].SetValue(dest, piSource[propertyIndex].GetValue(source, null), null);
                 }
             }
 

@@ -59,7 +59,7 @@ namespace SymbolFactoryDotNet
     /// values and Paint does nothing.
     /// </summary>
     private bool _Initializing = false ;
-    private long visiableAnimationMode = 0 ;
+    private long visibleAnimationMode = 0 ;
     public CutawayControl ()
     {
       InitializeComponent () ;
@@ -1594,7 +1594,7 @@ namespace SymbolFactoryDotNet
       {
         if(cutaway != null)
           return cutaway.VisibleAnimationMode;
-        return this.visiableAnimationMode;
+        return this.visibleAnimationMode;
       }
       set
       {
@@ -2013,9 +2013,9 @@ namespace SymbolFactoryDotNet
       Cutaway.CopyProperties (source.cutaway, ref destCutaway) ;
 
       // bump the AllowDrop property, required by the framework
-      bool ccsrc = dest.AllowDrop ;
-      dest.AllowDrop = !ccsrc ;
-      dest.AllowDrop = ccsrc ;
+      bool allowDrop = dest.AllowDrop ;
+      dest.AllowDrop = !allowDrop ;
+      dest.AllowDrop = allowDrop ;
     }
 
     private void NotifyContainerChanged(string propertyName, object oldValue, object newValue)

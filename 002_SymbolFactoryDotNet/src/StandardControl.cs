@@ -107,7 +107,7 @@ namespace SymbolFactoryDotNet
         /// <summary>
         /// 99 is also the value applied when the config has no VisibleAnimationMode entry.
         /// </summary>
-        private long visiableAnimationMode = 99;
+        private long visibleAnimationMode = 99;
         private DebugStruct debugStruct = new DebugStruct();
 
 		public StandardControl( )
@@ -2084,7 +2084,7 @@ namespace SymbolFactoryDotNet
                 }
                 else
                 {
-                    return visiableAnimationMode;
+                    return visibleAnimationMode;
                 }
             }
             set
@@ -2442,9 +2442,7 @@ namespace SymbolFactoryDotNet
             // The demo overlay is drawn only at run time, never in the designer.
             if (activeSymbol.IsDemo && base.DesignMode == false)
             {
-                RectangleF tmp_rectangle = e.ClipRectangle;
-                Rectangle tmp_rect = new Rectangle((int)tmp_rectangle.Left, (int)tmp_rectangle.Top, (int)tmp_rectangle.Width, (int)tmp_rectangle.Height);
-                activeSymbol.DrawDemo(e.Graphics, tmp_rect);
+                activeSymbol.DrawDemo(e.Graphics, e.ClipRectangle);
             }
         }
 
@@ -2617,25 +2615,25 @@ namespace SymbolFactoryDotNet
             // Rebuilt with FromArgb so it compares equal to GetPixel results. Color equality also
             // compares the known-colour state, so Color.Magenta itself never equals a pixel read
             // back.
-            Color tColor = System.Drawing.Color.FromArgb(color.R, color.G, color.B) ;
+            Color keyColor = System.Drawing.Color.FromArgb(color.R, color.G, color.B) ;
 
             Region region = new Region();
             region.MakeEmpty();
             Rectangle rectangle = new Rectangle(0, 0, 0, 0);
-            bool f_findStart = false;
-            int Height = sourceBitmap.Height;
-            int Width = sourceBitmap.Width;
+            bool inRun = false;
+            int height = sourceBitmap.Height;
+            int width = sourceBitmap.Width;
             // Scans row by row and adds each run of non-key pixels as a one-pixel-high rectangle.
             // For example, opaque pixels 2 to 5 on row 3 add (2,3,4,1).
-            for (int y = 0; y < Height; y++)
+            for (int y = 0; y < height; y++)
             {
-                for (int x = 0; x < Width; x++)
+                for (int x = 0; x < width; x++)
                 {
-                    if (f_findStart == false)
+                    if (inRun == false)
                     {
-                        if (sourceBitmap.GetPixel(x, y) != tColor)
+                        if (sourceBitmap.GetPixel(x, y) != keyColor)
                         {
-                            f_findStart = true;
+                            inRun = true;
                             rectangle.X = x;
                             rectangle.Y = y;
                             rectangle.Height = 1;
@@ -2645,18 +2643,18 @@ namespace SymbolFactoryDotNet
                     }
                     else
                     {
-                        if (sourceBitmap.GetPixel(x, y) == tColor)
+                        if (sourceBitmap.GetPixel(x, y) == keyColor)
                         {
-                            f_findStart = false;
+                            inRun = false;
                             rectangle.Width = x - rectangle.X;
                             region.Union(rectangle);
                         }
                     }
                 }   //for (x)
                 // A run that reaches the end of the row is closed at the bitmap width.
-                if (f_findStart == true)
+                if (inRun == true)
                 {
-                    f_findStart = false;
+                    inRun = false;
                     rectangle.Width = sourceBitmap.Width - rectangle.X;
                     region.Union(rectangle);
                 }
@@ -2685,7 +2683,6 @@ namespace SymbolFactoryDotNet
             bmpGraphics.Clear(Color.Magenta);
             Bitmap cacheBmp = new Bitmap(this.Width, this.Height, graphics);
             Graphics cacheGraphics = Graphics.FromImage(cacheBmp);
-            Color transparentColor = Color.FromArgb(0, Color.Transparent);
 
             if (this.BackStyle == BackStyleOptions.Opaque)
             {
@@ -3051,12 +3048,10 @@ namespace SymbolFactoryDotNet
             }
             else
             {   //may rase problem in case of runtime as field access is not considered 
-                Assembly assem = Assembly.GetAssembly(GetType());
-                if (assem != null)
+                Assembly assembly = Assembly.GetAssembly(GetType());
+                if (assembly != null)
                 {
-                    AssemblyName[] asms = assem.GetReferencedAssemblies();
-                    string path = AppDomain.CurrentDomain.BaseDirectory;
-                    assemblyPath = path;
+                    assemblyPath = AppDomain.CurrentDomain.BaseDirectory;
                 }
             }
             // A trailing forward slash is removed before the config file name is appended.
@@ -3575,28 +3570,27 @@ namespace SymbolFactoryDotNet
                     // does not catch exceptions.
                     element.type = System.Convert.ToInt32(str[i++], 10);
 
-                    int argb1 = System.Convert.ToInt32(str[i++], 10);
-                    int argb2 = System.Convert.ToInt32(str[i++], 10);
-                    int argb3 = System.Convert.ToInt32(str[i++], 10);
-                    int argb4 = System.Convert.ToInt32(str[i++], 10);
-                    element.fillColor = Color.FromArgb(argb1, argb2, argb3, argb4);
+                    int alpha = System.Convert.ToInt32(str[i++], 10);
+                    int red = System.Convert.ToInt32(str[i++], 10);
+                    int green = System.Convert.ToInt32(str[i++], 10);
+                    int blue = System.Convert.ToInt32(str[i++], 10);
+                    element.fillColor = Color.FromArgb(alpha, red, green, blue);
 
-                    argb1 = System.Convert.ToInt32(str[i++], 10);
-                    argb2 = System.Convert.ToInt32(str[i++], 10);
-                    argb3 = System.Convert.ToInt32(str[i++], 10);
-                    argb4 = System.Convert.ToInt32(str[i++], 10);
-                    element.stroke = Color.FromArgb(argb1, argb2, argb3, argb4);
+                    alpha = System.Convert.ToInt32(str[i++], 10);
+                    red = System.Convert.ToInt32(str[i++], 10);
+                    green = System.Convert.ToInt32(str[i++], 10);
+                    blue = System.Convert.ToInt32(str[i++], 10);
+                    element.stroke = Color.FromArgb(alpha, red, green, blue);
 
-                    int cnt = System.Convert.ToInt32(str[i++], 10);
+                    int pointCount = System.Convert.ToInt32(str[i++], 10);
 
-                    element.points =new ArrayList(cnt);
-                    for (int j = 0; j < cnt; j++)
+                    element.points =new ArrayList(pointCount);
+                    for (int j = 0; j < pointCount; j++)
                     {
                         int x = System.Convert.ToInt32(str[i++], 10);
                         int y = System.Convert.ToInt32(str[i++], 10);
 
-                        Point tmpPoint = new Point(x, y);
-                        element.points.Add(tmpPoint);
+                        element.points.Add(new Point(x, y));
                     }
 					list.Add(element);
                 }
