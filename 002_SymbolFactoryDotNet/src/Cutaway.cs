@@ -53,7 +53,7 @@ namespace SymbolFactoryDotNet
         /// 99 is only the starting value; this class reads and writes the field without giving it
         /// any meaning.
         /// </summary>
-        private long visibleAnimationMode = 99;
+        private long visibleAnimationMode = (long)VisibleAnimationModeOptions.DefaultVisible;
         private RectangleF surfaceRectangle = new RectangleF(0, 0, 0, 0);
         internal string AnalogColorFillModeText = "Enable Analog Color Fill Animations";
         internal string DiscreteColorFillModeText = "Enable Discrete Color Fill Animations";

@@ -1795,7 +1795,7 @@ namespace SymbolFactoryDotNet
     private bool setdiscretevalue (int index, bool newValue)
     {
       // Five discrete slots are fixed here and do not follow BandCount.
-      const int maxDiscreteValue = 5 ;
+      const int maxDiscreteValue = (int)MaximumNumberOfValues.MaximumDiscreteValues ;
       if ((index < 0) || (index >= maxDiscreteValue))
       {
         return false;
@@ -2099,7 +2099,7 @@ namespace SymbolFactoryDotNet
       {
         // A missing key selects 99. This still passes through the VisibleAnimationMode setter, so
         // it takes effect only when AllowPropertyPageRuntime is "1".
-        this.VisibleAnimationMode = 99;
+        this.VisibleAnimationMode = (long)VisibleAnimationModeOptions.DefaultVisible;
         return;
       }
       // The value must be a base-10 integer. Non-numeric text throws from Convert.ToInt64.

@@ -8,7 +8,7 @@ namespace SymbolFactoryDotNet
 	/// </summary>
 	class CutawayPreview
 	{
-		private Cutaway cutawayPreview = null;
+		private Cutaway cutaway = null;
 		private System.Windows.Forms.Control previewControl = null;
 
 		public CutawayPreview()
@@ -16,9 +16,9 @@ namespace SymbolFactoryDotNet
 		}
 
 		// Overloaded constructor to initialize the control and cutaway from the Form
-		public CutawayPreview(System.Windows.Forms.Control control, ref Cutaway cutawayControl)
+		public CutawayPreview(System.Windows.Forms.Control control, ref Cutaway cutaway)
 		{
-			cutawayPreview = cutawayControl;
+			this.cutaway = cutaway;
 			previewControl = control;
 		}
 
@@ -27,12 +27,12 @@ namespace SymbolFactoryDotNet
 		{
 			// Does nothing when built with the parameterless constructor, so a preview without a
 			// control or cutaway is a silent no-op.
-			if (previewControl == null || cutawayPreview == null)
+			if (previewControl == null || cutaway == null)
 				return;
 			Graphics g = previewControl.CreateGraphics();
 			// The client rectangle is passed as both rectangles, so the cutaway fills the whole
 			// control.
-			cutawayPreview.Draw(g, previewControl.ClientRectangle, previewControl.ClientRectangle);
+			cutaway.Draw(g, previewControl.ClientRectangle, previewControl.ClientRectangle);
 			// Disposed here because CreateGraphics hands ownership to the caller.
 			g.Dispose();
 		}

@@ -53,7 +53,7 @@ namespace SymbolFactoryDotNet
 			cutaway = editedControl.cutaway;
 
 			cutawayStyles = new CutawayStyles(this, ref cutaway);
-			cutawayStyles.InitilizeControls();
+			cutawayStyles.InitializeControls();
 			cutawayStyles.CutawayToPageControls();
 
 			bandAnimation = new BandAnimation(BandPanel, cutaway);

@@ -51,7 +51,7 @@ namespace SymbolFactoryDotNet
 		/// Must run before CutawayToPageControls or SetDefaultValues, which use the colour buttons
 		/// made here. It also fills the combos, so their SelectedIndex can be set later.
 		/// </summary>
-		public void InitilizeControls()
+		public void InitializeControls()
 		{
 			if(propertyPage == null)
 				return;
@@ -97,13 +97,13 @@ namespace SymbolFactoryDotNet
 
 			// Only 600, 1200 and 1800 are matched; any other speed leaves the combo's current
 			// selection as it is.
-			int BlinkSpeed = (int)cutawayStyle.BlinkSpeed;
+			BlinkSpeedOptions blinkSpeed = cutawayStyle.BlinkSpeed;
 
-			if(BlinkSpeed == 600) 
+			if(blinkSpeed == BlinkSpeedOptions.Fast) 
 				propertyPage.BlinkSpeedComboBox.SelectedIndex = 0;
-			else if(BlinkSpeed == 1200) 
+			else if(blinkSpeed == BlinkSpeedOptions.Medium) 
 				propertyPage.BlinkSpeedComboBox.SelectedIndex = 1;
-			else if(BlinkSpeed == 1800) 
+			else if(blinkSpeed == BlinkSpeedOptions.Slow) 
 				propertyPage.BlinkSpeedComboBox.SelectedIndex = 2;  
 
 			propertyPage.BorderTypeComboBox.SelectedIndex = (int) cutawayStyle.BorderType;  
@@ -136,7 +136,7 @@ namespace SymbolFactoryDotNet
 			if(stopUpdating)
 				return;		// don't update when setting initial values
 
-			// Needs InitilizeControls to have run, since the colour buttons are null before it.
+			// Needs InitializeControls to have run, since the colour buttons are null before it.
 			cutawayStyle.ActiveFillColor = this.buttonNetFillColor.ButtonColor;
 			cutawayStyle.EmptyColor = this.buttonNetEmptyColor.ButtonColor;
 			cutawayStyle.BorderType = (BorderTypeOptions) this.propertyPage.BorderTypeComboBox.SelectedIndex;
@@ -208,13 +208,13 @@ namespace SymbolFactoryDotNet
 
 			buttonNetBlinkColor.ButtonColor = defaultValues.DefaultBlinkColor;  
 
-			int BlinkSpeed = (int) defaultValues.DefaultBlinkSpeed;
+			BlinkSpeedOptions blinkSpeed = defaultValues.DefaultBlinkSpeed;
 
-			if(BlinkSpeed == 600) 
+			if(blinkSpeed == BlinkSpeedOptions.Fast) 
 				propertyPage.BlinkSpeedComboBox.SelectedIndex = 0;
-			else if(BlinkSpeed == 1200) 
+			else if(blinkSpeed == BlinkSpeedOptions.Medium) 
 				propertyPage.BlinkSpeedComboBox.SelectedIndex = 1;
-			else if(BlinkSpeed == 1800) 
+			else if(blinkSpeed == BlinkSpeedOptions.Slow) 
 				propertyPage.BlinkSpeedComboBox.SelectedIndex = 2;  
 
 			propertyPage.BorderTypeComboBox.SelectedIndex = (int) defaultValues.DefaultBorderType;  

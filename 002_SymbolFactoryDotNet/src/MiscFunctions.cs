@@ -44,13 +44,13 @@ namespace SymbolFactoryDotNet
 		public static short GetBlinkValue(int index)
 		{
 			if(index==0)
-				return 600;
+				return (short)BlinkSpeedOptions.Fast;
 			else if(index==1)
-				return 1200;
+				return (short)BlinkSpeedOptions.Medium;
 			else if(index==2)
-				return 1800;
+				return (short)BlinkSpeedOptions.Slow;
 			else
-				return 1200;
+				return (short)BlinkSpeedOptions.Medium;
 		}
 
 		/// <summary>
@@ -59,11 +59,11 @@ namespace SymbolFactoryDotNet
 		/// </summary>
 		public static int GetBlinkIndex(short blinkValue)
 		{
-			if(blinkValue >= 1800)
+			if(blinkValue >= (short)BlinkSpeedOptions.Slow)
 				return 2;
-			else if(blinkValue < 1800 && blinkValue >= 1200)
+			else if(blinkValue < (short)BlinkSpeedOptions.Slow && blinkValue >= (short)BlinkSpeedOptions.Medium)
 				return 1;
-			else if(blinkValue <= 600)
+			else if(blinkValue <= (short)BlinkSpeedOptions.Fast)
 				return 0;
 			else
 				return 1;

@@ -107,7 +107,7 @@ namespace SymbolFactoryDotNet
         /// <summary>
         /// 99 is also the value applied when the config has no VisibleAnimationMode entry.
         /// </summary>
-        private long visibleAnimationMode = 99;
+        private long visibleAnimationMode = (long)VisibleAnimationModeOptions.DefaultVisible;
         private DebugStruct debugStruct = new DebugStruct();
 
 		public StandardControl( )
@@ -3148,7 +3148,7 @@ namespace SymbolFactoryDotNet
             if (str == null)
             {
                 // A missing entry falls back to 99, the same value the field starts with.
-                this.VisibleAnimationMode = 99;
+                this.VisibleAnimationMode = (long)VisibleAnimationModeOptions.DefaultVisible;
                 return;
             }
 
