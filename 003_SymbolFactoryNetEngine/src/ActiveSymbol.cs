@@ -16,7 +16,7 @@ namespace SymbolFactoryNetEngine {
 	{
 		private const int AnalogValuesMax = 1 ;
 		private const int AnalogIntValuesMax = 1 ;
-		private const int DisretValuesMax = 5 ;
+		private const int DiscreteValuesMax = 5 ;
 		private const short MinimumBandCount = 0 ;
 		/// <summary>
 		/// Number of bands created by the constructor; bands 0 to 6 get preset break points, styles
@@ -319,8 +319,8 @@ namespace SymbolFactoryNetEngine {
 
 					for (int newIndex = oldBandCount ;newIndex < value ; newIndex++)
 					{
-						string captiontxt="Band" ;
-						captiontxt += (newIndex + 1).ToString() ;
+						string bandCaption="Band" ;
+						bandCaption += (newIndex + 1).ToString() ;
 
 						object symbol = this ;
 						Band newBand ;
@@ -332,7 +332,7 @@ namespace SymbolFactoryNetEngine {
 						{// use standard parameter
 							// Break points of -1 sit below any non-negative value, so such a band
 							// is only reached by values under -1 or as the last band.
-							newBand = new Band (-1, -1, false, BandStyleOptions.Original, Color.Transparent, captiontxt, ref symbol);
+							newBand = new Band (-1, -1, false, BandStyleOptions.Original, Color.Transparent, bandCaption, ref symbol);
 						}
 						else
 						{// use default parameter
@@ -343,28 +343,28 @@ namespace SymbolFactoryNetEngine {
 									// Preset break points descend 90, 80, 70, 50, 30, 20, 10
 									// because GetBandFromValue takes the first band whose break
 									// point the value reaches.
-									newBand = new Band(90, 90, false, BandStyleOptions.Original, Color.Red,captiontxt, ref symbol) ;
+									newBand = new Band(90, 90, false, BandStyleOptions.Original, Color.Red,bandCaption, ref symbol) ;
 									break ;												 
 								case 1:
-									newBand = new Band(80, 80, false, BandStyleOptions.BlinkShaded , Color.Yellow,captiontxt, ref symbol) ;
+									newBand = new Band(80, 80, false, BandStyleOptions.BlinkShaded , Color.Yellow,bandCaption, ref symbol) ;
 									break ;												 
 								case 2:
-									newBand = new Band(70, 70, false, BandStyleOptions.BlinkSolid , Color.Green,captiontxt, ref symbol) ;
+									newBand = new Band(70, 70, false, BandStyleOptions.BlinkSolid , Color.Green,bandCaption, ref symbol) ;
 									break ;												 
 								case 3:												 
-									newBand = new Band(50, 50, false, BandStyleOptions.Original, Color.Yellow,captiontxt, ref symbol) ;
+									newBand = new Band(50, 50, false, BandStyleOptions.Original, Color.Yellow,bandCaption, ref symbol) ;
 									break ;												 
 								case 4:												 
-									newBand = new Band(30, 30, false, BandStyleOptions.Shaded, Color.Red,captiontxt, ref symbol) ;
+									newBand = new Band(30, 30, false, BandStyleOptions.Shaded, Color.Red,bandCaption, ref symbol) ;
 									break ;												 
 								case 5:												 
-									newBand = new Band(20, 20, false, BandStyleOptions.Solid, Color.Yellow,captiontxt, ref symbol) ;
+									newBand = new Band(20, 20, false, BandStyleOptions.Solid, Color.Yellow,bandCaption, ref symbol) ;
 									break ;												 
 								case 6:												 
-									newBand = new Band(10, 10, false, BandStyleOptions.Original, Color.Red,captiontxt, ref symbol) ;
+									newBand = new Band(10, 10, false, BandStyleOptions.Original, Color.Red,bandCaption, ref symbol) ;
 									break ;												 
 								default :															 
-									newBand = new Band (-1, -1, false, BandStyleOptions.BlinkShaded, Color.Transparent, captiontxt, ref symbol);
+									newBand = new Band (-1, -1, false, BandStyleOptions.BlinkShaded, Color.Transparent, bandCaption, ref symbol);
 									break;
 							}
 						}
@@ -407,7 +407,7 @@ namespace SymbolFactoryNetEngine {
 		/// <summary>
 		/// Default visibility mask, written again by the constructor.
 		/// </summary>
-		private Int64 visibleAnimationMode = 0x00000063 ;
+		private Int64 visibleAnimationMode = (Int64)VisibleAnimationModeOptions.DefaultVisible ;
 		public Int64 VisibleAnimationMode
 		{
 			get
@@ -487,7 +487,7 @@ namespace SymbolFactoryNetEngine {
 			this.BandCount = DefaultBandCount ;
 			this.AnimationMode = AnimationModeOptions.None ;
 
-			this.VisibleAnimationMode = 0x00000063 ;
+			this.VisibleAnimationMode = (Int64)VisibleAnimationModeOptions.DefaultVisible ;
 			this.BlinkMode = DefaultBlinkMode ;
 			this.BlinkSpeed = DefaultBlinkSpeed ;
 			this.BlinkColor = System.Drawing.Color.Red ;

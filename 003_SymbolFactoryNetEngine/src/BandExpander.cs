@@ -19,27 +19,27 @@ namespace SymbolFactoryNetEngine
 		{
 			if(destinationType == typeof(string) && value is Band)
 			{
-				Band bd = (Band)value;
+				Band band = (Band)value;
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
 				// Numbers are written in the invariant culture and the colour by its name (the ARGB
 				// digits for a colour with no name), so no field holds a comma of its own.
-				sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5}", bd.BandBreakPoint, bd.BandIntBreakPoint, bd.DiscreteValue, bd.BandColor.Name, bd.BandStyle, bd.BandCaption);
+				sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5}", band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue, band.BandColor.Name, band.BandStyle, band.BandCaption);
 				return sb.ToString();
 			}
 			else if(destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor) && value is Band)
 			{
-				Band bd = (Band)value;
+				Band band = (Band)value;
 
 				if (value == null)  
 				{
 					throw new Exception("ConvertTo[InstanceDescriptor] value is null");
 				}
 				Type[] paramArray = {typeof(double), typeof(int), typeof(bool), typeof(BandStyleOptions), typeof(System.Drawing.Color), typeof(string)};
-				System.Reflection.ConstructorInfo ci = typeof(Band).GetConstructor(paramArray);
-				object[] args  = {bd.BandBreakPoint, bd.BandIntBreakPoint, bd.DiscreteValue, bd.BandStyle, bd.BandColor, bd.BandCaption};
+				System.Reflection.ConstructorInfo constructor = typeof(Band).GetConstructor(paramArray);
+				object[] args  = {band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue, band.BandStyle, band.BandColor, band.BandCaption};
 
 				System.ComponentModel.Design.Serialization.InstanceDescriptor id =
-					new System.ComponentModel.Design.Serialization.InstanceDescriptor(ci, args, true);
+					new System.ComponentModel.Design.Serialization.InstanceDescriptor(constructor, args, true);
 				return id;
 			}
 			return base.ConvertTo (context, culture, value, destinationType);
@@ -57,19 +57,18 @@ namespace SymbolFactoryNetEngine
 			{
 				try
 				{
-					string s = (string)value;
-					string[] v = s.Split(new char[] {','});
+					string[] fields = ((string)value).Split(new char[] {','});
 
-					Band bd = new SymbolFactoryNetEngine.Band();
+					Band band = new SymbolFactoryNetEngine.Band();
 	
-					bd.BandBreakPoint = Convert.ToDouble(v[0], System.Globalization.CultureInfo.InvariantCulture);
-					bd.BandIntBreakPoint = Convert.ToInt32(v[1], System.Globalization.CultureInfo.InvariantCulture);
-					bd.DiscreteValue = Convert.ToBoolean(v[2]);
-					System.Drawing.Color namedColor = System.Drawing.Color.FromName(v[3]);
-					bd.BandColor = namedColor.IsKnownColor ? namedColor : NetToolKit.NetColor.HexToColor(v[3]);
-					bd.BandStyle = (BandStyleOptions)Enum.Parse(typeof(BandStyleOptions), v[4]);
-					bd.BandCaption = v[5];
-					return bd;
+					band.BandBreakPoint = Convert.ToDouble(fields[0], System.Globalization.CultureInfo.InvariantCulture);
+					band.BandIntBreakPoint = Convert.ToInt32(fields[1], System.Globalization.CultureInfo.InvariantCulture);
+					band.DiscreteValue = Convert.ToBoolean(fields[2]);
+					System.Drawing.Color namedColor = System.Drawing.Color.FromName(fields[3]);
+					band.BandColor = namedColor.IsKnownColor ? namedColor : NetToolKit.NetColor.HexToColor(fields[3]);
+					band.BandStyle = (BandStyleOptions)Enum.Parse(typeof(BandStyleOptions), fields[4]);
+					band.BandCaption = fields[5];
+					return band;
 				}
 				catch(Exception e)
 				{

@@ -49,9 +49,9 @@ namespace SymbolFactoryNetEngine
 		{
 			get
 			{
-				Band bd = this.collection[index];
+				Band band = this.collection[index];
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
-				sb.AppendFormat("{0},{1},{2},{3},{4},{5}", bd.BandBreakPoint, bd.BandIntBreakPoint, bd.DiscreteValue, bd.BandColor, bd.BandStyle, bd.BandCaption);
+				sb.AppendFormat("{0},{1},{2},{3},{4},{5}", band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue, band.BandColor, band.BandStyle, band.BandCaption);
 				return sb.ToString();
 			}
 		}

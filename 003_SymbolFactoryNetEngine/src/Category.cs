@@ -178,9 +178,9 @@ namespace SymbolFactoryNetEngine
 		public int OpenFile(FileAccess flags)
 		{
 			int res = -1;
-			string compName = GetCompleteFileName();
-			if(compName == null) return res;
-			if(!File.Exists(compName)) return res;
+			string completeFileName = GetCompleteFileName();
+			if(completeFileName == null) return res;
+			if(!File.Exists(completeFileName)) return res;
 
 			if(flags == FileAccess.Read)
 			{
@@ -191,15 +191,15 @@ namespace SymbolFactoryNetEngine
 			}
 			else if(flags == FileAccess.ReadWrite)
 			{
-				int cReader = OpenWriter();
-				int cWriter = OpenReader(); 
-				if(cReader == -1 || cWriter == -1)
+				int writerResult = OpenWriter();
+				int readerResult = OpenReader(); 
+				if(writerResult == -1 || readerResult == -1)
 				{
 					res = -1;
 				}
 				else
 				{
-					res = cWriter;
+					res = readerResult;
 				}
 			}
 			return res;
@@ -229,8 +229,7 @@ namespace SymbolFactoryNetEngine
 
 		public int CreateEmptyCategoryFile()
 		{
-			string emptyString = string.Empty;
-			if(this.Path == emptyString || this.FileName == emptyString || this.Description == emptyString) return -1;
+			if(this.Path == string.Empty || this.FileName == string.Empty || this.Description == string.Empty) return -1;
 
 			string filePath = NetString.AppendBackslash(Path);
 			filePath += FileName;
@@ -323,7 +322,7 @@ namespace SymbolFactoryNetEngine
 		public int ReadCategoryFile(bool headerOnly)
 		{
 			int res = -1;
-			System.Collections.ArrayList triData = null;
+			System.Collections.ArrayList symbolRecords = null;
 
 			if(File.Exists( Path + FileName)== false) return res;
 			ResXResourceReader myReader = new ResXResourceReader(Path + FileName);
@@ -341,24 +340,19 @@ namespace SymbolFactoryNetEngine
 
 				doc.Load(Path + FileName);
 
-				XmlNodeReader xr = new XmlNodeReader(doc);
+				XmlNode root = doc.DocumentElement;
 
-				xr.MoveToContent();
-
-				XmlNode nodeP = doc.DocumentElement;
-
-				System.Collections.IEnumerator ie = nodeP.GetEnumerator();
+				System.Collections.IEnumerator ie = root.GetEnumerator();
 				while(ie.MoveNext())
 				{
 					XmlNode node = (XmlNode)ie.Current;
 
 					if (node.Attributes != null)
 					{							
-						foreach(XmlNode na in node.Attributes)
+						foreach(XmlNode attribute in node.Attributes)
 						{
-							if(na.ChildNodes[0].Value == "001CategoryHeader")
+							if(attribute.ChildNodes[0].Value == "001CategoryHeader")
 							{
-								String valueKey = na.ChildNodes[0].InnerText;
 								Catheader temp = GetCatheader(node.InnerText);
 								this.categoryFileHeader.Description = temp.Description;
 
@@ -401,31 +395,31 @@ namespace SymbolFactoryNetEngine
 					}
 					else
 					{
-						if(triData == null)
+						if(symbolRecords == null)
 						{
-							triData = new ArrayList(1);
+							symbolRecords = new ArrayList(1);
 						}
-						triData.Add(d.Value);
+						symbolRecords.Add(d.Value);
 					}
 				}
-				if(triData!=null && triData.Count >0)
+				if(symbolRecords!=null && symbolRecords.Count >0)
 				{
 					if(categorySymbol != null)
 					{
 						categorySymbol.Clear();
 						categorySymbol = null;
 					}
-					categorySymbol = new ArrayList(triData.Count+1);
-					for(int i = 0; i < triData.Count; i++)
+					categorySymbol = new ArrayList(symbolRecords.Count+1);
+					for(int i = 0; i < symbolRecords.Count; i++)
 					{
-						categorySymbol.Add(triData[i]);
+						categorySymbol.Add(symbolRecords[i]);
 					}
 
 
-					for(int i = 0; i < triData.Count; i++)
+					for(int i = 0; i < symbolRecords.Count; i++)
 					{
 
-						CategorySymbol sym = ((CategorySymbol)triData[i]);
+						CategorySymbol sym = ((CategorySymbol)symbolRecords[i]);
 						if(sym.SymbolIndex < categorySymbol.Count)
 						{
 							categorySymbol[sym.SymbolIndex] = sym;
@@ -435,7 +429,7 @@ namespace SymbolFactoryNetEngine
 							categorySymbol[i] = sym;
 						}
 					}
-					triData.Clear();
+					symbolRecords.Clear();
 				}
 
 				myReader.Close();
@@ -546,30 +540,29 @@ namespace SymbolFactoryNetEngine
 				}
 
 				if(index >= this.categorySymbol.Count) return -1;
-				CategorySymbol val = (CategorySymbol)this.categorySymbol[index];
-				symbol.SymbolHandle = val.SymbolHandle;
-				symbol.SymbolType = (SymbolTypeOptions)val.SymbolType;
+				CategorySymbol record = (CategorySymbol)this.categorySymbol[index];
+				symbol.SymbolHandle = record.SymbolHandle;
+				symbol.SymbolType = (SymbolTypeOptions)record.SymbolType;
 				symbol.CategoryName = FileName;
 				symbol.SymbolIndex = index;
-				if((flags & DescriptionFlag) >0) symbol.Description = val.Description;
+				if((flags & DescriptionFlag) >0) symbol.Description = record.Description;
 				if((flags & ThumFlag) >0)
 				{
-					if(val.ThumbSize >0)
+					if(record.ThumbSize >0)
 					{
-						symbol.ThumbData = val.ThumbData;
+						symbol.ThumbData = record.ThumbData;
 					}
 				}
 				if((flags & DataFlag) >0)
 				{
-					if(val.DataSize >0 )
+					if(record.DataSize >0 )
 					{
-						symbol.Data = DecryptXamlData(val.Data);
+						symbol.Data = DecryptXamlData(record.Data);
 					}
 				}
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
-				string msg = e.Message;
 				return -1;
 			}
 			return 1;
@@ -614,13 +607,13 @@ namespace SymbolFactoryNetEngine
 			
 				return -1;
 			}
-			CategorySymbol cat = (CategorySymbol)categorySymbol[index];
-			if(cat.DataSize == 0)
+			CategorySymbol record = (CategorySymbol)categorySymbol[index];
+			if(record.DataSize == 0)
 			{
 				return -1;
 			}
 
-			symData = DecryptXamlData(cat.Data);
+			symData = DecryptXamlData(record.Data);
 			return 1;
 
 		}

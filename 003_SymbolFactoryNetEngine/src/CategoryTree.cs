@@ -46,9 +46,6 @@ namespace SymbolFactoryNetEngine
 			get { return categoryPath; }
 			set 
 			{
-				Assembly executingAssembly = System.Reflection.Assembly.GetAssembly(typeof(Symbol));
-				string path2 = executingAssembly.Location;
-				
 				if(value.Length == 0)
 				{
 					categoryPath = Application.StartupPath;
@@ -113,8 +110,7 @@ namespace SymbolFactoryNetEngine
 			Assembly asm = System.Reflection.Assembly.GetAssembly(this.GetType());
 			if(asm != null)
 			{
-				string assemblyString =System.AppDomain.CurrentDomain.BaseDirectory;
-				path = assemblyString;
+				path = System.AppDomain.CurrentDomain.BaseDirectory;
 			}
 
 			if(path !=null && path.EndsWith("/"))

@@ -53,10 +53,10 @@ namespace SymbolFactoryNetEngine
 		/// <summary>
 		/// The constructor of SymbolView using symbol control as its parameter
 		/// </summary>
-		/// <param name="symbolView"></param>
-		public SymbolView(System.Windows.Forms.Control symbolView)
+		/// <param name="baseControl"></param>
+		public SymbolView(System.Windows.Forms.Control baseControl)
 		{
-			this.SymbolViewBaseControl = symbolView;
+			this.SymbolViewBaseControl = baseControl;
 			this.SymbolViewBaseControl.Paint += new PaintEventHandler(this.SymbolViewBaseControl_Paint);
 			this.SymbolViewBaseControl.Resize += new EventHandler(this.SymbolViewResize);
 			this.SymbolViewBaseControl.MouseDown += new MouseEventHandler(this.SymbolViewBaseControl_MouseDown);

@@ -53,11 +53,11 @@ namespace SymbolFactoryNetEngine
 		/// <summary>
 		/// Constructor with symbol view as its parameter
 		/// </summary>
-		/// <param name="sym"></param>
-		public ThumbQueue(SymbolView sym)
+		/// <param name="symbolView"></param>
+		public ThumbQueue(SymbolView symbolView)
 		{
 			// No timer is created here; SetQueueBit creates one on the first queued thumbnail.
-			symbolView = sym;
+			this.symbolView = symbolView;
 			QueueList = null;
 			QueueSize = 0;
 			ThumbCount = 0;
@@ -110,8 +110,7 @@ namespace SymbolFactoryNetEngine
 			{			
 				for(int i=0; i < this.QueueSize; i++)
 				{
-					bool initBit = false;
-					this.QueueList.Add(initBit);
+					this.QueueList.Add(false);
 				}	
 				
 				return true;
